@@ -1,0 +1,48 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+
+namespace VisualGraph
+{
+    /// <summary>
+    /// 椭圆类
+    /// </summary>
+    public class DrawEllipse : BaseDrawQuardShape 
+    {
+        protected override void AddShapeToPath(GraphicsPath path)
+        {
+            // Pulls the ellipse back inside the display before building the path. As a side effect
+            // this permanently changes X and Y.
+            if (X + _width >= SysPara.Width)
+                X = SysPara.Width - _width - 1;
+            if (Y + _height >= SysPara.Height)
+                Y = SysPara.Height - _height - 1;
+            Rectangle rectEllipse = new Rectangle(_startPoint, new Size(_width, _height));
+            path.AddEllipse(rectEllipse);
+            SelectName = "圆形";
+        }
+        public DrawEllipse()           //构造函数
+        {
+            GraphType = 4;
+        }
+        public DrawEllipse(LineStyle lineStyle, Point startPoint, int width, int height, FillStyle fillStyle)
+            : base(lineStyle, startPoint, width, height, fillStyle)
+        {
+
+        }
+        public object Clone()
+        {
+            // Only angle, size and start point are copied. Line and fill styles stay at the new
+            // object's defaults.
+            DrawEllipse strnew = new DrawEllipse();
+            strnew.Angle = this._angle;
+            strnew.Width = this._width;
+            strnew.Height = this._height;
+            strnew.StartPoint = this._startPoint;
+            return strnew;
+        }
+
+
+
+    }
+}
