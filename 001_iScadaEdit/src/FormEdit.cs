@@ -56,7 +56,7 @@ namespace iScadaEdit
 			// so this order must be kept.
 			visualGraph1.Document.LineStyle = VisualGraph.LineStyle.Default ;
 			visualGraph1.Document.FillStyle = VisualGraph.FillStyle.Default ;
-			visualGraph1.Document.FillStyle.FillPattern = VisualGraph.FillStyle.FillPatternStyle.BDiagonal ;
+			visualGraph1.Document.FillStyle.FillPattern = VisualGraph.FillStyle.FillPatternStyle.Color ;
 			visualGraph1.Document.FillStyle.Color = Color.FromArgb(255,255,255) ;
 		}
 		//判断是否有正在绘图
@@ -82,7 +82,7 @@ namespace iScadaEdit
 			// PolyObject or QuardShape tool for every editor, and the type must be set before the
 			// tool is made current.
 			PolyObjectTool t = (PolyObjectTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.PolyObject);
-			t.PolyType = VisualGraph.PolyType.Line;
+			t.PolyType = VisualGraph.PolyType.PolyLine;
 			BaseDrawTool.CurrentDrawTool =VisualGraph.DrawToolEnum.PolyObject; 
 		}
 		
@@ -112,14 +112,14 @@ namespace iScadaEdit
 		public void CommandPic()
 		{
 			QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-			t.QuardShapType = VisualGraph.QuardShapeType.PicBox;
+			t.QuardShapType = VisualGraph.QuardShapeType.Picture;
 			BaseDrawTool.CurrentDrawTool =VisualGraph.DrawToolEnum.QuardShape; 
 		}
 		
 		public void CommandText()
 		{
 			QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-			t.QuardShapType = VisualGraph.QuardShapeType.TextBox;
+			t.QuardShapType = VisualGraph.QuardShapeType.Text;
 			BaseDrawTool.CurrentDrawTool =VisualGraph.DrawToolEnum.QuardShape;
 		}
 

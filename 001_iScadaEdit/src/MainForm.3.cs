@@ -7,12 +7,9 @@ using WeifenLuo.WinFormsUI.Docking;
 using PropertyGridEx;
 using System.Media;
 using VisualGraph;
-using Register;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using  ClsEncrypt;
 using System.Net.NetworkInformation;
-using UsbOut;
 
 namespace iScadaEdit
 {
@@ -31,7 +28,7 @@ namespace iScadaEdit
             //选中控件
             VisualGraph.BaseDrawObject draw = frmedit.drawArea.Document.SelectedDrawObjectList[0];
             //线段
-            if (draw.GraphType == GraphType_Enum.GraphType_Line)
+            if (draw.GraphType == GraphTypeCode.Line)
             {
                 DrawLine draw_line = (DrawLine)draw;
                 switch (e.ChangedItem.Label.ToString())
@@ -91,7 +88,7 @@ namespace iScadaEdit
                 m_actionWindow_propertyGrid_Update("", "水平移动", "垂直移动", "", "显隐");
             }
             //程序流程图
-            if (draw.GraphType == GraphType_Enum.GraphType_FlowChart)
+            if (draw.GraphType == GraphTypeCode.FlowChart)
             {
                 BaseDrawObject draw_flow = draw;
                 switch (e.ChangedItem.Label.ToString())
@@ -119,7 +116,7 @@ namespace iScadaEdit
             }
             
             //多边形
-            if (draw.GraphType == GraphType_Enum.GraphType_Poly)
+            if (draw.GraphType == GraphTypeCode.Polygon)
             {
                 DrawPolygon draw_poly = (DrawPolygon)draw;
                 switch (e.ChangedItem.Label.ToString())
@@ -215,7 +212,7 @@ namespace iScadaEdit
                 }
             }
             //矩形和椭圆
-            if ((draw.GraphType == GraphType_Enum.GraphType_Retangle) || (draw.GraphType == GraphType_Enum.GraphType_Circle))
+            if ((draw.GraphType == GraphTypeCode.Rectangle) || (draw.GraphType == GraphTypeCode.Ellipse))
             {
                 BaseDrawObject draw_cirle = draw;
                 switch (e.ChangedItem.Label.ToString())
@@ -291,7 +288,7 @@ namespace iScadaEdit
                 m_actionWindow_propertyGrid_Update("", "水平移动", "垂直移动", "缩放", "显隐");
             }
             //动态文本
-            if (draw.GraphType == GraphType_Enum.GraphType_Text)
+            if (draw.GraphType == GraphTypeCode.Text)
             {
                 BaseDrawObject draw_text = draw;
                 switch (e.ChangedItem.Label.ToString())
@@ -327,7 +324,7 @@ namespace iScadaEdit
                 m_actionWindow_propertyGrid_Update_Xiaoshu_ZhengShu();
             }
             //状态文本
-            if (draw.GraphType == GraphType_Enum.GraphType_StateText)
+            if (draw.GraphType == GraphTypeCode.StateText)
             {
                 BaseDrawObject draw_stext = draw;
                 switch (e.ChangedItem.Label.ToString())
@@ -356,7 +353,7 @@ namespace iScadaEdit
                 m_actionWindow_propertyGrid_Update_StateText();
             }
             //实时时钟
-            if (draw.GraphType == GraphType_Enum.GraphType_RTC)
+            if (draw.GraphType == GraphTypeCode.RTC)
             {
                 BaseDrawObject draw_RTC = draw;
                 switch (e.ChangedItem.Label.ToString())
@@ -385,7 +382,7 @@ namespace iScadaEdit
                 m_actionWindow_propertyGrid_Update_RTC();
             }
             //程序信息
-            if (draw.GraphType == GraphType_Enum.GraphType_MixProginfo)
+            if (draw.GraphType == GraphTypeCode.MixProginfo)
             {
                 BaseDrawObject draw_MixProginfo = draw;
                 switch (e.ChangedItem.Label.ToString())
@@ -414,7 +411,7 @@ namespace iScadaEdit
                 m_actionWindow_propertyGrid_Update_DrawMixProginfo();
             }
             //输入输出
-            if (draw.GraphType == GraphType_Enum.GraphType_MixInput)
+            if (draw.GraphType == GraphTypeCode.MixInput)
             {
                 BaseDrawObject draw_MixInput = draw;
                 switch (e.ChangedItem.Label.ToString())
@@ -438,7 +435,7 @@ namespace iScadaEdit
                 m_actionWindow_propertyGrid_Update_DrawMixInput();
             }
             //变色按钮
-            if (draw.GraphType == GraphType_Enum.GraphType_VarButton)
+            if (draw.GraphType == GraphTypeCode.VarButton)
             {
                 BaseDrawObject draw_varButton = draw;
                 switch (e.ChangedItem.Label.ToString())
@@ -465,7 +462,7 @@ namespace iScadaEdit
                 }
             }
             //图片
-            if (draw.GraphType == GraphType_Enum.GraphType_Pic)
+            if (draw.GraphType == GraphTypeCode.Pic)
             {
                 DrawPic draw_pic = (DrawPic)draw;
 
@@ -550,7 +547,7 @@ namespace iScadaEdit
                 }
             }
             //仪表控件
-            if (draw.GraphType == GraphType_Enum.GraphType_Meter)
+            if (draw.GraphType == GraphTypeCode.Meter)
             {
                 DrawMeter draw_meter = (DrawMeter)draw;
 
@@ -580,7 +577,7 @@ namespace iScadaEdit
                 m_actionWindow_propertyGrid_Update("仪表变量", "", "", "", "");
             }
             //曲线控件
-            if (draw.GraphType == GraphType_Enum.GraphType_Curve)
+            if (draw.GraphType == GraphTypeCode.Curve)
             {
                 DrawCurve draw_curve = (DrawCurve)draw;
 
@@ -601,7 +598,7 @@ namespace iScadaEdit
                 }
             }
             //可编辑轴标
-            if (draw.GraphType == GraphType_Enum.GraphType_LineEdit)
+            if (draw.GraphType == GraphTypeCode.LineEdit)
             {
                 DrawLineEdit draw_tableEdit = (DrawLineEdit)draw;
 

@@ -184,7 +184,7 @@ namespace iScadaEdit
                 {
                     ProgRowClass item = new ProgRowClass(
                         0,
-                        new int[] { rowCopy.order, rowCopy.biaohao, rowCopy.data[0], rowCopy.data[1],                          
+                        new int[] { rowCopy.order + (rowCopy.progParaBits << 8) + (rowCopy.mRegBits << 16), rowCopy.biaohao, rowCopy.data[0], rowCopy.data[1],                          
                                     rowCopy.data[2], rowCopy.data[3], rowCopy.data[4], rowCopy.data[5] },
                         ""
                         );

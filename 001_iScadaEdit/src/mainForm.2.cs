@@ -11,7 +11,6 @@ namespace iScadaEdit
 {
     public partial class mainForm : Form
     {
-        private IContainer components = null;
 
         ProjectConfig mProjectConfig = new ProjectConfig();
 
@@ -329,7 +328,7 @@ namespace iScadaEdit
             // toolbox.
             if (BaseDrawTool.CurrentDrawTool != _DrawTool_last)
             {          
-                if (BaseDrawTool.CurrentDrawTool == DrawToolEnum.选择工具)
+                if (BaseDrawTool.CurrentDrawTool == DrawToolEnum.Selection)
                 {
                     this.m_toolWindow.XuanZhong_SelectionTool();
                 }
@@ -509,7 +508,7 @@ namespace iScadaEdit
 
                 // The permission fields exist only on buttons, so the cast to DrawButton is made
                 // only for these two graph types.
-                if (obj.GraphType == ToolType.Button键图块 || obj.GraphType == ToolType.BtnCycleSwitch)
+                if (obj.GraphType == GraphTypeCode.Button || obj.GraphType == GraphTypeCode.VarButton)
                 {
                     DrawButton dbgg = (DrawButton)obj;
                     switch (e.ChangedItem.Label.ToString())

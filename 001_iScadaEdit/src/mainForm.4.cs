@@ -255,7 +255,7 @@ namespace iScadaEdit
             FormNewProject frmNewProject = new FormNewProject();
             if (frmNewProject.ShowDialog() == DialogResult.OK)
             {
-                BaseDrawTool.CurrentDrawTool = DrawToolEnum.Pointer;
+                BaseDrawTool.CurrentDrawTool = DrawToolEnum.Selection;
                 myProjectPath = frmNewProject.MyPath;
                 myProjectName = frmNewProject.MyPrjName;
 

@@ -507,7 +507,7 @@ namespace iScadaEdit
                 m_solutionExplorer.initTreeSolution();		//初始化工程
             }
             //打开新工程
-            BaseDrawTool.CurrentDrawTool = DrawToolEnum.ARROW;//缺省为箭头工具
+            BaseDrawTool.CurrentDrawTool = DrawToolEnum.Selection;//缺省为箭头工具
             update属性栏();
 
             openFileDialog1.Filter = "组态配置文件 (*.ZT)|*.ZT";

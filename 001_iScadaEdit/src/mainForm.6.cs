@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using VisualGraph;
 using PropertyGridEx;
 using System.Diagnostics;
-using Register;
 using WeifenLuo.WinFormsUI.Docking;
 using System.Timers;
 

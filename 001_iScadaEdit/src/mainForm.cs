@@ -5,8 +5,6 @@ using System.Security.Cryptography;
 using WeifenLuo.WinFormsUI.Docking;
 using VisualGraph;
 
-using Register;
-using ClsEncrypt;
 
 namespace iScadaEdit
 {
@@ -157,7 +155,7 @@ namespace iScadaEdit
         /// Remembers the drawing tool that was last active, starting at Cursor, so the previous
         /// tool can be brought back after a temporary switch.
         /// </summary>
-        private VisualGraph.DrawToolEnum _DrawTool_last = VisualGraph.DrawToolEnum.Cursor;
+        private VisualGraph.DrawToolEnum _DrawTool_last = VisualGraph.DrawToolEnum.Selection;
         /// <summary>
         /// Required designer variable.
         /// </summary>

@@ -94,4 +94,39 @@ namespace VisualGraph
         NamedColor, //颜色取自类Color的静态属性（比如Color.Red）
         ARGBColor//ARGB颜色（比如255,255,0）
     }
+
+    /// <summary>
+    /// 控件类型编号（BaseDrawObject.GraphType 的取值）
+    /// </summary>
+    public static class GraphTypeCode
+    {
+        public const int Line = 1;          // 直线
+        public const int Polygon = 2;       // 多边形
+        public const int Rectangle = 3;     // 矩形
+        public const int Ellipse = 4;       // 椭圆
+        public const int Text = 5;          // 文本
+        public const int Button = 6;        // 按钮
+        public const int Pic = 7;           // 图片
+        public const int Meter = 8;         // 仪表盘
+        public const int Curve = 9;         // 趋势图
+        public const int List = 10;         // 报警窗口
+        public const int ArticleScale = 11; // 刻度
+        public const int LineEdit = 12;     // 数据编辑
+        public const int MixProginfo = 13;  // 程序信息
+        public const int MixInput = 14;     // 输入输出
+        public const int VarButton = 15;    // 变色按钮
+        public const int StateText = 16;    // 状态文本
+        public const int RTC = 17;          // 实时时钟
+        public const int FlowChart = 18;    // 程序流程图（本库没有此控件）
+    }
+
+    /// <summary>
+    /// 控件事件编号（BaseDrawObject.EventType 的取值）
+    /// </summary>
+    public static class EventTypeCode
+    {
+        public const int Click = 1;         // 左击（按钮）
+        public const int LineEdit = 2;      // 数据输入
+        public const int Meter = 3;         // 仪表
+    }
 }

@@ -5,7 +5,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Windows.Forms;
-using LibDebug;
 
 namespace VisualGraph
 {
@@ -213,7 +212,7 @@ namespace VisualGraph
         public DrawArticleScale()
             : base()
         {
-            GraphType = (int)(GraphTypeEnum.ArticleScale);
+            GraphType = (int)(GraphTypeCode.ArticleScale);
         }
 
         protected override void AddShapeToPath(GraphicsPath path)

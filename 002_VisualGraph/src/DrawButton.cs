@@ -39,8 +39,8 @@ namespace VisualGraph
         public DrawButton()
             : base()
         {
-            this.GraphType = (int)GraphStyle.按钮;
-            this.EventType = (int)EventStyle.左击;
+            this.GraphType = (int)GraphTypeCode.Button;
+            this.EventType = (int)EventTypeCode.Click;
         }
 
         [Browsable(false)]

@@ -123,7 +123,7 @@ namespace VisualGraph
             {
                 // A value accepted here rebuilds the font at that point size. A value rejected
                 // here keeps the current size.
-                if (value >= 6 && _FontSize <= 400)
+                if (value >= 6 && value <= 400)
                 {
 
                     _FontSize = value;

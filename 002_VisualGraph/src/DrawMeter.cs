@@ -19,8 +19,8 @@ namespace VisualGraph
         public DrawMeter()
             : base()
         {
-            GraphType = (int)MultimediaGraph.Meter;
-            EventType  = (int)GraphEvent.Meter;
+            GraphType = (int)GraphTypeCode.Meter;
+            EventType  = (int)EventTypeCode.Meter;
             numFont = new Font("幼圆", 9.0f, FontStyle.Bold) ;
         }
 

@@ -517,12 +517,12 @@ namespace VisualGraph
             drTxt.diameter = _diameter;
             drTxt.spaceVertical = _spaceVertical;
             drTxt.spaceHorizontal = _spaceHorizontal;
+            // The mode goes before the counts: its setter resets sumIO to the local maximum, and
+            // the counts are capped by that mode's maximum.
+            drTxt.MonitorInOrOut = _MonitorInOrOut; 
             drTxt.sumIOperHori = _sumIOperHori;
             drTxt.HorizontalOrVertical = _HorizontalOrVertical;
             drTxt.sumIO = _sumIO;
-            // Assigning the mode after sumIO resets the copy's port count to the local maximum for
-            // that mode.
-            drTxt.MonitorInOrOut = _MonitorInOrOut; 
             return drTxt;
         }
     }

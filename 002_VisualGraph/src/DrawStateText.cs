@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 
 using System.Xml;
 using System.Xml.Serialization;
-using LibDebug;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -24,7 +23,7 @@ namespace VisualGraph
             : base()
         {
             // The element is identified as a state text by this numeric tag.
-            GraphType = (int)GraphTypeEnum.StateText;
+            GraphType = (int)GraphTypeCode.StateText;
         }
 
         //线条宽度

@@ -23,8 +23,8 @@ namespace VisualGraph
         public DrawVarButton()
             : base()
         {
-            this.GraphType = (int)GraphStyle.变色按钮;
-            this.EventType = (int)EventStyle.左击;
+            this.GraphType = (int)GraphTypeCode.VarButton;
+            this.EventType = (int)EventTypeCode.Click;
         }
         [System.Xml.Serialization.XmlIgnore()]
         [Description("变量值是0时的背景色")]

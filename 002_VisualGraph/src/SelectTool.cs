@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using BasicClass;
 
-using Basic;
 
 namespace VisualGraph
 {
@@ -144,8 +142,8 @@ namespace VisualGraph
         {
             // 该虚函数是给表示按钮的图元使用的。
 
-            if (this._document.LastHitedObject != null)
-               this._document.LastHitedObject.OnClick();
+            if (_document.LastHitedObject != null)
+               _document.LastHitedObject.OnClick();
              
         }
 

@@ -1,0 +1,15 @@
+using WeifenLuo.WinFormsUI.Docking;
+
+namespace iScadaEdit
+{
+    /// <summary>
+    /// The dockable base of every pane and document of the editor.
+    /// </summary>
+    public class ToolWindow : DockContent
+    {
+        public ToolWindow()
+        {
+            this.Font = new System.Drawing.Font("宋体", 9F);
+        }
+    }
+}

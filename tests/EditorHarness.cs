@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using iScadaEdit;
+
+/// <summary>Starts the editor as Program does and drives its own handlers and dialogs.</summary>
+static class Editor
+{
+    const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+    /// <summary>The main window through Program's own start path, shown; the static lists start empty.</summary>
+    public static mainForm Start()
+    {
+        mainForm.editFormList.Clear();
+        mainForm.DeviceFormList.Clear();
+        var main = (mainForm)typeof(mainForm).Assembly.GetType("iScadaEdit.Program").GetMethod("CreateMainForm", All).Invoke(null, null);
+        main.Show();
+        Application.DoEvents();
+        return main;
+    }
+
+    public static object Call(object o, string method, params object[] args)
+    {
+        try { return o.GetType().GetMethod(method, All).Invoke(o, args); }
+        catch (TargetInvocationException e) { throw e.InnerException; }
+    }
+
+    /// <summary>Runs a click handler of the main window, as the menu or button does.</summary>
+    public static void Click(mainForm main, string handler) => Call(main, handler, main, EventArgs.Empty);
+
+    public static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, All).GetValue(o);
+
+    public static void Set(object o, string field, object value) => o.GetType().GetField(field, All).SetValue(o, value);
+
+    /// <summary>
+    /// Runs the action; every modal window it opens meanwhile is handed to answer (which fills it and sets
+    /// its DialogResult), or else closed. Returns the texts of the message boxes.
+    /// </summary>
+    public static List<string> Dialogs(System.Action action, System.Action<Form> answer = null)
+    {
+        var seen = new List<string>();
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+            {
+                var text = f.GetType().GetField("msgbox_text", All);
+                if (text != null) seen.Add((string)text.GetValue(f));
+                if (answer != null) answer(f);
+                if (f.Visible && f.DialogResult == DialogResult.None) f.Close();
+            }
+        };
+        timer.Start();
+        try { action(); } finally { timer.Stop(); timer.Dispose(); }
+        return seen;
+    }
+}
