@@ -20,6 +20,7 @@ public class Canvas : VisualGraph.VisualGraph
 {
     public Canvas()
     {
+        ProductType_Select.ProductType = "M3C";   // the library's tests run as an M-series editor
         Size = new Size(803, 483);
         Document = new DrawDoc();   // FormEdit.NewFormEdit
         Document.Width = SysPara.Width_kuang;

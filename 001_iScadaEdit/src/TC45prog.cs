@@ -175,7 +175,8 @@ namespace iScadaEdit
             Graphics g = e.Graphics;
             ProgTaskClass t = Task;
             Point sp = canvas.AutoScrollPosition;
-            t.Draw(g, sp, canvas.ClientSize);
+            if (TC45ProgOrder.Nkind_PROG_MAX > 0)   // 指令表 TC45ProgOrder_Updata 之后才有
+                t.Draw(g, sp, canvas.ClientSize);
             foreach (ProgRowClass r in t.rowList)   // 行注释画在行后
             {
                 int y = r.y0Whole + sp.Y;

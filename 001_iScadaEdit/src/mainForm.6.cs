@@ -735,7 +735,8 @@ namespace iScadaEdit
 
         private void 帮助文档ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start(Application.StartupPath + "\\组态程序指令.chm");
+            // Under Mono a document reaches its viewer through xdg-open, not through shell execute.
+            Process.Start("xdg-open", "\"" + Application.StartupPath + "/组态程序指令.chm\"");
         }
 
         //清空属性栏、动作栏及事件栏
