@@ -15,6 +15,12 @@ static class Editor
     {
         mainForm.editFormList.Clear();
         mainForm.DeviceFormList.Clear();
+        // A closed editor's Application.Idle handler would go on acting on its disposed windows.
+        var driver = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetField("driver", All).GetValue(null);
+        var idle = driver.GetType().GetField("Idle", All);
+        foreach (Delegate d in ((Delegate)idle.GetValue(driver))?.GetInvocationList() ?? new Delegate[0])
+            if (d.Target is mainForm old && old.IsDisposed)
+                idle.SetValue(driver, Delegate.Remove((Delegate)idle.GetValue(driver), d));
         var main = (mainForm)typeof(mainForm).Assembly.GetType("iScadaEdit.Program").GetMethod("CreateMainForm", All).Invoke(null, null);
         main.Show();
         Application.DoEvents();
@@ -33,6 +39,14 @@ static class Editor
     public static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, All).GetValue(o);
 
     public static void Set(object o, string field, object value) => o.GetType().GetField(field, All).SetValue(o, value);
+
+    /// <summary>Types a path into Mono's file dialog and presses its Open button.</summary>
+    public static void PickFile(Form dialog, string path)
+    {
+        var all = dialog.Controls.Cast<Control>().ToList();
+        all.First(c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+        all.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+    }
 
     /// <summary>
     /// Runs the action; every modal window it opens meanwhile is handed to answer (which fills it and sets

@@ -21,6 +21,7 @@ public class Canvas : VisualGraph.VisualGraph
     public Canvas()
     {
         ProductType_Select.ProductType = "M3C";   // the library's tests run as an M-series editor
+        QuardShapeTool.Form标识有效 = 1;            // a screen is the active window, as mainForm sets it
         Size = new Size(803, 483);
         Document = new DrawDoc();   // FormEdit.NewFormEdit
         Document.Width = SysPara.Width_kuang;

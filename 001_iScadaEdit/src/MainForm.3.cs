@@ -957,7 +957,7 @@ namespace iScadaEdit
                             tn.ContextMenuStrip = contextMenuProg;
                         }
                         //当父节点为“数据变量时”
-                        if ((tn.Parent.Text == "内存变量")||(tn.Parent.Text == "设备变量"))
+                        if (tn.Parent.Text == "数据变量")
                         {
                             tn.ContextMenuStrip = contextMenuStripdevicelook;
                         }

@@ -36,7 +36,7 @@ namespace iScadaEdit
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.ClientSize = new System.Drawing.Size(240, 100);
             this.Font = new System.Drawing.Font("宋体", 9F);
             this.Text = "工程配置";

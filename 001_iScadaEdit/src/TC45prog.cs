@@ -57,7 +57,6 @@ namespace iScadaEdit
             textEdit.KeyDown += textEdit_KeyDown;
             textEdit.LostFocus += (s, e) => EndEdit(true);
             comboEdit.Visible = false;
-            comboEdit.Font = fn;
             comboEdit.DropDownStyle = ComboBoxStyle.DropDownList;
             comboEdit.DropDownClosed += (s, e) => EndEdit(true);
             canvas.Controls.Add(textEdit);
@@ -200,7 +199,6 @@ namespace iScadaEdit
         {
             EndEdit(true);
             canvas.Focus();
-            if (curProg != this) OnActivated(EventArgs.Empty);   // 点击编辑区，本程序成为当前程序
             if (e.Button != MouseButtons.Left) return;
             if (e.Y < ProgRowClass.Y0_RECT)
             {
@@ -218,7 +216,7 @@ namespace iScadaEdit
                 if (row.editRect[w].Contains(p)) lie = w;
             SetFocusRow(r);
             t.nLieFcous = lie;
-            pDown = new Point(e.X - canvas.AutoScrollPosition.X, e.Y - canvas.AutoScrollPosition.Y);
+            pDown = p;
             bDown = true;
         }
 
@@ -378,7 +376,7 @@ namespace iScadaEdit
             if (curProg != null) curProg.EndEdit(true);
         }
 
-        // 主窗口的按键：方向键移动焦点，回车编辑
+        // 主窗口的按键：方向键移动焦点，回车编辑，Ctrl+C 复制焦点行，Ctrl+V 粘贴到焦点行之前
         public static void mianForm_OnKeyDown(KeyEventArgs e)
         {
             TC45prog f = curProg;
@@ -391,12 +389,22 @@ namespace iScadaEdit
                 case Keys.Left: f.MoveLie(-1); break;
                 case Keys.Right: f.MoveLie(1); break;
                 case Keys.Enter: f.BeginEdit(f.Task.nLieFcous); break;
+                case Keys.C:
+                    if (!e.Control) return;
+                    ProgRowClass c = f.Task.Get_itemRowFcous();
+                    rowCopy = new ProgRowClass(0, new int[] { c.order + (c.progParaBits << 8) + (c.mRegBits << 16), c.biaohao,
+                        c.data[0], c.data[1], c.data[2], c.data[3], c.data[4], c.data[5] }, c.comments);
+                    break;
+                case Keys.V:
+                    if (!e.Control) return;
+                    if (f.Task.InsertOrder_FcousRow(rowCopy)) f.SetFocusRow(r + 1);
+                    break;
                 default: return;
             }
             e.Handled = true;
         }
 
-        // 主窗口的按键放开：Delete 删行，Insert 插空行，Ctrl+C 复制，Ctrl+V 粘贴到焦点行之前
+        // 主窗口的按键放开（按住不连发）：Delete 删焦点行，Insert 在焦点行前插空行
         public static void mianForm_OnKeyUp(KeyEventArgs e)
         {
             TC45prog f = curProg;
@@ -412,16 +420,6 @@ namespace iScadaEdit
             else if (e.KeyCode == Keys.Insert)
             {
                 if (t.Insert1Row_FcousRow()) f.SetFocusRow(r);
-            }
-            else if (e.Control && e.KeyCode == Keys.C)
-            {
-                ProgRowClass c = t.Get_itemRowFcous();
-                rowCopy = new ProgRowClass(0, new int[] { c.order + (c.progParaBits << 8) + (c.mRegBits << 16), c.biaohao,
-                    c.data[0], c.data[1], c.data[2], c.data[3], c.data[4], c.data[5] }, c.comments);
-            }
-            else if (e.Control && e.KeyCode == Keys.V)
-            {
-                if (t.InsertOrder_FcousRow(rowCopy)) f.SetFocusRow(r + 1);
             }
             else return;
             e.Handled = true;

@@ -166,7 +166,7 @@ namespace iScadaEdit
                 {
                     foreach (DeviceManage dm in v.DeviceList)
                     {
-                        if (dm.DeviceName == "报警设置" || dm.DeviceName == "按键设置")
+                        if (dm.DeviceName == "报警设置" || dm.DeviceName == "按键设置" || dm.DeviceName == "工程配置")
                             continue;
                         ListView lv = AddTab(dm.DeviceName);
                         foreach (Variable v1 in dm.AllVarList)

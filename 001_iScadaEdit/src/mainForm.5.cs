@@ -235,7 +235,7 @@ namespace iScadaEdit
                                 fileName = Path.GetFileName(dlog.FileName);
                                 if (dlog.FileName.Contains("Form") == true)
                                 {
-                                    string name = 导入_Form_or_Prog("",2,3);
+                                    string name = 导入_Form_or_Prog("画面编辑",2,3);
                                     importForm(fileName, name, dlog.FileName);
                                 }
                                 else if (dlog.FileName.EndsWith("开机画面") == true)//开机画面
@@ -246,7 +246,7 @@ namespace iScadaEdit
                                     if (flag == true)
                                     {
                                         string name = "开机画面";
-                                        导入_Form_or_Prog("", 2, 3);
+                                        导入_Form_or_Prog("开机画面", 2, 3);
                                         importForm(fileName, name, dlog.FileName);
                                     }
                                 }
@@ -263,7 +263,7 @@ namespace iScadaEdit
                                 fileName = Path.GetFileName(dlog.FileName);
                                 if (dlog.FileName.Contains("Form") == true)
                                 {
-                                    string name = 导入_Form_or_Prog("", 2, 3);
+                                    string name = 导入_Form_or_Prog("画面编辑", 2, 3);
                                     importForm(fileName, name, dlog.FileName);
                                 }
                                 else
@@ -681,6 +681,7 @@ namespace iScadaEdit
             ((Form)DevForm).Text = name;							//设备窗口的名字设置为当前编辑窗口的名字
             DevForm.TabText = name;						//设备窗口Tab上的文件名设置为当前编辑窗口的名字
             DevForm.loadvirtualme();							//建立初始内存变量
+            DevForm.Show(dockPanel1);
             DevForm.addvirrow(this);										//初始行
             DevForm.virGrid.MouseDown += new MouseEventHandler(virGrid_MouseDown);
             DevForm.virGrid.MouseDoubleClick += new MouseEventHandler(virGrid_MouseDoubleClick);

@@ -108,7 +108,7 @@ namespace iScadaEdit
             {
                 // Only children of these fixed parent labels are looked up. A top-level node,
                 // whose Parent is null, is ignored.
-                if (m_solutionExplorer.solutionwindow.SelectedNode.Parent.Text == "虚拟驱动" ||
+                if (m_solutionExplorer.solutionwindow.SelectedNode.Parent.Text == "数据变量" ||
                     m_solutionExplorer.solutionwindow.SelectedNode.Parent.Text == "报警设置" ||
                     m_solutionExplorer.solutionwindow.SelectedNode.Parent.Text == "事件设置" ||
                     m_solutionExplorer.solutionwindow.SelectedNode.Parent.Text == "实时数据库"||

@@ -1,0 +1,149 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using iScadaEdit;
+using Xunit;
+
+/// <summary>设备参数 (TC45para) and 工程配置 (ProjectConfig), driven through mainForm's own handlers.</summary>
+public class ParameterTests
+{
+    static readonly string Root = Path.Combine(Path.GetTempPath(), "paratests");
+
+    static string NewProject(mainForm main, string name)
+    {
+        Editor.Dialogs(() => Editor.Click(main, "toolStripButtonNew_Click"), f =>
+        {
+            if (f is FormNewProject) { Editor.Get<TextBox>(f, "textBox1").Text = Root; Editor.Get<TextBox>(f, "textBox2").Text = name; f.DialogResult = DialogResult.OK; }
+        });
+        return Path.Combine(Root, name);
+    }
+
+    /// <summary>Opens a project through the 打开 button; Mono's file dialog gets the file name typed in.</summary>
+    static void Open(mainForm main, string zt) => Editor.Dialogs(() => Editor.Click(main, "toolStripButtonOpen_Click"), f =>
+    {
+        const BindingFlags I = BindingFlags.NonPublic | BindingFlags.Instance;
+        var dlg = Editor.Get<OpenFileDialog>(main, "openFileDialog1");
+        if (typeof(FileDialog).GetField("form", I).GetValue(dlg) != f) return;
+        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", I).GetValue(dlg)).Text = zt;
+        typeof(FileDialog).GetMethod("OnClickOpenSaveButton", I).Invoke(dlg, new object[] { null, EventArgs.Empty });
+    });
+
+    /// <summary>Double-clicks a node of the project tree.</summary>
+    static void DoubleClick(mainForm main, string text, Action<Form> answer = null)
+    {
+        var tree = Editor.Get<Solution>(main, "m_solutionExplorer").solutionwindow;
+        tree.ExpandAll();
+        var tn = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => n.Text == text);
+        Editor.Dialogs(() => Editor.Call(main, "solutionwindow_MouseDoubleClick", tree, new MouseEventArgs(MouseButtons.Left, 2, tn.Bounds.X + 2, tn.Bounds.Y + 2, 0)), answer);
+    }
+
+    static DataGridViewCell Cell(TC45para p, string name) =>
+        Editor.Get<DataGridView>(p, "grid").Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Cells[1];
+
+    static Action<Form> Config(string type, string button) => f =>
+    {
+        if (!(f is ProjectConfig)) return;
+        Editor.Get<ComboBox>(f, "comboBoxType").SelectedItem = type;
+        Editor.Get<Button>(f, button).PerformClick();
+    };
+
+    [Fact]
+    public void ParameterFileHoldsEveryIntInFieldOrderAndReadsBack()
+    {
+        Directory.CreateDirectory(Root);
+        string file = Path.Combine(Root, "设备参数");
+        var p = new TC45para();
+        Assert.Equal("设备参数", p.Text);
+        Cell(p, "Coor_Xzero").Value = 123;
+        Cell(p, "unProgParaPara[69]").Value = -5;
+        Cell(p, "OutN_outoff").Value = 9;
+        p.ParaSave(file);
+        var ints = typeof(StructTC45).GetFields().Sum(f => f.FieldType.IsArray ? ((int[])f.GetValue(new StructTC45())).Length : 1);
+        byte[] b = File.ReadAllBytes(file);
+        Assert.Equal(4 * ints, b.Length);
+        Assert.Equal(123, BitConverter.ToInt32(b, 0));
+        Assert.Equal(1, BitConverter.ToInt32(b, 12));           // EN_Xzero keeps its default
+        Assert.Equal(9, BitConverter.ToInt32(b, b.Length - 4));
+
+        var q = new TC45para();
+        q.ParaRead(file);
+        var s = Editor.Get<StructTC45>(q, "para");
+        Assert.Equal(123, s.Coor_Xzero);
+        Assert.Equal(-5, s.unProgParaPara[69]);
+        Assert.Equal(9, s.OutN_outoff);
+        Assert.Equal(-5, Cell(q, "unProgParaPara[69]").Value);
+    }
+
+    [Fact]
+    public void NewProjectSavesParametersAndTheNodeOpensTheirWindow()
+    {
+        var main = Editor.Start();
+        try
+        {
+            string dir = NewProject(main, "P1");
+            var para = Editor.Get<TC45para>(main, "m_TC45ParaWindow");
+            Assert.Equal("设备参数", para.Text);
+            Assert.True(File.Exists(Path.Combine(dir, "设备参数")));
+            Assert.Null(para.DockPanel);
+            DoubleClick(main, "设备参数");
+            Assert.Same(Editor.Get<object>(main, "dockPanel1"), para.DockPanel);
+            Assert.False(para.IsHidden);
+        }
+        finally { main.Dispose(); }
+    }
+
+    [Fact]
+    public void ModelAndEditedParametersAreSavedAndComeBackOnOpen()
+    {
+        var main = Editor.Start();
+        try
+        {
+            VisualGraph.ProductType_Select.ProductType = "M3C";
+            mainForm.xmlProductType = "TC5510C";
+            string dir = NewProject(main, "P2");
+            Assert.Equal("TC5510C", mainForm.xmlProductType);
+            Assert.Equal(1, VisualGraph.SysPara.n_AXIS);
+            DoubleClick(main, "设备参数");
+            var para = Editor.Get<TC45para>(main, "m_TC45ParaWindow");
+            Cell(para, "Coor_Xzero").Value = 321;
+            Cell(para, "XmaxSpeed").Value = 1500;
+            DoubleClick(main, "工程配置", Config("TC5540C", "buttonOK"));
+            Assert.Equal("TC5540C", mainForm.xmlProductType);
+            Assert.Equal(4, VisualGraph.SysPara.n_AXIS);
+            Editor.Dialogs(() => Editor.Click(main, "toolStripButtonSave_Click"), Config("TC5540C", "buttonOK"));
+
+            mainForm.xmlProductType = "TC5510C";
+            Open(main, Path.Combine(dir, "P2.ZT"));
+            Assert.Equal("TC5540C", mainForm.xmlProductType);
+            Assert.Contains("M3C4010", main.Text);
+            var back = Editor.Get<StructTC45>(Editor.Get<TC45para>(main, "m_TC45ParaWindow"), "para");
+            Assert.Equal(321, back.Coor_Xzero);
+            Assert.Equal(1500, back.XmaxSpeed);
+        }
+        finally { main.Dispose(); }
+    }
+
+    [Fact]
+    public void CancelInProjectConfigChangesAndSavesNothing()
+    {
+        var main = Editor.Start();
+        try
+        {
+            mainForm.xmlProductType = "TC5510C";
+            string dir = NewProject(main, "P3");
+            string file = Path.Combine(dir, "设备参数");
+            File.Delete(file);
+            Editor.Dialogs(() => Editor.Click(main, "toolStripButtonSave_Click"), Config("TC5560C", "buttonCancel"));
+            Assert.Equal("TC5510C", mainForm.xmlProductType);
+            Assert.False(File.Exists(file));
+            DoubleClick(main, "工程配置", Config("TC5530C", "buttonCancel"));
+            Assert.Equal("TC5510C", mainForm.xmlProductType);
+            Editor.Dialogs(() => Editor.Click(main, "toolStripButtonSave_Click"), Config("TC5520C", "buttonOK"));
+            Assert.True(File.Exists(file));
+            Assert.Contains("ProductType=\"TC5520C\"", File.ReadAllText(Path.Combine(dir, "P3.ZT")));
+        }
+        finally { main.Dispose(); }
+    }
+}
