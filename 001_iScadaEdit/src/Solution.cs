@@ -82,6 +82,7 @@ namespace iScadaEdit
             string type = doc.DocumentElement.GetAttribute("ProductType");
             if (type != "")
                 mainForm.xmlProductType = type;
+            ProjectConfig.Para_Init();
             solutionwindow.Nodes.Clear();
             foreach (XmlElement e in doc.DocumentElement.ChildNodes)
                 solutionwindow.Nodes.Add(ReadNode(e));
