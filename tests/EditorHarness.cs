@@ -13,6 +13,7 @@ static class Editor
     /// <summary>The main window through Program's own start path, shown; the static lists start empty.</summary>
     public static mainForm Start()
     {
+        Settle();
         mainForm.editFormList.Clear();
         mainForm.DeviceFormList.Clear();
         // A closed editor's Application.Idle handler would go on acting on its disposed windows.
@@ -25,6 +26,16 @@ static class Editor
         main.Show();
         Application.DoEvents();
         return main;
+    }
+
+    /// <summary>
+    /// Runs the finalizers now, while no window is being drawn: libgdiplus frees fonts through fontconfig,
+    /// which crashes when a font's finalizer runs at the same time as drawing.
+    /// </summary>
+    public static void Settle()
+    {
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
     }
 
     public static object Call(object o, string method, params object[] args)

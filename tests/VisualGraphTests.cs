@@ -20,6 +20,7 @@ public class Canvas : VisualGraph.VisualGraph
 {
     public Canvas()
     {
+        Editor.Settle();
         ProductType_Select.ProductType = "M3C";   // the library's tests run as an M-series editor
         QuardShapeTool.Form标识有效 = 1;            // a screen is the active window, as mainForm sets it
         Size = new Size(803, 483);

@@ -11,5 +11,14 @@ namespace iScadaEdit
         {
             this.Font = new System.Drawing.Font("宋体", 9F);
         }
+
+        /// <summary>
+        /// A docked window takes the size its pane gives it: Mono would shrink an AutoSize form to its contents.
+        /// </summary>
+        public override bool AutoSize
+        {
+            get { return false; }
+            set { }
+        }
     }
 }
