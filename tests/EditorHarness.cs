@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -27,6 +28,27 @@ static class Editor
         Application.DoEvents();
         return main;
     }
+
+    /// <summary>The folder of the tests' projects.</summary>
+    public static readonly string Projects = Path.Combine(Path.GetTempPath(), "iScadaProjects");
+
+    /// <summary>A new project Projects/name through 新建 and FormNewProject, in the given editor or a new one.</summary>
+    public static mainForm NewProject(string name, mainForm main = null)
+    {
+        main = main ?? Start();
+        Dialogs(() => Click(main, "toolStripButtonNew_Click"), f =>
+        {
+            if (!(f is FormNewProject)) return;
+            Get<TextBox>(f, "textBox1").Text = Projects;
+            Get<TextBox>(f, "textBox2").Text = name;
+            f.DialogResult = DialogResult.OK;
+        });
+        return main;
+    }
+
+    /// <summary>Opens a project file through 打开, typing its path into Mono's file dialog.</summary>
+    public static void Open(mainForm main, string zt) =>
+        Dialogs(() => Click(main, "toolStripButtonOpen_Click"), f => { if (f.GetType().Name == "DialogForm") PickFile(f, zt); });
 
     /// <summary>
     /// Runs the finalizers now, while no window is being drawn: libgdiplus frees fonts through fontconfig,

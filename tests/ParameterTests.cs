@@ -9,27 +9,6 @@ using Xunit;
 /// <summary>设备参数 (TC45para) and 工程配置 (ProjectConfig), driven through mainForm's own handlers.</summary>
 public class ParameterTests
 {
-    static readonly string Root = Path.Combine(Path.GetTempPath(), "paratests");
-
-    static string NewProject(mainForm main, string name)
-    {
-        Editor.Dialogs(() => Editor.Click(main, "toolStripButtonNew_Click"), f =>
-        {
-            if (f is FormNewProject) { Editor.Get<TextBox>(f, "textBox1").Text = Root; Editor.Get<TextBox>(f, "textBox2").Text = name; f.DialogResult = DialogResult.OK; }
-        });
-        return Path.Combine(Root, name);
-    }
-
-    /// <summary>Opens a project through the 打开 button; Mono's file dialog gets the file name typed in.</summary>
-    static void Open(mainForm main, string zt) => Editor.Dialogs(() => Editor.Click(main, "toolStripButtonOpen_Click"), f =>
-    {
-        const BindingFlags I = BindingFlags.NonPublic | BindingFlags.Instance;
-        var dlg = Editor.Get<OpenFileDialog>(main, "openFileDialog1");
-        if (typeof(FileDialog).GetField("form", I).GetValue(dlg) != f) return;
-        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", I).GetValue(dlg)).Text = zt;
-        typeof(FileDialog).GetMethod("OnClickOpenSaveButton", I).Invoke(dlg, new object[] { null, EventArgs.Empty });
-    });
-
     /// <summary>Double-clicks a node of the project tree.</summary>
     static void DoubleClick(mainForm main, string text, Action<Form> answer = null)
     {
@@ -52,8 +31,8 @@ public class ParameterTests
     [Fact]
     public void ParameterFileHoldsEveryIntInFieldOrderAndReadsBack()
     {
-        Directory.CreateDirectory(Root);
-        string file = Path.Combine(Root, "设备参数");
+        Directory.CreateDirectory(Editor.Projects);
+        string file = Path.Combine(Editor.Projects, "设备参数");
         var p = new TC45para();
         Assert.Equal("设备参数", p.Text);
         Cell(p, "Coor_Xzero").Value = 123;
@@ -82,7 +61,8 @@ public class ParameterTests
         var main = Editor.Start();
         try
         {
-            string dir = NewProject(main, "P1");
+            Editor.NewProject("P1", main);
+            string dir = Path.Combine(Editor.Projects, "P1");
             var para = Editor.Get<TC45para>(main, "m_TC45ParaWindow");
             Assert.Equal("设备参数", para.Text);
             Assert.True(File.Exists(Path.Combine(dir, "设备参数")));
@@ -102,7 +82,8 @@ public class ParameterTests
         {
             VisualGraph.ProductType_Select.ProductType = "M3C";
             mainForm.xmlProductType = "TC5510C";
-            string dir = NewProject(main, "P2");
+            Editor.NewProject("P2", main);
+            string dir = Path.Combine(Editor.Projects, "P2");
             Assert.Equal("TC5510C", mainForm.xmlProductType);
             Assert.Equal(1, VisualGraph.SysPara.n_AXIS);
             DoubleClick(main, "设备参数");
@@ -115,7 +96,7 @@ public class ParameterTests
             Editor.Dialogs(() => Editor.Click(main, "toolStripButtonSave_Click"), Config("TC5540C", "buttonOK"));
 
             mainForm.xmlProductType = "TC5510C";
-            Open(main, Path.Combine(dir, "P2.ZT"));
+            Editor.Open(main, Path.Combine(dir, "P2.ZT"));
             Assert.Equal("TC5540C", mainForm.xmlProductType);
             Assert.Contains("M3C4010", main.Text);
             var back = Editor.Get<StructTC45>(Editor.Get<TC45para>(main, "m_TC45ParaWindow"), "para");
@@ -132,7 +113,8 @@ public class ParameterTests
         try
         {
             mainForm.xmlProductType = "TC5510C";
-            string dir = NewProject(main, "P3");
+            Editor.NewProject("P3", main);
+            string dir = Path.Combine(Editor.Projects, "P3");
             string file = Path.Combine(dir, "设备参数");
             File.Delete(file);
             Editor.Dialogs(() => Editor.Click(main, "toolStripButtonSave_Click"), Config("TC5560C", "buttonCancel"));

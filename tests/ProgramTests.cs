@@ -8,21 +8,6 @@ using Xunit;
 
 public class ProgramTests
 {
-    static readonly string Root = Path.Combine(Path.GetTempPath(), "iScadaPrograms");
-
-    static mainForm NewProject(string name)
-    {
-        var main = Editor.Start();
-        Editor.Dialogs(() => Editor.Click(main, "toolStripButtonNew_Click"), f =>
-        {
-            if (!(f is FormNewProject)) return;
-            Editor.Get<TextBox>(f, "textBox1").Text = Root;
-            Editor.Get<TextBox>(f, "textBox2").Text = name;
-            f.DialogResult = DialogResult.OK;
-        });
-        return main;
-    }
-
     static TreeView Tree(mainForm main) => Editor.Get<Solution>(main, "m_solutionExplorer").solutionwindow;
     static TreeNode Node(mainForm main, string text) => Tree(main).Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>().Prepend(n)).First(n => n.Text == text);
     static string[] Progs(mainForm main) => Node(main, "设备程序").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
@@ -66,7 +51,7 @@ public class ProgramTests
     [Fact]
     public void CreateChecksNamesAndLimit()
     {
-        var main = NewProject("P1");
+        var main = Editor.NewProject("P1");
         try
         {
             Assert.Equal(new[] { "1" }, Progs(main));
@@ -84,8 +69,8 @@ public class ProgramTests
     [Fact]
     public void InsertChangeEditCompileSaveAndReopen()
     {
-        var main = NewProject("P2");
-        string cx = Path.Combine(Root, "P2", "1.cx");
+        var main = Editor.NewProject("P2");
+        string cx = Path.Combine(Editor.Projects, "P2", "1.cx");
         try
         {
             Tree(main).SelectedNode = Node(main, "1");
@@ -135,7 +120,7 @@ public class ProgramTests
         var again = Editor.Start();
         try
         {
-            Editor.Dialogs(() => Editor.Click(again, "toolStripButtonOpen_Click"), f => { if (f.GetType().Name == "DialogForm") Editor.PickFile(f, Path.Combine(Root, "P2", "P2.ZT")); });
+            Editor.Open(again, Path.Combine(Editor.Projects, "P2", "P2.ZT"));
             Tree(again).SelectedNode = Node(again, "1");
             Editor.Click(again, "prog查看toolStripMenuItem_Click");
             var rows = Task(Cur(again)).rowList;
@@ -150,7 +135,7 @@ public class ProgramTests
     [Fact]
     public void TabsSwitchTheCurrentProgramAndKeysReachIt()
     {
-        var main = NewProject("P3");
+        var main = Editor.NewProject("P3");
         try
         {
             ProgDialog(main, "newToolStripMenuItem_Click", "设备程序", "2");
@@ -188,8 +173,8 @@ public class ProgramTests
     [Fact]
     public void RenameDeleteAndImport()
     {
-        var main = NewProject("P4");
-        string dir = Path.Combine(Root, "P4"), other = Path.Combine(Root, "other.cx");
+        var main = Editor.NewProject("P4");
+        string dir = Path.Combine(Editor.Projects, "P4"), other = Path.Combine(Editor.Projects, "other.cx");
         try
         {
             var p = List(main)[0];

@@ -8,22 +8,6 @@ using Xunit;
 
 public class ProjectTests
 {
-    static readonly string Root = Path.Combine(Path.GetTempPath(), "iScadaProjects");
-
-    /// <summary>New project through the toolbar, FormNewProject answered with Root and the name.</summary>
-    static mainForm NewProject(string name)
-    {
-        var main = Editor.Start();
-        Editor.Dialogs(() => Editor.Click(main, "toolStripButtonNew_Click"), f =>
-        {
-            if (!(f is FormNewProject)) return;
-            Editor.Get<TextBox>(f, "textBox1").Text = Root;
-            Editor.Get<TextBox>(f, "textBox2").Text = name;
-            f.DialogResult = DialogResult.OK;
-        });
-        return main;
-    }
-
     static TreeNode Node(mainForm main, string text) =>
         Editor.Get<Solution>(main, "m_solutionExplorer").solutionwindow.Nodes.Cast<TreeNode>().First(n => n.Text == text);
 
@@ -40,17 +24,17 @@ public class ProjectTests
     [Fact]
     public void NewProjectMakesItsFolderTreeAndFirstSave()
     {
-        var main = NewProject("Demo");
+        var main = Editor.NewProject("Demo");
         try
         {
-            string dir = Path.Combine(Root, "Demo");
+            string dir = Path.Combine(Editor.Projects, "Demo");
             foreach (var file in new[] { "Demo.ZT", "Form1", "1.cx", "设备参数", "内存变量.dev", "设备变量.dev", "报警设置.dev", "MemoryVariable1.dev" })
                 Assert.True(File.Exists(Path.Combine(dir, file)), file);
             Assert.Equal(new[] { "Form1" }, Children(main, "画面编辑"));
             Assert.Equal(new[] { "1" }, Children(main, "设备程序"));
             Assert.Equal(new[] { "内存变量", "设备变量" }, Children(main, "数据变量"));
             Assert.Equal(new[] { "报警设置", "工程配置", "设备参数" }, Children(main, "系统配置"));
-            Assert.Equal(SysPara.ProductName + "---" + Root + "\\Demo", main.Text);
+            Assert.Equal(SysPara.ProductName + "---" + Editor.Projects + "\\Demo", main.Text);
 
             bool asked = false;
             var said = Editor.Dialogs(() => Editor.Click(main, "toolStripButtonNew_Click"), f =>
@@ -68,8 +52,8 @@ public class ProjectTests
     [Fact]
     public void SavedProjectOpensAsItWasAndCancelSavesNothing()
     {
-        var main = NewProject("Round");
-        string zt = Path.Combine(Root, "Round", "Round.ZT");
+        var main = Editor.NewProject("Round");
+        string zt = Path.Combine(Editor.Projects, "Round", "Round.ZT");
         try
         {
             Editor.Get<Solution>(main, "m_solutionExplorer").solutionwindow.SelectedNode = Node(main, "画面编辑");
@@ -80,10 +64,10 @@ public class ProjectTests
             string before = File.ReadAllText(zt);
             Save(main, "TC5530C", false);
             Assert.Equal(before, File.ReadAllText(zt));
-            Assert.False(File.Exists(Path.Combine(Root, "Round", "Form2")));
+            Assert.False(File.Exists(Path.Combine(Editor.Projects, "Round", "Form2")));
 
             Save(main, "TC5530C", true);
-            Assert.True(File.Exists(Path.Combine(Root, "Round", "Form2")));
+            Assert.True(File.Exists(Path.Combine(Editor.Projects, "Round", "Form2")));
         }
         finally { main.Dispose(); }
 
@@ -91,14 +75,14 @@ public class ProjectTests
         var again = Editor.Start();
         try
         {
-            Editor.Dialogs(() => Editor.Click(again, "toolStripButtonOpen_Click"), f => { if (f.GetType().Name == "DialogForm") Editor.PickFile(f, zt); });
+            Editor.Open(again, zt);
             Assert.Equal("TC5530C", mainForm.xmlProductType);
             Assert.Equal(new[] { "Form1", "Form2" }, Children(again, "画面编辑"));
             Assert.Equal(new[] { "Form1", "Form2" }, mainForm.editFormList.Select(f => f.Text));
             var rect = (DrawRectangle)mainForm.editFormList[1].drawArea.Document.DrawObjectList.Single();
             Assert.Equal(new System.Drawing.Rectangle(40, 50, 60, 30), new System.Drawing.Rectangle(rect.X, rect.Y, rect.Width, rect.Height));
             Assert.Equal(new[] { "内存变量", "设备变量", "报警设置" }, mainForm.DeviceFormList.Select(f => f.Text).Take(3));
-            Assert.Equal(Path.Combine(Root, "Round"), Solution.ProgProjectPath);
+            Assert.Equal(Path.Combine(Editor.Projects, "Round"), Solution.ProgProjectPath);
         }
         finally { again.Dispose(); }
     }
@@ -108,8 +92,8 @@ public class ProjectTests
     {
         foreach (var answer in new[] { DialogResult.No, DialogResult.Yes })
         {
-            var main = NewProject("Close" + answer);
-            string zt = Path.Combine(Root, "Close" + answer, "Close" + answer + ".ZT");
+            var main = Editor.NewProject("Close" + answer);
+            string zt = Path.Combine(Editor.Projects, "Close" + answer, "Close" + answer + ".ZT");
             File.Delete(zt);
             var said = Editor.Dialogs(() => main.Close(), f =>
             {
@@ -121,8 +105,8 @@ public class ProjectTests
             Assert.Equal(answer == DialogResult.Yes, File.Exists(zt));
         }
 
-        var exiting = NewProject("Exit");
-        string exitZt = Path.Combine(Root, "Exit", "Exit.ZT");
+        var exiting = Editor.NewProject("Exit");
+        string exitZt = Path.Combine(Editor.Projects, "Exit", "Exit.ZT");
         File.Delete(exitZt);
         Editor.Dialogs(() => Editor.Click(exiting, "退出ExitToolStripMenuItem_Click"), f => f.DialogResult = DialogResult.OK);
         Assert.True(exiting.IsDisposed);

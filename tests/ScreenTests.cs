@@ -14,23 +14,6 @@ using Xunit;
 /// <summary>Screens of a project, driven through mainForm's own handlers, panes and dialogs.</summary>
 public class ScreenTests
 {
-    static readonly string Dir = Path.Combine(Path.GetTempPath(), "screentests");
-
-    /// <summary>A new project made through 新建 and FormNewProject; its first screen Form1 is open.</summary>
-    static mainForm Project(string name)
-    {
-        Directory.CreateDirectory(Dir);
-        var main = Editor.Start();
-        Editor.Dialogs(() => Editor.Click(main, "toolStripButtonNew_Click"), f =>
-        {
-            if (!(f is FormNewProject)) return;
-            Editor.Get<TextBox>(f, "textBox1").Text = Dir;
-            Editor.Get<TextBox>(f, "textBox2").Text = name;
-            f.DialogResult = DialogResult.OK;
-        });
-        return main;
-    }
-
     static void Save(mainForm m) => Editor.Dialogs(() => Editor.Click(m, "toolStripButtonSave_Click"), f => f.DialogResult = DialogResult.OK);
 
     static FormEdit Screen(mainForm m) => Editor.Get<FormEdit>(m, "frmedit");
@@ -132,7 +115,7 @@ public class ScreenTests
     [Fact]
     public void NewScreensTakeTheFirstFreeNumberAndOnlyOneStartupScreen()
     {
-        var m = Project("Add");
+        var m = Editor.NewProject("Add");
         try
         {
             Menu(m, "画面编辑", "newToolStripMenuItem_Click");
@@ -157,12 +140,12 @@ public class ScreenTests
     [Fact]
     public void AScreenOpensFromTheTreeAndIsDeletedWithItsFileButOneStays()
     {
-        var m = Project("Del");
+        var m = Editor.NewProject("Del");
         try
         {
             Menu(m, "画面编辑", "newToolStripMenuItem_Click");
             Save(m);
-            string form2 = Path.Combine(Dir, "Del", "Form2");
+            string form2 = Path.Combine(Editor.Projects, "Del", "Form2");
             Assert.True(File.Exists(form2));
             Menu(m, "Form1", "查看ToolStripMenuItem_Click");
             Assert.Equal("Form1", Screen(m).Text);
@@ -182,7 +165,7 @@ public class ScreenTests
     [Fact]
     public void AScreenFileOfAnotherProjectIsImportedUnderTheNextFreeName()
     {
-        var a = Project("ImpA");
+        var a = Editor.NewProject("ImpA");
         Draw(a, "矩形", 40, 40);
         Draw(a, "文本", 150, 40);
         Menu(a, "画面编辑", "新建开机画面ToolStripMenuItem_Click");
@@ -190,10 +173,10 @@ public class ScreenTests
         Save(a);
         a.Dispose();
 
-        var m = Project("ImpB");
+        var m = Editor.NewProject("ImpB");
         try
         {
-            string file = Path.Combine(Dir, "ImpA", "Form1");
+            string file = Path.Combine(Editor.Projects, "ImpA", "Form1");
             Menu(m, "画面编辑", "导入FormToolStripMenuItem_Click", f => Editor.PickFile(f, file));
             Assert.Equal(new[] { "Form1", "Form2" }, Screens);
             Assert.Equal(new[] { "Form1", "Form2" }, Nodes(m));
@@ -201,7 +184,7 @@ public class ScreenTests
             Assert.Equal(new[] { 3, 5 }, Doc(m).DrawObjectList.Select(o => o.GraphType));
 
             ProductType_Select.ProductType = "M3C";      // an M-series editor also imports a start-up screen
-            Menu(m, "画面编辑", "导入FormToolStripMenuItem_Click", f => Editor.PickFile(f, Path.Combine(Dir, "ImpA", "开机画面")));
+            Menu(m, "画面编辑", "导入FormToolStripMenuItem_Click", f => Editor.PickFile(f, Path.Combine(Editor.Projects, "ImpA", "开机画面")));
             Assert.Equal(new[] { "开机画面", "Form1", "Form2" }, Screens);
             Assert.Equal(new[] { "开机画面", "Form1", "Form2" }, Nodes(m));
             Assert.Equal(new[] { 17 }, Doc(m).DrawObjectList.Select(o => o.GraphType));
@@ -212,7 +195,7 @@ public class ScreenTests
     [Fact]
     public void EveryToolOfTheToolboxDrawsItsKindAndARightClickCancelsATool()
     {
-        var m = Project("Draw");
+        var m = Editor.NewProject("Draw");
         try
         {
             var kinds = new Dictionary<string, int>
@@ -242,7 +225,7 @@ public class ScreenTests
     [Fact]
     public void ClickingAScreensTabMakesItTheCurrentScreen()
     {
-        var m = Project("Tabs");
+        var m = Editor.NewProject("Tabs");
         try
         {
             Menu(m, "画面编辑", "newToolStripMenuItem_Click");
@@ -260,7 +243,7 @@ public class ScreenTests
     [Fact]
     public void ThePropertyPaneShowsTheClickedObjectOrTheScreenAndAppliesEdits()
     {
-        var m = Project("Prop");
+        var m = Editor.NewProject("Prop");
         try
         {
             var o = (BaseDrawQuardShape)Draw(m, "矩形", 40, 40);
@@ -277,7 +260,7 @@ public class ScreenTests
     [Fact]
     public void TheActionPaneOffersEachTypesRowsAndItsEditorsLandOnTheObject()
     {
-        var m = Project("Act");
+        var m = Editor.NewProject("Act");
         try
         {
             var rows = new Dictionary<string, string[]>
@@ -323,7 +306,7 @@ public class ScreenTests
     [Fact]
     public void AButtonsClickEventIsSetInTheEventPaneAndABadEventStringIsRefused()
     {
-        var m = Project("Evt");
+        var m = Editor.NewProject("Evt");
         try
         {
             Draw(m, "矩形", 20, 20);
@@ -354,7 +337,7 @@ public class ScreenTests
     [Fact]
     public void EditCommandsOfTheToolbarAndTheCanvasMenuActOnTheSelection()
     {
-        var m = Project("Cmd");
+        var m = Editor.NewProject("Cmd");
         try
         {
             System.Action idle = () => Editor.Call(m, "SetStateOfControls");
@@ -404,7 +387,7 @@ public class ScreenTests
     [Fact]
     public void ScreensAreSavedWithTheProjectAndComeBackWhenOpened()
     {
-        var m = Project("Save");
+        var m = Editor.NewProject("Save");
         try
         {
             var b = (DrawButton)Draw(m, "按钮", 30, 30);
@@ -413,19 +396,19 @@ public class ScreenTests
             Menu(m, "画面编辑", "新建开机画面ToolStripMenuItem_Click");
             Draw(m, "时钟", 50, 50);
             Save(m);
-            Assert.True(File.Exists(Path.Combine(Dir, "Save", "开机画面")));
+            Assert.True(File.Exists(Path.Combine(Editor.Projects, "Save", "开机画面")));
 
             m.Dispose();
             m = Editor.Start();
             var screen = new FormEdit();
-            screen.CommandOpen(Path.Combine(Dir, "Save", "Form1"), "Form1");
+            screen.CommandOpen(Path.Combine(Editor.Projects, "Save", "Form1"), "Form1");
             var objs = screen.drawArea.Document.DrawObjectList;
             Assert.Equal(new[] { 6, 16 }, objs.Select(o => o.GraphType));
             Assert.Equal("#跳转界面#Form1##", objs[0].eventContent1);
             Assert.Equal("#v#0#停止#", objs[1].MonitorValues);
             screen.Dispose();
 
-            Editor.Set(m, "myProjectFullName", Path.Combine(Dir, "Save"));
+            Editor.Set(m, "myProjectFullName", Path.Combine(Editor.Projects, "Save"));
             Editor.Call(m, "openForm", "开机画面");
             Assert.Equal(new[] { 17 }, Doc(m).DrawObjectList.Select(o => o.GraphType));
         }

@@ -12,18 +12,6 @@ using Xunit;
 /// <summary>The memory, device, alarm and key tables (virtualForm) through mainForm's own handlers.</summary>
 public class VariableTests
 {
-    static readonly string Root = Path.Combine(Path.GetTempPath(), "iScadaVariables");
-
-    static mainForm NewProject(string name)
-    {
-        var main = Editor.Start();
-        Editor.Dialogs(() => Editor.Click(main, "toolStripButtonNew_Click"), f =>
-        {
-            if (f is FormNewProject) { G<TextBox>(f, "textBox1").Text = Root; G<TextBox>(f, "textBox2").Text = name; f.DialogResult = DialogResult.OK; }
-        });
-        return main;
-    }
-
     // No project: the tables of the menus a new project clicks, and an empty key table.
     static mainForm WithTables()
     {
@@ -77,7 +65,7 @@ public class VariableTests
     [Fact]
     public void NewProjectMakesTheThreeTablesAndTheirNodesOpenThem()
     {
-        var main = NewProject("Tables");
+        var main = Editor.NewProject("Tables");
         try
         {
             Assert.Equal(new[] { "内存变量", "设备变量", "报警设置" }, mainForm.DeviceFormList.Select(f => f.Text).Take(3));
@@ -229,7 +217,7 @@ public class VariableTests
     [Fact]
     public void DeviceNodeShowsItsOpcInfoAndEditsLandOnTheDevice()
     {
-        var main = NewProject("Opc");
+        var main = Editor.NewProject("Opc");
         try
         {
             OnNode(main, "solutionwindow_MouseClick", "设备变量");
@@ -258,8 +246,8 @@ public class VariableTests
     [Fact]
     public void ATableIsShownAndDeletedFromItsNodeMenuWithItsFile()
     {
-        var main = NewProject("Delete");
-        string dev = Path.Combine(Root, "Delete", "内存变量.dev");
+        var main = Editor.NewProject("Delete");
+        string dev = Path.Combine(Editor.Projects, "Delete", "内存变量.dev");
         try
         {
             var mem = Table("内存变量");
@@ -280,8 +268,8 @@ public class VariableTests
     [Fact]
     public void TablesSaveWithTheProjectAndComeBackOnOpen()
     {
-        var main = NewProject("Saved");
-        string dir = Path.Combine(Root, "Saved"), zt = Path.Combine(dir, "Saved.ZT");
+        var main = Editor.NewProject("Saved");
+        string dir = Path.Combine(Editor.Projects, "Saved"), zt = Path.Combine(dir, "Saved.ZT");
         try
         {
             Type(Table("内存变量"), 1, 0, "speed");
