@@ -111,7 +111,8 @@ namespace PropertyGridEx
             internal CustomPropertyDescriptor(CustomProperty property)
                 : base(property.Name, new Attribute[]
                 {
-                    new CategoryAttribute(property.Category ?? ""),
+                    // The space keeps Mono's grid from dropping a category that shares a row's name (文本).
+                    new CategoryAttribute((property.Category ?? "") + " "),
                     new DescriptionAttribute(property.Description ?? ""),
                 })
             {
