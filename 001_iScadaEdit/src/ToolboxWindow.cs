@@ -71,6 +71,23 @@ namespace iScadaEdit
 
         private void initTC55CTool()
         {
+            System.Windows.Forms.TreeNode treeNode1 = new System.Windows.Forms.TreeNode("仪表", 10, 13);
+            System.Windows.Forms.TreeNode treeNode2 = new System.Windows.Forms.TreeNode("曲线", 4, 13);
+            System.Windows.Forms.TreeNode treeNode3 = new System.Windows.Forms.TreeNode("报警", 6, 13);
+            System.Windows.Forms.TreeNode treeNode4 = new System.Windows.Forms.TreeNode("刻度条", 17, 13);
+            System.Windows.Forms.TreeNode treeNode5 = new System.Windows.Forms.TreeNode("监控控件", 14, 14, new System.Windows.Forms.TreeNode[] {
+            treeNode1,
+            treeNode2,
+            treeNode3,
+            treeNode4});
+            treeNode1.Name = "meter";
+            treeNode2.Name = "curve";
+            treeNode3.Name = "alarmlist";
+            treeNode4.Name = "articlescale";
+            treeNode5.Name = "TC55C";
+            treeNode5.NodeFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            treeNode5.ToolTipText = "监控控件";
+            this.TooltreeView1.Nodes.Add(treeNode5);
         }
 
 
