@@ -10,6 +10,7 @@ namespace iScadaEdit
         public ToolWindow()
         {
             this.Font = new System.Drawing.Font("宋体", 9F);
+            this.HideOnClose = true;
         }
 
         /// <summary>
