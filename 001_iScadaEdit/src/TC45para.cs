@@ -25,6 +25,8 @@ namespace iScadaEdit
             grid.Columns[0].ReadOnly = true;
             grid.Columns[0].Width = 200;
             grid.Columns[1].ValueType = typeof(int);
+            //表格改动即写回参数，窗口关闭后存盘仍得到当前参数
+            grid.CellValueChanged += (s, e) => { int r = 0; Walk((n, v) => r++ == e.RowIndex ? Convert.ToInt32(grid[1, e.RowIndex].Value) : v); };
             this.Controls.Add(grid);
             this.HideOnClose = true;
             this.TabText = "设备参数";
@@ -53,12 +55,10 @@ namespace iScadaEdit
             Walk((n, v) => { grid.Rows.Add(n, v); return v; });
         }
 
-        //表格的值写回参数后存盘
+        //参数存盘
         public void ParaSave(string path)
         {
             grid.EndEdit();
-            int r = 0;
-            Walk((n, v) => Convert.ToInt32(grid[1, r++].Value));
             using (BinaryWriter bw = new BinaryWriter(File.Create(path)))
                 Walk((n, v) => { bw.Write(v); return v; });
         }
