@@ -115,7 +115,7 @@ namespace VisualGraph
                         _mPicture = System.IO.Path.GetFileName(_mImage);
                         // A failed load jumps to the catch below with _mImage already set to the
                         // rebuilt path.
-                        Bitmap temp = new Bitmap(_mImage, false);
+                        Bitmap temp = new Bitmap(new MemoryStream(File.ReadAllBytes(_mImage)), false);
 
                         // On "M" products the element takes the bitmap's own size and is pushed
                         // back so it ends inside SysPara bounds; e.g. width 800, image 200, X 700
@@ -222,7 +222,7 @@ namespace VisualGraph
                 if (_originalImage != null)
                 {
                     // This bitmap is replaced on the next line and never disposed.
-                    _image = new Bitmap(mImage);
+                    _image = new Bitmap(new MemoryStream(File.ReadAllBytes(mImage)));
                     Bitmap img2 = new Bitmap(_originalImage, new Size(width, height));
                     _image = (Bitmap)img2.Clone();
                     img2.Dispose();

@@ -60,7 +60,7 @@ namespace VisualGraph
                     // the project directory.
                     _mImage = _buttonPath + @"\" + fileName;
                     _mPicture = System.IO.Path.GetFileName(_mImage);
-                    Bitmap bit = new Bitmap(_mImage, false);
+                    Bitmap bit = new Bitmap(new MemoryStream(File.ReadAllBytes(_mImage)), false);
                     this.TheImage = bit;
                 }
                 catch
@@ -130,7 +130,7 @@ namespace VisualGraph
                 {
                     // This reloads the file from mImage and is replaced on the next line; if the
                     // file is gone it throws, and _image is not rescaled.
-                    _image = new Bitmap(this.mImage);
+                    _image = new Bitmap(new MemoryStream(File.ReadAllBytes(this.mImage)));
                     Bitmap bmp = new Bitmap(_originalImage, new Size(width, height));
                     _image = (Bitmap)bmp.Clone();
                     bmp.Dispose();
