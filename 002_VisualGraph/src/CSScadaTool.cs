@@ -109,7 +109,6 @@ namespace VisualGraph
         public const int Pic = 7;           // 图片
         public const int Meter = 8;         // 仪表盘
         public const int Curve = 9;         // 趋势图
-        public const int List = 10;         // 报警窗口
         public const int ArticleScale = 11; // 刻度
         public const int LineEdit = 12;     // 数据编辑
         public const int MixProginfo = 13;  // 程序信息
@@ -126,7 +125,6 @@ namespace VisualGraph
     public static class EventTypeCode
     {
         public const int Click = 1;         // 左击（按钮）
-        public const int LineEdit = 2;      // 数据输入
         public const int Meter = 3;         // 仪表
     }
 }
