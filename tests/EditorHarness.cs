@@ -46,9 +46,12 @@ static class Editor
         return main;
     }
 
-    /// <summary>Opens a project file through 打开, typing its path into Mono's file dialog.</summary>
-    public static void Open(mainForm main, string zt) =>
-        Dialogs(() => Click(main, "toolStripButtonOpen_Click"), f => { if (f.GetType().Name == "DialogForm") PickFile(f, zt); });
+    /// <summary>Opens a project file through 打开 (是 to closing the open one), typing its path into Mono's file dialog.</summary>
+    public static void Open(mainForm main, string zt, params string[] expected) => Dialogs(() => Click(main, "toolStripButtonOpen_Click"), f =>
+    {
+        if (f.GetType().Name == "DialogForm") PickFile(f, zt);
+        else f.DialogResult = DialogResult.Yes;
+    }, expected);
 
     /// <summary>
     /// Runs the finalizers now, while no window is being drawn: libgdiplus frees fonts through fontconfig,
@@ -63,7 +66,7 @@ static class Editor
     public static object Call(object o, string method, params object[] args)
     {
         try { return o.GetType().GetMethod(method, All).Invoke(o, args); }
-        catch (TargetInvocationException e) { throw e.InnerException; }
+        catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); return null; }
     }
 
     /// <summary>Runs a click handler of the main window, as the menu or button does.</summary>
@@ -83,9 +86,9 @@ static class Editor
 
     /// <summary>
     /// Runs the action; every modal window it opens meanwhile is handed to answer (which fills it and sets
-    /// its DialogResult), or else closed. Returns the texts of the message boxes.
+    /// its DialogResult), or else closed. The message boxes shown must be the expected texts, in order.
     /// </summary>
-    public static List<string> Dialogs(System.Action action, System.Action<Form> answer = null)
+    public static void Dialogs(System.Action action, System.Action<Form> answer = null, params string[] expected)
     {
         var seen = new List<string>();
         var timer = new Timer { Interval = 50 };
@@ -101,6 +104,6 @@ static class Editor
         };
         timer.Start();
         try { action(); } finally { timer.Stop(); timer.Dispose(); }
-        return seen;
+        Xunit.Assert.Equal(expected, seen);
     }
 }

@@ -17,11 +17,16 @@ public class MainWindowTests
                 Assert.Contains(pane, kinds);
             Assert.Equal(VisualGraph.SysPara.ProductName, main.Text);
 
-            var output = Editor.Get<OutputWindow>(main, "m_outputWindow");
-            output.DockHandler.Pane.CloseActiveContent();
-            Assert.True(output.IsHidden);
-            Editor.Click(main, "输出视图OToolStripMenuItem_Click");
-            Assert.False(output.IsHidden);
+            foreach (var (pane, menu) in new[] { ("m_outputWindow", "输出视图OToolStripMenuItem_Click"), ("m_TC45ProgOrderWindow", "程序指令视图ToolStripMenuItem_Click") })
+                for (int twice = 0; twice < 2; twice++)
+                {
+                    var window = Editor.Get<DockContent>(main, pane);
+                    window.Pane.ActiveContent = window;
+                    window.DockHandler.Pane.CloseActiveContent();
+                    Assert.True(window.IsHidden);
+                    Editor.Click(main, menu);
+                    Assert.False(window.IsHidden || window.IsDisposed);
+                }
         }
         finally { main.Dispose(); }
     }

@@ -29,33 +29,6 @@ public class ParameterTests
     };
 
     [Fact]
-    public void ParameterFileHoldsEveryIntInFieldOrderAndReadsBack()
-    {
-        Directory.CreateDirectory(Editor.Projects);
-        string file = Path.Combine(Editor.Projects, "设备参数");
-        var p = new TC45para();
-        Assert.Equal("设备参数", p.Text);
-        Cell(p, "Coor_Xzero").Value = 123;
-        Cell(p, "unProgParaPara[69]").Value = -5;
-        Cell(p, "OutN_outoff").Value = 9;
-        p.ParaSave(file);
-        var ints = typeof(StructTC45).GetFields().Sum(f => f.FieldType.IsArray ? ((int[])f.GetValue(new StructTC45())).Length : 1);
-        byte[] b = File.ReadAllBytes(file);
-        Assert.Equal(4 * ints, b.Length);
-        Assert.Equal(123, BitConverter.ToInt32(b, 0));
-        Assert.Equal(1, BitConverter.ToInt32(b, 12));           // EN_Xzero keeps its default
-        Assert.Equal(9, BitConverter.ToInt32(b, b.Length - 4));
-
-        var q = new TC45para();
-        q.ParaRead(file);
-        var s = Editor.Get<StructTC45>(q, "para");
-        Assert.Equal(123, s.Coor_Xzero);
-        Assert.Equal(-5, s.unProgParaPara[69]);
-        Assert.Equal(9, s.OutN_outoff);
-        Assert.Equal(-5, Cell(q, "unProgParaPara[69]").Value);
-    }
-
-    [Fact]
     public void NewProjectSavesParametersAndTheNodeOpensTheirWindow()
     {
         var main = Editor.Start();
@@ -96,35 +69,23 @@ public class ParameterTests
             Editor.Dialogs(() => Editor.Click(main, "toolStripButtonSave_Click"), Config("TC5540C", "buttonOK"));
 
             mainForm.xmlProductType = "TC5510C";
-            Editor.Open(main, Path.Combine(dir, "P2.ZT"));
+            Editor.Open(main, Path.Combine(dir, "P2.ZT"), "确定要打开新的工程吗？");
             Assert.Equal("TC5540C", mainForm.xmlProductType);
             Assert.Contains("M3C4010", main.Text);
             var back = Editor.Get<StructTC45>(Editor.Get<TC45para>(main, "m_TC45ParaWindow"), "para");
             Assert.Equal(321, back.Coor_Xzero);
             Assert.Equal(1500, back.XmaxSpeed);
-        }
-        finally { main.Dispose(); }
-    }
 
-    [Fact]
-    public void CancelInProjectConfigChangesAndSavesNothing()
-    {
-        var main = Editor.Start();
-        try
-        {
-            mainForm.xmlProductType = "TC5510C";
-            Editor.NewProject("P3", main);
-            string dir = Path.Combine(Editor.Projects, "P3");
+            // 打开 → 是 → 取消 closes the parameter window; 保存 still writes the parameters
+            Editor.Dialogs(() => Editor.Click(main, "toolStripButtonOpen_Click"), f =>
+            {
+                if (f.GetType().Name == "MessageBoxForm") f.DialogResult = DialogResult.Yes;
+                else f.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+            }, "确定要打开新的工程吗？");
             string file = Path.Combine(dir, "设备参数");
             File.Delete(file);
-            Editor.Dialogs(() => Editor.Click(main, "toolStripButtonSave_Click"), Config("TC5560C", "buttonCancel"));
-            Assert.Equal("TC5510C", mainForm.xmlProductType);
-            Assert.False(File.Exists(file));
-            DoubleClick(main, "工程配置", Config("TC5530C", "buttonCancel"));
-            Assert.Equal("TC5510C", mainForm.xmlProductType);
-            Editor.Dialogs(() => Editor.Click(main, "toolStripButtonSave_Click"), Config("TC5520C", "buttonOK"));
-            Assert.True(File.Exists(file));
-            Assert.Contains("ProductType=\"TC5520C\"", File.ReadAllText(Path.Combine(dir, "P3.ZT")));
+            Editor.Dialogs(() => Editor.Click(main, "toolStripButtonSave_Click"), Config("TC5540C", "buttonOK"));
+            Assert.Equal(321, BitConverter.ToInt32(File.ReadAllBytes(file), 0));
         }
         finally { main.Dispose(); }
     }

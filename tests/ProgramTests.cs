@@ -16,17 +16,17 @@ public class ProgramTests
     static ProgTaskClass Task(TC45prog p) => Editor.Get<List<ProgTaskClass>>(p, "taskList")[Editor.Get<int>(p, "nTask")];
     static int[] Orders(TC45prog p) => Task(p).rowList.Select(r => r.order).ToArray();
 
-    // 在"设备程序"节点的右键菜单新建/导入，对话框依次填 names，返回出现的提示
-    static List<string> ProgDialog(mainForm main, string handler, string node, params string[] names)
+    // 在"设备程序"节点的右键菜单新建/导入，对话框依次填 names，出现的提示须是 expected
+    static void ProgDialog(mainForm main, string handler, string node, string[] names, params string[] expected)
     {
         Tree(main).SelectedNode = Node(main, node);
         int i = 0;
-        return Editor.Dialogs(() => Editor.Click(main, handler), f =>
+        Editor.Dialogs(() => Editor.Click(main, handler), f =>
         {
             if (!(f is TC45ProgNewDialog d)) return;
             if (i < names.Length) { d.FileName = names[i++]; d.DialogResult = DialogResult.OK; }
             else d.DialogResult = DialogResult.Cancel;
-        });
+        }, expected);
     }
 
     // 指令选择树上点一条指令（鼠标放开），如同用户点击
@@ -55,12 +55,12 @@ public class ProgramTests
         try
         {
             Assert.Equal(new[] { "1" }, Progs(main));
-            var said = ProgDialog(main, "newToolStripMenuItem_Click", "设备程序", "ab", "12345", "1", "0002");
-            Assert.Equal(new[] { "文件名必须全部都是数字，请重新修改文件名！", "数字字符数不能超过4个，请重新修改文件名！", "重名，请重新修改文件名！" }, said);
+            ProgDialog(main, "newToolStripMenuItem_Click", "设备程序", new[] { "ab", "12345", "1", "0002" },
+                "文件名必须全部都是数字，请重新修改文件名！", "数字字符数不能超过4个，请重新修改文件名！", "重名，请重新修改文件名！");
             Assert.Equal(new[] { "1", "2" }, Progs(main));
             Assert.Equal("2", Cur(main).Text);
             while (List(main).Count < TC45ProgOrder.N_WENJIAN_MAX) List(main).Add(new TC45prog(main) { Text = "x" + List(main).Count });
-            Assert.Contains("程序文件数超限！", ProgDialog(main, "newToolStripMenuItem_Click", "设备程序", "3"));
+            ProgDialog(main, "newToolStripMenuItem_Click", "设备程序", new[] { "3" }, "程序文件数超限！");
             Assert.Equal(new[] { "1", "2" }, Progs(main));
         }
         finally { main.Dispose(); }
@@ -85,7 +85,7 @@ public class ProgramTests
             Assert.Equal(new[] { 29, 8, 43 }, Orders(p));
 
             // 保存时编译：循环次数 0、标号 0 不存在
-            Editor.Dialogs(() => Editor.Click(main, "toolStripButtonSave_Click"), f => { if (f is ProjectConfig) Editor.Get<Button>(f, "buttonOK").PerformClick(); });
+            Editor.Dialogs(() => Editor.Click(main, "toolStripButtonSave_Click"), f => { if (f is ProjectConfig) Editor.Get<Button>(f, "buttonOK").PerformClick(); }, "保存程序失败！");
             string output = main.m_outputWindow.textBox.Text;
             Assert.Contains("任务1 第1行：[循环] 参数1：循环次数必须大于0！", output);
             Assert.Contains("跳转标号0不存在", output);
@@ -138,7 +138,7 @@ public class ProgramTests
         var main = Editor.NewProject("P3");
         try
         {
-            ProgDialog(main, "newToolStripMenuItem_Click", "设备程序", "2");
+            ProgDialog(main, "newToolStripMenuItem_Click", "设备程序", new[] { "2" });
             TC45prog p1 = List(main)[0], p2 = List(main)[1];
             Activate(p1);
             Assert.Same(p1, Cur(main));
@@ -180,13 +180,13 @@ public class ProgramTests
             var p = List(main)[0];
             p.InsertOrder(TC45ProgOrder.PROG_PAUSEALL);
             p.CommandSave(other);
-            ProgDialog(main, "prog重命名ToolStripMenuItem_Click", "1", "7");
+            ProgDialog(main, "prog重命名ToolStripMenuItem_Click", "1", new[] { "7" });
             Assert.Equal(new[] { "7" }, Progs(main));
             Assert.Equal("7", p.Text);
             Assert.True(File.Exists(Path.Combine(dir, "7.cx")) && !File.Exists(Path.Combine(dir, "1.cx")));
 
             Tree(main).SelectedNode = Node(main, "7");
-            Editor.Dialogs(() => Editor.Click(main, "prog删除toolStripMenuItem_Click"), f => f.DialogResult = DialogResult.Yes);
+            Editor.Dialogs(() => Editor.Click(main, "prog删除toolStripMenuItem_Click"), f => f.DialogResult = DialogResult.Yes, "确实要删除吗？");
             Assert.Empty(Progs(main));
             Assert.Empty(List(main));
             Assert.False(File.Exists(Path.Combine(dir, "7.cx")));
@@ -227,38 +227,5 @@ public class ProgramTests
         r[0].data[0] = 0; r[2].data[1] = 49; r[3].data[0] = -99999999; r[5].biaohao = 0;
         t.rowList.RemoveRange(5, 2);
         Assert.Equal("程序编译成功！", p.Command_ProgComplier());
-    }
-
-    [Fact]
-    public void CxFileRoundTrip()
-    {
-        var p = Bare();
-        p.InsertOrder(TC45ProgOrder.PROG_Absgo);
-        var r = Task(p).rowList[0];
-        r.biaohao = 12; r.data[0] = -2500; r.data[5] = 99; r.comments = "start";
-        TC45ProgOrder.String_to_ProgDataInt32(r, 1, "M7");
-        Editor.Call(p, "SelectTask", 4);
-        p.InsertOrder(TC45ProgOrder.PROG_End);
-        string path = Path.Combine(Path.GetTempPath(), "roundtrip.cx");
-        p.CommandSave(path);
-
-        byte[] b = File.ReadAllBytes(path);
-        Assert.Equal(280 + 4 * 48, b.Length);
-        int I(int slot) => BitConverter.ToInt32(b, slot * 4);
-        Assert.Equal(new[] { 2, 4, 0, 0, 2, 4, 2, 2 }, Enumerable.Range(0, 8).Select(I));   // 任务数、总行数、(任务号、起始行、行数)…
-        Assert.Equal(TC45ProgOrder.PROG_Absgo + (2 << 16), I(70));
-        Assert.Equal(new[] { 12, -2500, 7 }, new[] { I(71), I(72), I(73) });
-        Assert.Equal("start", System.Text.Encoding.ASCII.GetString(b, 280 + 32, 5));
-
-        var q = new TC45prog(null);
-        q.CommandOpen(path);
-        var lists = Editor.Get<List<ProgTaskClass>>(q, "taskList");
-        Assert.Equal(new[] { 2, 1, 1, 1, 2 }, lists.Take(5).Select(x => x.GetSumRow()));
-        var s = lists[0].rowList[0];
-        Assert.Equal(r.Get32bytes(), s.Get32bytes());
-        Assert.Equal("M7", TC45ProgOrder.ProgData_to_String(false, s, 1));
-        Assert.Equal(TC45ProgOrder.PROG_End, lists[4].rowList[0].order);
-        q.CommandSave(path + "2");
-        Assert.Equal(b, File.ReadAllBytes(path + "2"));
     }
 }

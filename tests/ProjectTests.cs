@@ -37,12 +37,11 @@ public class ProjectTests
             Assert.Equal(SysPara.ProductName + "---" + Editor.Projects + "\\Demo", main.Text);
 
             bool asked = false;
-            var said = Editor.Dialogs(() => Editor.Click(main, "toolStripButtonNew_Click"), f =>
+            Editor.Dialogs(() => Editor.Click(main, "toolStripButtonNew_Click"), f =>
             {
                 asked |= f is FormNewProject;
                 if (!(f is FormNewProject)) f.DialogResult = DialogResult.No;
-            });
-            Assert.Equal(new[] { "工程已经存在，确实要新建吗？" }, said);
+            }, "工程已经存在，确实要新建吗？");
             Assert.False(asked);
             Assert.Equal(new[] { "Form1" }, Children(main, "画面编辑"));
         }
@@ -95,12 +94,11 @@ public class ProjectTests
             var main = Editor.NewProject("Close" + answer);
             string zt = Path.Combine(Editor.Projects, "Close" + answer, "Close" + answer + ".ZT");
             File.Delete(zt);
-            var said = Editor.Dialogs(() => main.Close(), f =>
+            Editor.Dialogs(() => main.Close(), f =>
             {
                 if (f is ProjectConfig) f.DialogResult = DialogResult.OK;
                 else f.DialogResult = answer;
-            });
-            Assert.Equal(new[] { "您确定要退出并保存吗?" }, said);
+            }, "您确定要退出并保存吗?");
             Assert.True(main.IsDisposed);
             Assert.Equal(answer == DialogResult.Yes, File.Exists(zt));
         }

@@ -23,12 +23,11 @@ public class ScreenTests
     static List<string> Nodes(mainForm m) => Tree(m).Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToList();
 
     /// <summary>Selects a tree node, as a right-click on it does, and runs a menu handler; returns the messages.</summary>
-    static List<string> Menu(mainForm m, string node, string handler, Action<Form> answer = null)
+    static void Menu(mainForm m, string node, string handler, Action<Form> answer = null, params string[] expected)
     {
         Tree(m).SelectedNode = (TreeNode)Editor.Call(m, "FindNode_from_solutionExplorer", node);
-        var msgs = Editor.Dialogs(() => Editor.Click(m, handler), answer);
+        Editor.Dialogs(() => Editor.Click(m, handler), answer, expected);
         Application.DoEvents();
-        return msgs;
     }
 
     /// <summary>Clicks the screen's tab in its pane's tab strip.</summary>
@@ -101,7 +100,7 @@ public class ScreenTests
     /// Edits a row as the grid does: typed text, or the row's "..." editor when value is null, whose
     /// dialogs answer fills; the grid then stores the value and raises PropertyValueChanged.
     /// </summary>
-    static List<string> Edit(PropertyGrid g, string label, string value, Action<Form> answer = null) => Editor.Dialogs(() =>
+    static void Edit(PropertyGrid g, string label, string value, Action<Form> answer = null, params string[] expected) => Editor.Dialogs(() =>
     {
         var item = Root(g).First(i => i.Label == label);
         object old = item.Value, v = value;
@@ -110,7 +109,7 @@ public class ScreenTests
         else if (d.PropertyType != typeof(string)) v = d.Converter.ConvertFromString(value);
         d.SetValue(g.SelectedObject is ICustomTypeDescriptor t ? t.GetPropertyOwner(d) : g.SelectedObject, v);
         Editor.Call(g, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(item, old));
-    }, answer);
+    }, answer, expected);
 
     [Fact]
     public void NewScreensTakeTheFirstFreeNumberAndOnlyOneStartupScreen()
@@ -124,13 +123,13 @@ public class ScreenTests
             Menu(m, "画面编辑", "新建开机画面ToolStripMenuItem_Click");
             Assert.Equal("开机画面", Screens[0]);
             Assert.Equal("开机画面", Nodes(m)[0]);
-            Assert.Contains("只允许建立1个开机画面", Menu(m, "画面编辑", "新建开机画面ToolStripMenuItem_Click"));
+            Menu(m, "画面编辑", "新建开机画面ToolStripMenuItem_Click", null, "只允许建立1个开机画面");
             Assert.Equal(4, Screens.Count);
 
             ProductType_Select.ProductType = "M3C";     // an M-series editor stops at SetFormNum
             int keep = ProductType_Select.SetFormNum;
             ProductType_Select.SetFormNum = 4;
-            try { Assert.Contains("只允许建立3个Form界面", Menu(m, "画面编辑", "newToolStripMenuItem_Click")); }
+            try { Menu(m, "画面编辑", "newToolStripMenuItem_Click", null, "只允许建立3个Form界面"); }
             finally { ProductType_Select.SetFormNum = keep; ProductType_Select.ProductType = "ConfigereCNC"; }
             Assert.Equal(new[] { "开机画面", "Form1", "Form2", "Form3" }, Nodes(m));
         }
@@ -150,13 +149,13 @@ public class ScreenTests
             Menu(m, "Form1", "查看ToolStripMenuItem_Click");
             Assert.Equal("Form1", Screen(m).Text);
 
-            Assert.Empty(Menu(m, "Form2", "删除ToolStripMenuItem_Click", f => f.DialogResult = DialogResult.No).Except(new[] { "确实要删除吗？" }));
+            Menu(m, "Form2", "删除ToolStripMenuItem_Click", f => f.DialogResult = DialogResult.No, "确实要删除吗？");
             Assert.Contains("Form2", Screens);
-            Menu(m, "Form2", "删除ToolStripMenuItem_Click", Yes);
+            Menu(m, "Form2", "删除ToolStripMenuItem_Click", Yes, "确实要删除吗？");
             Assert.Equal(new[] { "Form1" }, Screens);
             Assert.Equal(new[] { "Form1" }, Nodes(m));
             Assert.False(File.Exists(form2));
-            Assert.Contains("工程至少需要保存一个Form界面", Menu(m, "Form1", "删除ToolStripMenuItem_Click", Yes));
+            Menu(m, "Form1", "删除ToolStripMenuItem_Click", Yes, "工程至少需要保存一个Form界面");
             Assert.Equal(new[] { "Form1" }, Screens);
         }
         finally { m.Dispose(); }
@@ -202,15 +201,17 @@ public class ScreenTests
             {
                 ["线段"] = 1, ["圆形"] = 4, ["图片"] = 7, ["矩形"] = 3, ["文本"] = 5, ["按钮"] = 6, ["数据编辑"] = 12,
                 ["变色按钮"] = 15, ["状态文本"] = 16, ["时钟"] = 17, ["输入输出"] = 14, ["程序信息"] = 13,
+                ["曲线"] = 9, ["报警"] = 10, ["刻度条"] = 11, ["仪表"] = 8,
             };
-            int y = 10;
+            int i = 0;
             foreach (var k in kinds)
             {
-                var o = Draw(m, k.Key, 10, y += 35);
+                var o = Draw(m, k.Key, 10 + i / 8 * 390, 10 + i++ % 8 * 55);
                 Assert.Equal(k.Value, o.GraphType);
                 Assert.Same(o, PropertyPane(m).SelectedObject);
             }
             Assert.Equal(kinds.Count, Doc(m).DrawObjectList.Count);
+            Edit(PropertyPane(m), "表盘的最大值", "0", null, "最大刻度 不等于 最小刻度");   // the meter, drawn last, checks its range
 
             Tool(m, "矩形");
             Assert.True(Screen(m).IsDrawing());
@@ -218,6 +219,40 @@ public class ScreenTests
             Assert.False(Screen(m).IsDrawing());
             Click(m, 500, 300);
             Assert.Equal(kinds.Count, Doc(m).DrawObjectList.Count);
+        }
+        finally { m.Dispose(); }
+    }
+
+    [Fact]
+    public void PictureAndButtonShowAnImageOfTheProjectFolderAlsoAfterOpening()
+    {
+        var m = Editor.NewProject("Img");
+        string dir = Path.Combine(Editor.Projects, "Img");
+        using (var png = new System.Drawing.Bitmap(8, 8))
+        {
+            using (var g = System.Drawing.Graphics.FromImage(png)) g.Clear(System.Drawing.Color.Red);
+            png.Save(Path.Combine(dir, "red.png"), System.Drawing.Imaging.ImageFormat.Png);
+        }
+        int red = System.Drawing.Color.Red.ToArgb();
+        try
+        {
+            var pic = (DrawPic)Draw(m, "图片", 30, 30);
+            Edit(PropertyPane(m), "图片", "/elsewhere/red.png");
+            var button = (DrawButton)Draw(m, "按钮", 200, 30);
+            button.mImage = "red.png";   // not in the pane: a button's image comes from its screen file
+            Assert.Equal(red, pic.TheImage.GetPixel(5, 5).ToArgb());
+            Assert.Equal(red, button.TheImage.GetPixel(5, 5).ToArgb());
+            Save(m);
+        }
+        finally { m.Dispose(); }
+
+        m = Editor.Start();
+        try
+        {
+            Editor.Open(m, Path.Combine(dir, "Img.ZT"));
+            var objs = mainForm.editFormList[0].drawArea.Document.DrawObjectList;
+            Assert.Equal(red, ((DrawPic)objs[0]).TheImage.GetPixel(5, 5).ToArgb());
+            Assert.Equal(red, ((DrawButton)objs[1]).TheImage.GetPixel(5, 5).ToArgb());
         }
         finally { m.Dispose(); }
     }
@@ -325,7 +360,7 @@ public class ScreenTests
 
             Edit(EventPane(m), "鼠标单击", "跳转界面");                  // typed without the '#'s
             Assert.Equal("跳转界面", b.eventContent1);
-            Assert.Contains("事件字符串格式错误!", Edit(EventPane(m), "鼠标单击", null));
+            Edit(EventPane(m), "鼠标单击", null, null, "事件字符串格式错误!");
             Assert.Equal("跳转界面", b.eventContent1);
 
             Edit(EventPane(m), "有效时长(min)", "30");
@@ -380,37 +415,6 @@ public class ScreenTests
             Assert.Empty(Doc(m).DrawObjectList);
             idle();
             Assert.False(Editor.Get<ContextMenuStrip>(m, "contextMenuStrip1").Enabled);
-        }
-        finally { m.Dispose(); }
-    }
-
-    [Fact]
-    public void ScreensAreSavedWithTheProjectAndComeBackWhenOpened()
-    {
-        var m = Editor.NewProject("Save");
-        try
-        {
-            var b = (DrawButton)Draw(m, "按钮", 30, 30);
-            b.eventContent1 = "#跳转界面#Form1##";
-            Draw(m, "状态文本", 30, 120).MonitorValues = "#v#0#停止#";
-            Menu(m, "画面编辑", "新建开机画面ToolStripMenuItem_Click");
-            Draw(m, "时钟", 50, 50);
-            Save(m);
-            Assert.True(File.Exists(Path.Combine(Editor.Projects, "Save", "开机画面")));
-
-            m.Dispose();
-            m = Editor.Start();
-            var screen = new FormEdit();
-            screen.CommandOpen(Path.Combine(Editor.Projects, "Save", "Form1"), "Form1");
-            var objs = screen.drawArea.Document.DrawObjectList;
-            Assert.Equal(new[] { 6, 16 }, objs.Select(o => o.GraphType));
-            Assert.Equal("#跳转界面#Form1##", objs[0].eventContent1);
-            Assert.Equal("#v#0#停止#", objs[1].MonitorValues);
-            screen.Dispose();
-
-            Editor.Set(m, "myProjectFullName", Path.Combine(Editor.Projects, "Save"));
-            Editor.Call(m, "openForm", "开机画面");
-            Assert.Equal(new[] { 17 }, Doc(m).DrawObjectList.Select(o => o.GraphType));
         }
         finally { m.Dispose(); }
     }

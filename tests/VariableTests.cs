@@ -17,7 +17,7 @@ public class VariableTests
     {
         var main = Editor.Start();
         foreach (var h in new[] { "Virtual", "OPC", "New" }) Editor.Click(main, "ToolStripMenuItem" + h + "_Click");
-        Editor.Dialogs(() => main.OpenDevForm("按键设置"));
+        Editor.Dialogs(() => main.OpenDevForm("按键设置"), null, "没有找到\\按键设置.dev,将为你建立一个新的变量");
         return main;
     }
 
@@ -42,18 +42,18 @@ public class VariableTests
     }
 
     // Right-click in the table, then 添加 (0) or 删除 (1) from the menu it shows.
-    static List<string> RightClick(mainForm main, virtualForm t, int item) => Editor.Dialogs(() =>
+    static void RightClick(mainForm main, virtualForm t, int item, params string[] expected) => Editor.Dialogs(() =>
     {
         Editor.Call(main, "virGrid_MouseDown", t.virGrid, new MouseEventArgs(MouseButtons.Right, 1, 50, 150, 0));
         var menu = G<ContextMenuStrip>(main, "contextMenuStripDeviceRight");
         if (menu.Visible) { menu.Items[item].PerformClick(); menu.Close(); }
-    });
+    }, null, expected);
 
     // A value typed into a cell as its editor commits it; the table repaints.
-    static List<string> Type(virtualForm t, int r, int c, object value)
+    static void Type(virtualForm t, int r, int c, object value, params string[] expected)
     {
         t.Show(); t.virGrid[r, c].Value = value;
-        return Editor.Dialogs(() => { t.virGrid.Refresh(); Application.DoEvents(); });
+        Editor.Dialogs(() => { t.virGrid.Refresh(); Application.DoEvents(); }, null, expected);
     }
 
     static void DoubleClick(mainForm main, virtualForm t, int r, int c, Action<Form> answer)
@@ -103,15 +103,15 @@ public class VariableTests
                 var t = Table(kv.Key);
                 int rows = t.virGrid.RowsCount;
                 Activate(main, t);
-                Assert.Empty(RightClick(main, t, 0));
+                RightClick(main, t, 0);
                 Assert.Equal(kv.Value, Row(t, rows));
                 t.virGrid.Selection.FocusRow(rows);
-                Assert.Empty(RightClick(main, t, 1));
+                RightClick(main, t, 1);
                 Assert.Equal(rows, t.virGrid.RowsCount);
             }
             // A table that is not the activated content asks to be chosen again.
             PlainTheme.Activate(Tree(main));
-            Assert.Equal(new[] { "控件焦点发生变化，请重新查看该设备或者在Tab标签页选择该设备!" }, RightClick(main, Table("按键设置"), 0));
+            RightClick(main, Table("按键设置"), 0, "控件焦点发生变化，请重新查看该设备或者在Tab标签页选择该设备!");
             Assert.Equal(1, Table("按键设置").virGrid.RowsCount);
         }
         finally { main.Dispose(); }
@@ -149,7 +149,7 @@ public class VariableTests
             };
             foreach (var k in cases)
             {
-                Assert.Equal(k.said, Type(k.t, 1, k.c, k.typed));
+                Type(k.t, 1, k.c, k.typed, k.said);
                 Assert.Equal(k.after, k.t.virGrid[1, k.c].DisplayText);
             }
             Assert.Equal(("a12", 7f, "布尔变化"), (Var(mem).Name, Var(mem).Minvalue, Var(mem).Varway));
@@ -226,18 +226,18 @@ public class VariableTests
             Assert.Equal(("", 1), (opc.OpcServerName, opc.RefreshTime));
             GridItem root = grid.SelectedGridItem;
             while (root.Parent != null) root = root.Parent;
-            List<string> Edit(string label, object value)
+            void Edit(string label, object value, params string[] expected)
             {
                 var item = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == label);
                 object old = item.Value;
                 item.PropertyDescriptor.SetValue(opc, value);
-                return Editor.Dialogs(() => Editor.Call(grid, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(item, old)));
+                Editor.Dialogs(() => Editor.Call(grid, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(item, old)), null, expected);
             }
             var device = Table("设备变量").DeviceList.Single();
-            Assert.Empty(Edit("OpcServerName", "OPC.Demo"));
-            Assert.Empty(Edit("RefreshTime", 5));
+            Edit("OpcServerName", "OPC.Demo");
+            Edit("RefreshTime", 5);
             Assert.Equal(("OPC.Demo", 5), (device.DeviceAddr, device.RefreshTime));
-            Assert.Equal(new[] { " 刷新时间不能小于1s" }, Edit("RefreshTime", 0));
+            Edit("RefreshTime", 0, " 刷新时间不能小于1s");
             Assert.Equal(1, device.RefreshTime);
         }
         finally { main.Dispose(); }
@@ -257,7 +257,7 @@ public class VariableTests
             Editor.Click(main, "ToolStripMenuItemDevlook_Click");
             Assert.False(mem.IsHidden);
             Assert.True(File.Exists(dev));
-            Assert.Equal(new[] { "确实要删除该设备吗？" }, Editor.Dialogs(() => Editor.Click(main, "ToolStripMenuItemDevDel_Click"), f => f.DialogResult = DialogResult.Yes));
+            Editor.Dialogs(() => Editor.Click(main, "ToolStripMenuItemDevDel_Click"), f => f.DialogResult = DialogResult.Yes, "确实要删除该设备吗？");
             Assert.False(File.Exists(dev));
             Assert.DoesNotContain(mem, mainForm.DeviceFormList);
             Assert.Equal(new[] { "设备变量" }, Node(main, "设备变量").Parent.Nodes.Cast<TreeNode>().Select(n => n.Text));

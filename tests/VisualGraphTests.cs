@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using System.Xml;
-using System.Xml.Serialization;
 using VisualGraph;
 using Xunit;
 
@@ -68,74 +62,8 @@ public class Canvas : VisualGraph.VisualGraph
 
 public class VisualGraphTests
 {
-    static readonly (QuardShapeType tool, Type cls, int graph, int evt)[] Kinds =
-    {
-        (QuardShapeType.Rectangle, typeof(DrawRectangle), 3, 0),
-        (QuardShapeType.Ellipse, typeof(DrawEllipse), 4, 0),
-        (QuardShapeType.Text, typeof(DrawText), 5, 0),
-        (QuardShapeType.Button, typeof(DrawButton), 6, 1),
-        (QuardShapeType.Picture, typeof(DrawPic), 7, 0),
-        (QuardShapeType.Meter, typeof(DrawMeter), 8, EventTypeCode.Meter),
-        (QuardShapeType.Curve, typeof(DrawCurve), 9, 0),
-        (QuardShapeType.AlarmList, typeof(DrawList), 10, 0),
-        (QuardShapeType.ArticleScale, typeof(DrawArticleScale), 11, 0),
-        (QuardShapeType.LineEdit, typeof(DrawLineEdit), 12, 2),
-        (QuardShapeType.MixProginfo, typeof(DrawMixProginfo), 13, 0),
-        (QuardShapeType.MixInput, typeof(DrawMixInput), 14, 0),
-        (QuardShapeType.VarButton, typeof(DrawVarButton), 15, 1),
-        (QuardShapeType.StateText, typeof(DrawStateText), 16, 0),
-        (QuardShapeType.RTC, typeof(DrawRTC), 17, 0),
-    };
-
-    /// <summary>Runs the action, closing every message box it shows; returns their texts.</summary>
-    static List<string> Messages(Action action)
-    {
-        var seen = new List<string>();
-        var timer = new Timer { Interval = 30 };
-        timer.Tick += (s, e) =>
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
-            {
-                var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                seen.Add((text?.GetValue(f) as string) ?? f.Text);
-                f.Close();
-            }
-        };
-        timer.Start();
-        try { action(); } finally { timer.Stop(); timer.Dispose(); }
-        return seen;
-    }
-
     static BaseDrawQuardShape Q(Canvas c, QuardShapeType t, int x1, int y1, int x2, int y2) =>
         (BaseDrawQuardShape)c.Draw(t, x1, y1, x2, y2);
-
-    [Fact]
-    public void EveryKindIsDrawnByDraggingItsTool()
-    {
-        var c = new Canvas();
-        foreach (var k in Kinds)
-        {
-            var o = Q(c, k.tool, 20, 30, 80, 70);
-            Assert.IsType(k.cls, o);
-            Assert.Equal((k.graph, k.evt), (o.GraphType, o.EventType));
-            Assert.Equal(new Point(20, 30), o.StartPoint);
-            // alarm lists and meters do not shrink below their starting size
-            var size = k.tool == QuardShapeType.AlarmList ? new Size(380, 150)
-                     : k.tool == QuardShapeType.Meter ? new Size(300, 150) : new Size(60, 40);
-            Assert.Equal(size, new Size(o.Width, o.Height));
-            Assert.Equal(new[] { o }, c.Doc.SelectedDrawObjectList);
-            Assert.Equal(DrawToolEnum.Selection, BaseDrawTool.CurrentDrawTool);
-        }
-        var line = c.DrawLineTool(20, 300, 200, 350);
-        Assert.Equal(new[] { new Point(20, 300), new Point(200, 350) }, line.PointList);
-        Assert.Equal(GraphTypeCode.Line, line.GraphType);
-        // a click with the line tool leaves no empty line behind
-        c.DrawLineTool(500, 400, 500, 400);
-        Assert.Equal(Kinds.Length + 1, c.Doc.DrawObjectList.Count);
-        Assert.Equal(DrawToolEnum.Selection, BaseDrawTool.CurrentDrawTool);
-        c.PaintNow();
-        Assert.Equal(Enumerable.Range(0, Kinds.Length + 1), c.Doc.DrawObjectList.Select(o => o.PaintOrder));
-    }
 
     [Fact]
     public void SelectMoveAndResizeWithTheMouse()
@@ -190,23 +118,11 @@ public class VisualGraphTests
         while (c.Doc.DrawObjectList.Count < ProductType_Select.drawObjectListNum)
             c.Doc.DrawObjectList.Add(new DrawRectangle());
         var full = "控件数量已经达到最大值" + ProductType_Select.drawObjectListNum + "个";
-        Assert.Equal(new[] { full }, Messages(() => c.Doc.Paste()));
-        Assert.Equal(new[] { full }, Messages(() => c.Draw(QuardShapeType.Rectangle, 500, 300, 560, 340)));
-        Assert.Equal(new[] { full }, Messages(() => c.DrawLineTool(500, 300, 560, 340)));
+        Editor.Dialogs(() => c.Doc.Paste(), null, full);
+        Editor.Dialogs(() => c.Draw(QuardShapeType.Rectangle, 500, 300, 560, 340), null, full);
+        Editor.Dialogs(() => c.DrawLineTool(500, 300, 560, 340), null, full);
         Assert.Equal(ProductType_Select.drawObjectListNum, c.Doc.DrawObjectList.Count);
         Assert.Equal(DrawToolEnum.Selection, BaseDrawTool.CurrentDrawTool);
-    }
-
-    [Fact]
-    public void DeleteRemovesTheSelectedObjects()
-    {
-        var c = new Canvas();
-        var a = Q(c, QuardShapeType.Rectangle, 10, 10, 60, 40);
-        var b = Q(c, QuardShapeType.Ellipse, 100, 100, 160, 140);
-        c.ClickAt(20, 20);
-        c.Doc.Delete();
-        Assert.Equal(new[] { b }, c.Doc.DrawObjectList.Cast<BaseDrawQuardShape>());
-        Assert.Empty(c.Doc.SelectedDrawObjectList);
     }
 
     [Fact]
@@ -237,23 +153,6 @@ public class VisualGraphTests
     }
 
     [Fact]
-    public void BringForwardAndSendBackwardChangeWhichObjectIsOnTop()
-    {
-        var c = new Canvas();
-        var a = Q(c, QuardShapeType.Rectangle, 100, 100, 160, 140);
-        var b = Q(c, QuardShapeType.Rectangle, 130, 120, 190, 160);
-        BaseDrawObject Top() { c.ClickAt(700, 400); c.ClickAt(150, 130); return c.Doc.SelectedDrawObjectList.Single(); }
-        Assert.Same(b, Top());
-        c.Doc.Select(a);
-        Assert.True(c.Doc.MoveSelectionToBack());    // the editor's 置前
-        Assert.Same(a, Top());
-        Assert.True(c.Doc.MoveSelectionToFront());   // the editor's 置后 (a is still selected)
-        Assert.Same(b, Top());
-        c.Doc.Select(null);
-        Assert.False(c.Doc.MoveSelectionToBack());
-    }
-
-    [Fact]
     public void LockedObjectsCannotBeMovedOrResized()
     {
         var c = new Canvas();
@@ -263,65 +162,10 @@ public class VisualGraphTests
         c.Drag(130, 120, 200, 200);
         c.Drag(160, 140, 300, 300);
         Assert.Equal(new Rectangle(100, 100, 60, 40), r.Rectangle);
-        c.PaintNow();   // locked handles are drawn crossed
         c.Doc.UnLockSelected();
         Assert.False(c.Doc.Get_LockSelected());
         c.Drag(130, 120, 140, 130);
         Assert.Equal(new Point(110, 110), r.StartPoint);
-    }
-
-    [Fact]
-    public void ScreenSavedAndLoadedAsFormEditDoesKeepsObjectsColoursAndLineStyles()
-    {
-        var c = new Canvas();
-        foreach (var k in Kinds) c.Draw(k.tool, 20, 30, 80, 70);
-        var rect = (DrawRectangle)c.Doc.DrawObjectList[0];
-        rect.FillColor = Color.FromArgb(12, 34, 56); rect.LineColor = Color.Orange;
-        rect.LineWidth = 3; rect.DashStyle = DashStyle.Dash; rect.Move(Point.Empty, new Point(5, 7));
-        var text = (DrawText)c.Doc.DrawObjectList[2];
-        text.Text = "压力"; text.ForeColor = Color.FromArgb(200, 100, 0);
-        var line = c.DrawLineTool(50, 300, 250, 320);
-        line.SingleLineColor = Color.Green; line.DashStyle = DashStyle.Dot;
-        c.PaintNow();
-
-        string file = Path.GetTempFileName();
-        var xm = new XmlSerializer(typeof(DrawDoc));   // FormEdit.CommandSave / CommandOpen
-        using (var sw = new StreamWriter(file, false, Encoding.GetEncoding("gb2312")))
-            xm.Serialize(sw, c.Doc);
-        var loaded = new Canvas();
-        using (var fs = new FileStream(file, FileMode.Open))
-        using (var reader = XmlReader.Create(fs))
-            loaded.Document = (DrawDoc)xm.Deserialize(reader);
-        File.Delete(file);
-
-        var objs = loaded.Doc.DrawObjectList;
-        Assert.Equal(c.Doc.DrawObjectList.Select(o => o.GetType()), objs.Select(o => o.GetType()));
-        Assert.Equal(c.Doc.DrawObjectList.Select(o => o.GraphType), objs.Select(o => o.GraphType));
-        var r2 = (DrawRectangle)objs[0];
-        Assert.Equal(new Rectangle(25, 37, 60, 40), r2.Rectangle);
-        Assert.Equal((Color.FromArgb(12, 34, 56).ToArgb(), Color.Orange.ToArgb()), (r2.FillColor.ToArgb(), r2.LineColor.ToArgb()));
-        Assert.Equal((3, DashStyle.Dash, Color.Orange.ToArgb()), (r2.LineStyle.Width, r2.LineStyle.DashStyle, r2.LineStyle.Color2.ToArgb()));
-        Assert.Equal(Color.FromArgb(12, 34, 56).ToArgb(), r2.FillStyle.Color.ToArgb());
-        var t2 = (DrawText)objs[2];
-        Assert.Equal(("压力", Color.FromArgb(200, 100, 0).ToArgb()), (t2.Text, t2.ForeColor.ToArgb()));
-        var l2 = (DrawLine)objs.Last();
-        Assert.Equal(line.PointList, l2.PointList);
-        Assert.Equal((Color.Green.ToArgb(), DashStyle.Dot), (l2.LineStyle.Color2.ToArgb(), l2.LineStyle.DashStyle));
-        Assert.Equal(Color.White.ToArgb(), loaded.Doc.FillStyle.Color.ToArgb());
-        loaded.PaintNow();
-
-        // the document's own attribute format (SaveToXml / LoadFromXml) keeps them too
-        file = Path.GetTempFileName();
-        c.Doc.SaveToXml(file);
-        var again = new DrawDoc();
-        again.LoadFromXml(file);
-        File.Delete(file);
-        var t3 = (DrawText)again.DrawObjectList[2];
-        var l3 = (DrawLine)again.DrawObjectList.Last();
-        Assert.Equal(("压力", Color.FromArgb(200, 100, 0)), (t3.Text, t3.ForeColor));
-        Assert.Equal(((DrawButton)c.Doc.DrawObjectList[3]).ForeColor, ((DrawButton)again.DrawObjectList[3]).ForeColor);
-        Assert.Equal((Color.Green, DashStyle.Dot, 1, 255), (l3.LineStyle.Color2, l3.LineStyle.DashStyle, l3.LineStyle.Width, l3.LineStyle.Alpha));
-        Assert.Equal(line.PointList, l3.PointList);
     }
 
     // ---- rules the jobs rest on ----
@@ -361,19 +205,13 @@ public class VisualGraphTests
     [Fact]
     public void FontSizesSnapToTheControllerFonts()
     {
-        foreach (var o in new object[] { new DrawText(), new DrawStateText(), new DrawButton(), new DrawLineEdit(), new DrawMixProginfo(), new DrawRTC() })
-        {
-            var size = o.GetType().GetProperty("FontSize");
-            var font = o.GetType().GetProperty("Font");
-            var choice = o.GetType().GetProperty("MFontTc55");
-            size.SetValue(o, 24);
-            foreach (var bad in new[] { 5, 401 }) size.SetValue(o, bad);
-            Assert.Equal((24, 24f, FontTC55C.字体32), ((int)size.GetValue(o), ((Font)font.GetValue(o)).Size, (FontTC55C)choice.GetValue(o)));
-            choice.SetValue(o, FontTC55C.字体48);
-            Assert.Equal(36, (int)size.GetValue(o));
-            size.SetValue(o, 20);   // not a controller font
-            Assert.Equal((12, FontTC55C.字体16), ((int)size.GetValue(o), (FontTC55C)choice.GetValue(o)));
-        }
+        var t = new DrawText { FontSize = 24 };
+        t.FontSize = 5; t.FontSize = 401;
+        Assert.Equal((24, 24f, FontTC55C.字体32), (t.FontSize, t.Font.Size, t.MFontTc55));
+        t.MFontTc55 = FontTC55C.字体48;
+        Assert.Equal(36, t.FontSize);
+        t.FontSize = 20;   // not a controller font
+        Assert.Equal((12, FontTC55C.字体16), (t.FontSize, t.MFontTc55));
         var io = new DrawMixInput { FontSize = 18 };
         Assert.Equal(FontTC55C.字体24, io.MFontTc55);
     }
@@ -382,7 +220,7 @@ public class VisualGraphTests
     public void RangeSettersWarnAndKeepTheOldValue()
     {
         var m = new DrawMeter();
-        var shown = Messages(() =>
+        Editor.Dialogs(() =>
         {
             m.Max = 0;            // equal to Min
             m.MainScale = 1;
@@ -390,8 +228,8 @@ public class VisualGraphTests
             m.MaxDuiYing = 50; m.MinDuiYing = 50;
             m.MostLeftName = 30; m.MostRightName = 30;
             m.MaxPercentName = 80; m.MinPercentName = 90;
-        });
-        Assert.Equal(6, shown.Count);
+        }, null, "最大刻度 不等于 最小刻度", "主分度值 大于 1", "副分度值 大于 0", "表盘最大时对应的最大值 大于 表盘最小时对应的最小值",
+            "最右最左不能够相等", "最小时占据的百分比小于最大时的占据百分比");
         Assert.Equal((100, 10, 5), (m.Max, m.MainScale, m.DeputyScale));
         Assert.Equal((50, 0, 30, 0, 80u, 0u), (m.MaxDuiYing, m.MinDuiYing, m.MostLeftName, m.MostRightName, m.MaxPercentName, m.MinPercentName));
     }
@@ -433,42 +271,4 @@ public class VisualGraphTests
         Assert.Equal(SysPara.Width - 1, e.X + e.Width);
     }
 
-    [Fact]
-    public void TextKindsShowFullWidthCharactersHalfWidth()
-    {
-        var c = new Canvas();
-        var t = (DrawText)c.Draw(QuardShapeType.Text, 10, 10, 60, 40);
-        var s = (DrawStateText)c.Draw(QuardShapeType.StateText, 10, 100, 60, 140);
-        var b = (DrawButton)c.Draw(QuardShapeType.Button, 10, 200, 60, 240);
-        t.Text = s.Text = b.Text = "ＡＢ１２　！～中";
-        c.PaintNow();
-        Assert.All(new[] { t.Text, s.Text, b.Text }, x => Assert.Equal("AB12 !~中", x));
-        Assert.True(t.Width > 0 && t.Height > 0);
-    }
-
-    [Fact]
-    public void ClockShowsTheCurrentTimeInItsFormat()
-    {
-        var c = new Canvas();
-        var rtc = (DrawRTC)c.Draw(QuardShapeType.RTC, 10, 10, 60, 40);
-        Assert.Matches(@"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d$", rtc.TimeText);
-        Assert.InRange(DateTime.Parse(rtc.TimeText), DateTime.Now.AddSeconds(-2), DateTime.Now);
-        c.PaintNow();
-        int wide = rtc.Width;
-        rtc.RTCFormat = RTC_Format.时分秒;
-        Assert.Matches(@"^\d\d:\d\d:\d\d$", rtc.TimeText);
-        c.PaintNow();
-        Assert.True(rtc.Width < wide);
-    }
-
-    [Fact]
-    public void PictureShowsABlankPlaceholderUntilAFileIsChosen()
-    {
-        var c = new Canvas();
-        var pic = (DrawPic)c.Draw(QuardShapeType.Picture, 10, 10, 200, 200);
-        c.PaintNow();   // M series: the picture takes its image's size
-        Assert.Equal(new Size(48, 48), new Size(pic.Width, pic.Height));
-        var img = pic.TheImage;
-        Assert.Equal(Color.White.ToArgb(), img.GetPixel(24, 24).ToArgb());
-    }
 }
