@@ -14,7 +14,6 @@ namespace iScadaEdit
         {
             propertyGrid.Dock = DockStyle.Fill;
             this.Controls.Add(propertyGrid);
-            this.HideOnClose = true;
             this.ShowHint = DockState.DockRight;
             this.TabText = "动画视图";
             this.Text = "动画视图";

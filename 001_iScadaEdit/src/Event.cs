@@ -14,7 +14,6 @@ namespace iScadaEdit
         {
             eventGrid.Dock = DockStyle.Fill;
             this.Controls.Add(eventGrid);
-            this.HideOnClose = true;
             this.ShowHint = DockState.DockRight;
             this.TabText = "事件视图";
             this.Text = "事件视图";

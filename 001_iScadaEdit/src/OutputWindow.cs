@@ -17,7 +17,6 @@ namespace iScadaEdit
             textBox.ScrollBars = ScrollBars.Both;
             textBox.Dock = DockStyle.Fill;
             this.Controls.Add(textBox);
-            this.HideOnClose = true;
             this.ShowHint = DockState.DockBottom;
             this.TabText = "输出视图";
             this.Text = "输出视图";

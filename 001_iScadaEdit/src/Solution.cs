@@ -25,7 +25,6 @@ namespace iScadaEdit
             for (int i = 0; i < 13; i++)
                 solutionwindow.ImageList.Images.Add(new Bitmap(16, 16));   //空白图标
             this.Controls.Add(solutionwindow);
-            this.HideOnClose = true;
             this.ShowHint = DockState.DockLeft;
             this.TabText = "工程视图";
             this.Text = "工程视图";

@@ -25,10 +25,7 @@ namespace iScadaEdit
             grid.Columns[0].ReadOnly = true;
             grid.Columns[0].Width = 200;
             grid.Columns[1].ValueType = typeof(int);
-            //表格改动即写回参数，窗口关闭后存盘仍得到当前参数
-            grid.CellValueChanged += (s, e) => { int r = 0; Walk((n, v) => r++ == e.RowIndex ? Convert.ToInt32(grid[1, e.RowIndex].Value) : v); };
             this.Controls.Add(grid);
-            this.HideOnClose = true;
             this.TabText = "设备参数";
             this.Text = "设备参数";
             ParaShow();
@@ -48,11 +45,20 @@ namespace iScadaEdit
             }
         }
 
-        //参数显示到表格
+        //参数显示到表格；填表时不回写（Mono 的 Rows.Add 也触发 CellValueChanged）
         void ParaShow()
         {
+            grid.CellValueChanged -= CellChanged;
             grid.Rows.Clear();
             Walk((n, v) => { grid.Rows.Add(n, v); return v; });
+            grid.CellValueChanged += CellChanged;
+        }
+
+        //表格改动即写回参数，窗口关闭后存盘仍得到当前参数
+        void CellChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            int r = 0;
+            Walk((n, v) => r++ == e.RowIndex ? Convert.ToInt32(grid[1, e.RowIndex].Value) : v);
         }
 
         //参数存盘

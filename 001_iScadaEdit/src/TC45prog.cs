@@ -69,7 +69,6 @@ namespace iScadaEdit
             canvas.Scroll += (s, e) => canvas.Invalidate();
             canvas.MouseWheel += (s, e) => canvas.Invalidate();
             this.Controls.Add(canvas);
-            this.HideOnClose = true;
             SetFocusRow(0);
         }
 
