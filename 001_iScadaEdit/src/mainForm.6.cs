@@ -214,16 +214,14 @@ namespace iScadaEdit
         //画面元素右键置前操作
         private void moveToFrontToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // The "front" menu item calls MoveSelectionToBack and the "back" item calls
-            // MoveSelectionToFront. The toolbar BringForward/SendBackward buttons reuse these
-            // items through PerformClick, so they inherit the same mapping.
-            frmedit.drawArea.Document.MoveSelectionToBack();
+            // The toolbar BringForward/SendBackward buttons reuse these items through PerformClick.
+            frmedit.drawArea.Document.MoveSelectionToFront();
             frmedit.drawArea.Refresh();
         }
         //画面元素右键置后操作
         private void moveToBackToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            frmedit.drawArea.Document.MoveSelectionToFront();
+            frmedit.drawArea.Document.MoveSelectionToBack();
             frmedit.drawArea.Refresh();
         }
         //画面元素右键复制操作

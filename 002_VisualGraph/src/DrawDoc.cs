@@ -615,15 +615,14 @@ namespace VisualGraph
         /// <returns>如果所选的图形对象数量大于０，则返回true；否则返回false</returns>
         public bool MoveSelectionToFront()
         {
-            // Selected controls move to the start of the list, which is drawn first. Returns false
+            // Selected controls move to the end of the list, which is drawn last. Returns false
             // when nothing is selected.
             int _Count, i;
             List<BaseDrawObject> _objectList = new List<BaseDrawObject>();
 
             _Count = _drawObjectList.Count;
-            // Collecting from the end and then inserting each at index 0 keeps their relative
-            // order. For A,B,C,D with B and D selected: collected D,B; after the inserts the list
-            // is B,D,A,C.
+            // Collects from the end and then appends in reverse, which keeps the relative order.
+            // For A,B,C,D with B and D selected, the result is A,C,B,D.
             for (i = _Count - 1; i >= 0; --i)
             {
                 if (_selectedDrawObjectList.Contains(_drawObjectList[i]))
@@ -634,9 +633,9 @@ namespace VisualGraph
             }
             //以上移动所有选择对象的上移到最前面
             _Count = _objectList.Count;
-            for (i = 0; i < _Count; ++i)
+            for (i = _Count - 1; i >= 0; --i)
             {
-                _drawObjectList.Insert(0, _objectList[i]);
+                _drawObjectList.Add(_objectList[i]);
             }
             return (_Count > 0);
         }
@@ -651,9 +650,9 @@ namespace VisualGraph
             List<BaseDrawObject> _objectList = new List<BaseDrawObject>();
 
             _Count = _drawObjectList.Count;
-            // Collects from the end and then appends in reverse, which keeps the relative order.
-            // For A,B,C,D with B and D selected, the result is A,C,B,D. Returns false when nothing
-            // is selected.
+            // Collecting from the end and then inserting each at index 0 keeps their relative
+            // order. For A,B,C,D with B and D selected: collected D,B; after the inserts the list
+            // is B,D,A,C. Returns false when nothing is selected.
             for (i = _Count - 1; i >= 0; --i)
             {
                 if (_selectedDrawObjectList.Contains(_drawObjectList[i]))
@@ -664,9 +663,9 @@ namespace VisualGraph
             }
             //以上移动所有选择对象的上移到最后
             _Count = _objectList.Count;
-            for (i = _Count - 1; i >= 0; --i)
+            for (i = 0; i < _Count; ++i)
             {
-                _drawObjectList.Add(_objectList[i]);
+                _drawObjectList.Insert(0, _objectList[i]);
             }
 
             return (_Count > 0);
