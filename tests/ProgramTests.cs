@@ -102,11 +102,11 @@ public class ProgramTests
                 Editor.Get<TextBox>(p, "textEdit").Text = text;
                 Editor.Call(p, "textEdit_KeyDown", null, new KeyEventArgs(Keys.Enter));
             }
-            Edit(0, 2, "3"); Edit(0, 3, "7"); Edit(1, 1, "7"); Edit(1, 2, "1.5");
+            Edit(0, 2, "3"); Edit(0, 3, "7"); Edit(1, 1, "7"); Edit(1, 2, "1.005");
             var r0 = Task(p).rowList[0];
             Assert.Equal(new[] { 3, 7 }, r0.data.Take(2));
             Assert.Equal(7, Task(p).rowList[1].biaohao);
-            Assert.Equal(1500, Task(p).rowList[1].data[0]);
+            Assert.Equal(1005, Task(p).rowList[1].data[0]);
             Assert.Contains("循环只能往前跳转", p.Command_ProgComplier());
             Edit(0, 1, "5"); Edit(0, 3, "5");
             Assert.Equal("程序编译成功！", p.Command_ProgComplier());
@@ -127,7 +127,7 @@ public class ProgramTests
             Assert.Equal(new[] { 29, 8, 43 }, rows.Select(r => r.order));
             Assert.Equal(new[] { 5, 7, 0 }, rows.Select(r => r.biaohao));
             Assert.Equal(new[] { 3, 5 }, rows[0].data.Take(2));
-            Assert.Equal(1500, rows[1].data[0]);
+            Assert.Equal(1005, rows[1].data[0]);
         }
         finally { again.Dispose(); }
     }

@@ -628,8 +628,8 @@ namespace iScadaEdit
                 {
                     if (str == "") str = "0";
                     // Fixed-point input is stored in thousandths and cut toward zero by the cast.
-                    // For example "1.5" becomes 1500 and "0.0019" becomes 1.
-                    value = (int)(Convert.ToDouble(str) * 1000);
+                    // For example "1.5" becomes 1500, "1.005" becomes 1005 and "0.0019" becomes 1.
+                    value = (int)(Convert.ToDecimal(str) * 1000);
                 }
                 else
                 {
