@@ -201,6 +201,12 @@ public class ProgramTests
             Assert.Equal("other", asked);
             Assert.Equal(new[] { "9" }, Progs(main));
             Assert.Equal(new[] { 44, 32 }, Orders(Cur(main)));
+
+            // 画面节点的删除菜单也删得掉程序
+            Tree(main).SelectedNode = Node(main, "9");
+            Editor.Dialogs(() => Editor.Click(main, "删除ToolStripMenuItem_Click"), f => f.DialogResult = DialogResult.Yes, "确实要删除吗？");
+            Assert.Empty(Progs(main));
+            Assert.Empty(List(main));
         }
         finally { main.Dispose(); }
     }

@@ -157,6 +157,13 @@ public class ScreenTests
             Assert.False(File.Exists(form2));
             Menu(m, "Form1", "删除ToolStripMenuItem_Click", Yes, "工程至少需要保存一个Form界面");
             Assert.Equal(new[] { "Form1" }, Screens);
+
+            // Form1 made again after Form10: deleting it leaves Form10
+            for (int i = 2; i <= 10; i++) Menu(m, "画面编辑", "newToolStripMenuItem_Click");
+            Menu(m, "Form1", "删除ToolStripMenuItem_Click", Yes, "确实要删除吗？");
+            Menu(m, "画面编辑", "newToolStripMenuItem_Click");
+            Menu(m, "Form1", "删除ToolStripMenuItem_Click", Yes, "确实要删除吗？");
+            Assert.Equal(Enumerable.Range(2, 9).Select(i => "Form" + i), Screens);
         }
         finally { m.Dispose(); }
     }

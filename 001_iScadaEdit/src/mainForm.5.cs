@@ -38,8 +38,8 @@ namespace iScadaEdit
                 return false;
             }
 
-            int f = Convert.ToInt32(name); // 字符转化成整数
-            name = f.ToString(); 			// 整数转化成字符串
+            name = name.TrimStart('0'); 	// 去掉前导0
+            if (name == "") name = "0";
             if (name.Length > 4)
             {
                 MessageBox.Show("数字字符数不能超过4个，请重新修改文件名！", "提示");
@@ -568,7 +568,7 @@ namespace iScadaEdit
             bool exitFormFile = false;
             foreach (FormEdit tmpdev in editFormList)
             {
-                if (((Form)tmpdev).Text.Contains(name))
+                if (((Form)tmpdev).Text == name)
                 {
                     frmedit = (FormEdit)tmpdev;
                     ((Form)frmedit).Close();
@@ -648,6 +648,7 @@ namespace iScadaEdit
                 {
                     DeleteForm(selectedname);
                 }
+                else DeleteTC45Prog(selectedname);
                 m_solutionExplorer.solutionwindow.SelectedNode.Remove();
                 m_solutionExplorer.saveTreeSolution(DelFullPath);
 
@@ -721,7 +722,7 @@ namespace iScadaEdit
                 treenode1.ImageIndex = 7;
                 treenode1.SelectedImageIndex = 7;
                 TreeNode currnode = FindNode_from_solutionExplorer("系统配置");
-                currnode.Nodes.Add(treenode1);
+                if (FindNode_from_solutionExplorer("报警设置") == null) currnode.Nodes.Add(treenode1);
                 m_solutionExplorer.solutionwindow.ExpandAll();
                 foreach (virtualForm da in DeviceFormList)
                 {
@@ -755,7 +756,7 @@ namespace iScadaEdit
                 treenode1.ImageIndex = 8;
                 treenode1.SelectedImageIndex = 8;
                 TreeNode currnode = FindNode_from_solutionExplorer("系统配置");
-                currnode.Nodes.Add(treenode1);
+                if (FindNode_from_solutionExplorer("工程配置") == null) currnode.Nodes.Add(treenode1);
                 m_solutionExplorer.solutionwindow.ExpandAll();
             }
             //设备参数的配置
@@ -764,7 +765,7 @@ namespace iScadaEdit
                 treenode1.ImageIndex = 10;
                 treenode1.SelectedImageIndex = 10;
                 TreeNode currnode = FindNode_from_solutionExplorer("系统配置");
-                currnode.Nodes.Add(treenode1);
+                if (FindNode_from_solutionExplorer("设备参数") == null) currnode.Nodes.Add(treenode1);
                 m_solutionExplorer.solutionwindow.ExpandAll();
             }
         }
