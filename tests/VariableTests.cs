@@ -154,6 +154,7 @@ public class VariableTests
             }
             Assert.Equal(("a12", 7f, "布尔变化"), (Var(mem).Name, Var(mem).Minvalue, Var(mem).Varway));
             Assert.Equal(("x~y", "-1", "整型", "读写"), (Var(dev).Name, Var(dev).Addr, Var(dev).DataType, Var(dev).mbUse));
+            Assert.Equal(("无效", "1"), (Var(alarm).Name, Var(alarm).Addr));
         }
         finally { main.Dispose(); }
     }

@@ -281,15 +281,15 @@ namespace iScadaEdit
             }
             else if (this.Text.Equals("设备变量"))
             {
+                // The static EventAllVarList is refilled on each load: every device's variables
+                // go in once.
+                DeviceManage.EventAllVarList.Clear();
                 foreach (DeviceManage dev in DeviceList)//设备变量初始化
                 {
                     DeviceManage myDevice = dev;
-                    // This inner loop runs once per device in DeviceList, so the first device's
-                    // variables are appended to the static EventAllVarList once for each device.
-                    // With three devices, every variable of DeviceList[0] goes in three times.
-                    for (int i = 0; i < DeviceList[0].AllVarList.Count; i++)
+                    for (int i = 0; i < myDevice.AllVarList.Count; i++)
                     {
-                        DeviceManage.EventAllVarList.Add(DeviceList[0].AllVarList[i]);
+                        DeviceManage.EventAllVarList.Add(myDevice.AllVarList[i]);
                     }
 
                     if (myDevice.DeviceName == this.Text)
@@ -996,6 +996,10 @@ namespace iScadaEdit
                                 myvar.sType = cells[3].DisplayText;
 
                             #endregion
+                            myvar.Addr = cells[1].DisplayText;
+                            myvar.Varway = cells[2].DisplayText;
+                            myvar.Description = cells[4].DisplayText;
+                            myDevice.AllVarList.Add(myvar);
                         }
                     }
                     else
