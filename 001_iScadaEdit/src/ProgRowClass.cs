@@ -165,12 +165,12 @@ namespace iScadaEdit
             // this width before the second pass draws text over it.
             width = Draw1RowString(g, false);
             if (bDragTarget)
-                g.DrawRectangle(new Pen(COLORmodify, 2), x0, y0, width, SPACE_RECT);
+                using (Pen pen = new Pen(COLORmodify, 2)) g.DrawRectangle(pen, x0, y0, width, SPACE_RECT);
             Rectangle rect1 = new Rectangle(x0 + 2, y0 + 4, width - 4, H_bkRECT);
             if (bSelect)
-                FillRoundRectangle(g, new SolidBrush(COLORselected), rect1, 6); // 选中背景
+                using (SolidBrush brush = new SolidBrush(COLORselected)) FillRoundRectangle(g, brush, rect1, 6); // 选中背景
             else
-                FillRoundRectangle(g, new SolidBrush(COLORrowBackground), rect1, 6);   // 普通背景
+                using (SolidBrush brush = new SolidBrush(COLORrowBackground)) FillRoundRectangle(g, brush, rect1, 6);   // 普通背景
             Draw1RowString(g, true);
         }
 
@@ -274,12 +274,13 @@ namespace iScadaEdit
                     if (nEdit == this.NU32isEDIT)  // 光标所指列: 白底
                     {
                         Rectangle rect = new Rectangle(x + 1, y - 2, width + 2, H_TEXT + 4);
-                        FillRoundRectangle(g, new SolidBrush(Color.White), rect, 2);
+                        FillRoundRectangle(g, Brushes.White, rect, 2);
                         colorText = COLORmodify;
                     }
                 }
-                Font fn = new Font("新宋体", 12);
-                g.DrawString(strRow, fn, new SolidBrush(colorText), x, y);
+                using (Font fn = new Font("新宋体", 12))
+                using (SolidBrush brush = new SolidBrush(colorText))
+                    g.DrawString(strRow, fn, brush, x, y);
             }
             else if (nEdit >= 0)                  // 求可视坐标
             {
