@@ -166,6 +166,18 @@ public class VisualGraphTests
         Assert.Equal(new Point(110, 110), r.StartPoint);
     }
 
+    [Fact]
+    public void ACanvasSmallerThanTheScreenScrollsToItsLastPixel()
+    {
+        var c = new Canvas { Size = new Size(400, 300) };   // a window smaller than the screen
+        Assert.Equal(new Size(400, 300), c.Size);
+        var h = c.Controls.OfType<HScrollBar>().Single();
+        var v = c.Controls.OfType<VScrollBar>().Single();
+        Editor.Call(h, "OnKeyDown", new KeyEventArgs(Keys.End));   // the user scrolls to the end
+        Editor.Call(v, "OnKeyDown", new KeyEventArgs(Keys.End));
+        Assert.Equal(new Point(c.Doc.Width - 1, c.Doc.Height - 1), c.ClientToDocument(new Point(h.Width - 1, v.Height - 1)));
+    }
+
     // ---- rules the jobs rest on ----
 
     [Fact]

@@ -75,9 +75,6 @@ namespace VisualGraph
 
             int docWidth=_document.Width;
             int docHeight=_document.Height;
-            // The control is resized to the document before the branches run, but the canvas size
-            // used below was read before this resize.
-            Size = new Size(docWidth,docHeight);
             int width,height,diff=0;
 
             // Both bars are needed, so each gives up its thickness to the other axis, and the bars
@@ -134,10 +131,10 @@ namespace VisualGraph
             diff=docWidth-width;
             if (diff>0)
             {
-                // The bar range equals the part of the document that does not fit. A 1000-wide
-                // document in an 800-wide canvas gives Maximum 200, LargeChange 40 and SmallChange
-                // 20.
-                hScrollBar1.Maximum=diff;
+                // A bar reaches at most Maximum - LargeChange + 1, so the range is the part of the
+                // document that does not fit plus one page less one. A 1000-wide document in an
+                // 800-wide canvas gives Maximum 239, LargeChange 40 and SmallChange 20.
+                hScrollBar1.Maximum=diff+diff/5-1;
                 hScrollBar1.LargeChange=diff/5;
                 hScrollBar1.SmallChange=diff/10;
             }
@@ -145,7 +142,7 @@ namespace VisualGraph
             diff=docHeight-height;
             if (diff>0)
             {
-                vScrollBar1.Maximum=diff;
+                vScrollBar1.Maximum=diff+diff/5-1;
                 vScrollBar1.LargeChange=diff/5;
                 vScrollBar1.SmallChange=diff/10;
             }
