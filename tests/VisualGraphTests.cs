@@ -96,12 +96,13 @@ public class VisualGraphTests
         var edit = (DrawLineEdit)c.Draw(QuardShapeType.LineEdit, 400, 10, 460, 40);
         edit.EditDateTypeName = EditDateType.浮点53;
         var line = c.DrawLineTool(10, 200, 90, 260);
+        c.Draw(QuardShapeType.Picture, 500, 10, 560, 40);   // no image chosen yet
         c.Doc.SelectAll();
         c.Doc.Copy();
-        c.Doc.Paste();
-        var copies = c.Doc.DrawObjectList.Skip(6).ToList();
-        Assert.Equal(c.Doc.DrawObjectList.Take(6).Select(o => o.GetType()), copies.Select(o => o.GetType()));
-        Assert.DoesNotContain(copies, o => c.Doc.DrawObjectList.IndexOf(o) < 6);
+        Editor.Dialogs(() => c.Doc.Paste());
+        var copies = c.Doc.DrawObjectList.Skip(7).ToList();
+        Assert.Equal(c.Doc.DrawObjectList.Take(7).Select(o => o.GetType()), copies.Select(o => o.GetType()));
+        Assert.DoesNotContain(copies, o => c.Doc.DrawObjectList.IndexOf(o) < 7);
         var t2 = (DrawText)copies[0];
         Assert.Equal(("温度", 18, Color.Red, new Point(20, 20)), (t2.Text, t2.FontSize, t2.ForeColor, t2.StartPoint));
         var b2 = (DrawButton)copies[1];

@@ -189,10 +189,10 @@ namespace VisualGraph
             }
             set
             {
-                // Rect must be set before the images, because the getter scales to Rect.
+                // Rect must be set before the images, because the image is scaled to Rect.
                 Rect = new Rectangle(new Point(StartPoint.X, StartPoint.Y), new Size(Width, Height));
                 _originalImage = value;
-                _image = value;
+                ResizeImage(rectangele.Width, rectangele.Height);
                 // Throws if _mImage is empty, which ends the load in the catch of mImage.
                 Path = System.IO.Path.GetFullPath(_mImage);
             }
@@ -221,8 +221,6 @@ namespace VisualGraph
             {
                 if (_originalImage != null)
                 {
-                    // This bitmap is replaced on the next line and never disposed.
-                    _image = new Bitmap(new MemoryStream(File.ReadAllBytes(mImage)));
                     Bitmap img2 = new Bitmap(_originalImage, new Size(width, height));
                     _image = (Bitmap)img2.Clone();
                     img2.Dispose();
@@ -261,9 +259,9 @@ namespace VisualGraph
             // untransformed.
             _canvas.TranslateTransform(_startPoint.X, _startPoint.Y);
             _canvas.RotateTransform(_angle);
-            // The placeholder is recognised by its type name from ToString, which matches any
-            // Bitmap, so this branch is taken for loaded images too.
-            if (_image.ToString() == Resource1.ELTARA.ToString())
+            // Without an image name the element shows the placeholder; mImage's setter sets both
+            // together.
+            if (string.IsNullOrEmpty(_mImage))
             {
                 
                 Pen p = new Pen(Color.Black, 1);
@@ -324,12 +322,18 @@ namespace VisualGraph
         {
             DrawPic d = new DrawPic();
             // Setting mImage reloads the file and applies the same name and bounds rules as a user
-            // pick.
-            d.mImage = _mImage;
+            // pick. Without an image the clone keeps its own placeholder.
+            if (!string.IsNullOrEmpty(_mImage))
+            {
+                d.mImage = _mImage;
+            }
             d.Width = _width;
             d.Height = _height;
             // The clone shares this element's bitmap object instead of copying it.
-            d.TheImage = _image;
+            if (!string.IsNullOrEmpty(_mImage))
+            {
+                d.TheImage = _image;
+            }
             d.Angle = _angle;
             d.StartPoint = _startPoint;
             return d;
