@@ -35,11 +35,13 @@ public class Canvas : VisualGraph.VisualGraph
         OnMouseUp(At(x2, y2));
     }
     public void ClickAt(int x, int y) { OnMouseDown(At(x, y)); OnMouseUp(At(x, y)); }
-    public void PaintNow()
+    public void PaintNow() { using (Shot()) { } }
+    public Bitmap Shot()
     {
-        using (var bmp = new Bitmap(803, 483))
+        var bmp = new Bitmap(803, 483);
         using (var g = Graphics.FromImage(bmp))
             OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, 803, 483)));
+        return bmp;
     }
     /// <summary>Picks a tool as FormEdit's Command* methods do, then drags it on the canvas.</summary>
     public BaseDrawObject Draw(QuardShapeType type, int x1, int y1, int x2, int y2)
@@ -165,6 +167,26 @@ public class VisualGraphTests
         Assert.False(c.Doc.Get_LockSelected());
         c.Drag(130, 120, 140, 130);
         Assert.Equal(new Point(110, 110), r.StartPoint);
+    }
+
+    [Fact]
+    public void IoLampsAreNumberedOnceEachAndZeroPerRowIsRefused()
+    {
+        var c = new Canvas();
+        var io = (DrawMixInput)c.Draw(QuardShapeType.MixInput, 100, 100, 160, 140);
+        io.sumIO = 10; io.sumIOperHori = 4;   // rows of 4, 4 and 2 lamps, 20 px apart
+        c.ClickAt(700, 450);
+        bool Same(Bitmap a, int ax, int ay, Bitmap b, int bx, int by) => Enumerable.Range(0, 400)
+            .All(k => a.GetPixel(ax + k % 20, ay + k / 20).ToArgb() == b.GetPixel(bx + k % 20, by + k / 20).ToArgb());
+        using (var rows = c.Shot())
+        {
+            io.HorizontalOrVertical = HorizontalOrVerticalType.竖向圆形;   // numbered down the columns: 1-3, 4-6, 7-8, 9-10
+            using (var columns = c.Shot())
+                Assert.True(Same(columns, 160, 120, rows, 120, 140));    // lamp 10
+        }
+        io.sumIOperHori = 0;   // as typed into the property pane
+        c.PaintNow();
+        Assert.Equal(4, io.sumIOperHori);
     }
 
     [Fact]

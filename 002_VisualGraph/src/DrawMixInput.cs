@@ -301,8 +301,10 @@ namespace VisualGraph
         {
             get { return _sumIOperHori; }
             set {
-                // Clamped against the same port maxima as sumIO. A value of zero would make the
-                // row arithmetic in Draw divide by zero.
+                // Clamped against the same port maxima as sumIO. A value below 1 keeps the old
+                // count, as the row arithmetic in Draw divides by it.
+                if (value < 1)
+                    return;
                 _sumIOperHori = value;
                 if (_MonitorInOrOut == InOutMonitorValuesType.输入)
                 {
@@ -380,7 +382,9 @@ namespace VisualGraph
             {
                 return;
             }
-            SizeF fontSizeF = _canvas.MeasureString("示例文本", new Font("幼圆", FontSize));
+            SizeF fontSizeF;
+            using (Font measureFont = new Font("幼圆", FontSize))
+                fontSizeF = _canvas.MeasureString("示例文本", measureFont);
             //设置文本格式 
             StringFormat _FormatText = new StringFormat();
             _FormatText.Alignment = StringAlignment.Near; //水平方向
@@ -475,9 +479,10 @@ namespace VisualGraph
                     }
                     else
                     {
-                        // Vertical layouts number column by column using the row count h. With h =
-                        // 3, the first lamp of the second column is 0 + 1 + 1 * 3 = 4.
-                        Index_writed = i + 1 + m * h;
+                        // Vertical layouts number column by column; only the first lamps of the
+                        // last row make full columns of h, the rest hold h - 1. With 10 ports and 4
+                        // per row the columns hold 1-3, 4-6, 7-8 and 9-10.
+                        Index_writed = i + 1 + m * h - Math.Max(0, m - (_sumIO - (h - 1) * _sumIOperHori));
                     }
                     _canvas.DrawString((Index_writed).ToString(), mFont, fontFillBrushWrite, textRectangle, _FormatWrite);
                     draw_x += _spaceHorizontal;
@@ -487,6 +492,10 @@ namespace VisualGraph
             }
             _canvas.TranslateTransform(-this._startPoint.X, -this._startPoint.Y);
             pen.Dispose();
+            fontFillBrush.Dispose();
+            fontFillBrushWrite.Dispose();
+            _FormatText.Dispose();
+            _FormatWrite.Dispose();
         }
 
         override public void WriteToXml(System.Xml.XmlDocument xmlDoc, System.Xml.XmlElement xmlElement)
