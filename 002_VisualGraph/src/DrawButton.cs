@@ -119,8 +119,7 @@ namespace VisualGraph
         }
         /// <summary>
         /// Scales _originalImage to width by height into _image and records the full path. Any
-        /// failure, such as a zero size or a missing file, is swallowed and leaves _image
-        /// unchanged.
+        /// failure, such as a zero size, is swallowed and leaves _image unchanged.
         /// </summary>
         protected void ResizeImage(int width, int height)
         {
@@ -128,9 +127,6 @@ namespace VisualGraph
             {
                 if (this._originalImage != null)
                 {
-                    // This reloads the file from mImage and is replaced on the next line; if the
-                    // file is gone it throws, and _image is not rescaled.
-                    _image = new Bitmap(new MemoryStream(File.ReadAllBytes(this.mImage)));
                     Bitmap bmp = new Bitmap(_originalImage, new Size(width, height));
                     _image = (Bitmap)bmp.Clone();
                     bmp.Dispose();
@@ -496,6 +492,8 @@ namespace VisualGraph
             _canvas.DrawString(_text, _font, font_brush, _width / 2, _height/2, _stringFormat);
             _canvas.RotateTransform(-_angle);
             _canvas.TranslateTransform(-this._startPoint.X, -this._startPoint.Y);
+            font_brush.Dispose();
+            back_brush.Dispose();
         }
 
         public override void WriteToXml(XmlDocument xmlDoc, XmlElement xmlElement)
@@ -517,9 +515,7 @@ namespace VisualGraph
             using (MemoryStream ms = new MemoryStream())
             {
                 img.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
-                // GetBuffer returns the whole internal buffer, which can be longer than the saved
-                // JPEG, so the Base64 text may carry trailing zero bytes.
-                return Convert.ToBase64String(ms.GetBuffer());
+                return Convert.ToBase64String(ms.ToArray());
             }
         }
         /// <summary>
