@@ -242,9 +242,8 @@ namespace VisualGraph
             if (Style.ToString() == Style.全圆.ToString())
             {
                 float Wide = 90;
-                // This is integer division: 8 ticks give 45 degrees, but 7 ticks give 51, so the
-                // last gap is wider.
-                float N = 360 / ScaleNum;
+                // 8 ticks give 45 degrees, 7 ticks about 51.4.
+                float N = 360f / ScaleNum;
                 var Trans =_canvas.Save();
                 // With a 200 by 100 element, R is 50 and L is 12.5. The circle radius then becomes
                 // 37.5, and the ticks run from 37.5 out to 50.
@@ -273,40 +272,44 @@ namespace VisualGraph
                 {
                     
                     
-                    _canvas.DrawLine(new Pen(ScaleColor, ScaleLineWidth), L + R, 0, R, 0);
+                    _canvas.DrawLine(p, L + R, 0, R, 0);
                     // W is -1, so each step turns +N degrees and the ticks run clockwise on
                     // screen. The rotation accumulates, so each line is drawn in the turned axes.
                     _canvas.RotateTransform(-W * N);//允许有小数
                 }
                 _canvas.Restore(T);
                 _canvas.Restore(Trans);
+                p.Dispose();
+                Back.Dispose();
             }
 
             if (Style.ToString() == Style.垂直.ToString())
             {
-                // The spacing uses integer division, for example 100 / 8 gives 12. Lines sit at 0,
-                // 12, up to 84, and none is drawn at the far edge.
-                float Height = _height / ScaleNum;
+                // The spacing is a fraction, for example 100 / 8 gives 12.5. Lines sit at 0,
+                // 12.5, up to 87.5, and none is drawn at the far edge.
+                float Height = (float)_height / ScaleNum;
                var Trans = _canvas.Save();
                _canvas.TranslateTransform(_startPoint.X, _startPoint.Y);
                 for (int j = 0; j < ScaleNum; j++)
                 {                            
-                    _canvas.DrawLine(new Pen(ScaleColor, ScaleLineWidth), 0, Height * j, _width, Height * j);
+                    using (Pen pen = new Pen(ScaleColor, ScaleLineWidth))
+                        _canvas.DrawLine(pen, 0, Height * j, _width, Height * j);
                  
                 }
                _canvas.Restore(Trans);
             }
             if (Style.ToString() == Style.水平.ToString())
             {
-                // The spacing uses integer division, for example 100 / 8 gives 12. Tick x
-                // positions run 0 to 84 with no tick at the right edge.
-                float Width = _width / ScaleNum;
+                // The spacing is a fraction, for example 100 / 8 gives 12.5. Tick x positions
+                // run 0 to 87.5 with no tick at the right edge.
+                float Width = (float)_width / ScaleNum;
                 var Trans =_canvas.Save();
                 _canvas.TranslateTransform(_startPoint.X, _startPoint.Y);
              
                 for (int j = 0; j < ScaleNum; j++)
                 {
-                    _canvas.DrawLine(new Pen(ScaleColor, ScaleLineWidth), Width*j, 0, Width * j, _height);
+                    using (Pen pen = new Pen(ScaleColor, ScaleLineWidth))
+                        _canvas.DrawLine(pen, Width*j, 0, Width * j, _height);
                  
                 }
                _canvas.Restore(Trans);
