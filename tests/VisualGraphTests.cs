@@ -35,11 +35,13 @@ public class Canvas : VisualGraph.VisualGraph
         OnMouseUp(At(x2, y2));
     }
     public void ClickAt(int x, int y) { OnMouseDown(At(x, y)); OnMouseUp(At(x, y)); }
-    public void PaintNow()
+    public void PaintNow() { using (Shot()) { } }
+    public Bitmap Shot()
     {
-        using (var bmp = new Bitmap(803, 483))
+        var bmp = new Bitmap(803, 483);
         using (var g = Graphics.FromImage(bmp))
             OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, 803, 483)));
+        return bmp;
     }
     /// <summary>Picks a tool as FormEdit's Command* methods do, then drags it on the canvas.</summary>
     public BaseDrawObject Draw(QuardShapeType type, int x1, int y1, int x2, int y2)
@@ -96,12 +98,13 @@ public class VisualGraphTests
         var edit = (DrawLineEdit)c.Draw(QuardShapeType.LineEdit, 400, 10, 460, 40);
         edit.EditDateTypeName = EditDateType.浮点53;
         var line = c.DrawLineTool(10, 200, 90, 260);
+        c.Draw(QuardShapeType.Picture, 500, 10, 560, 40);   // no image chosen yet
         c.Doc.SelectAll();
         c.Doc.Copy();
-        c.Doc.Paste();
-        var copies = c.Doc.DrawObjectList.Skip(6).ToList();
-        Assert.Equal(c.Doc.DrawObjectList.Take(6).Select(o => o.GetType()), copies.Select(o => o.GetType()));
-        Assert.DoesNotContain(copies, o => c.Doc.DrawObjectList.IndexOf(o) < 6);
+        Editor.Dialogs(() => c.Doc.Paste());
+        var copies = c.Doc.DrawObjectList.Skip(7).ToList();
+        Assert.Equal(c.Doc.DrawObjectList.Take(7).Select(o => o.GetType()), copies.Select(o => o.GetType()));
+        Assert.DoesNotContain(copies, o => c.Doc.DrawObjectList.IndexOf(o) < 7);
         var t2 = (DrawText)copies[0];
         Assert.Equal(("温度", 18, Color.Red, new Point(20, 20)), (t2.Text, t2.FontSize, t2.ForeColor, t2.StartPoint));
         var b2 = (DrawButton)copies[1];
@@ -164,6 +167,38 @@ public class VisualGraphTests
         Assert.False(c.Doc.Get_LockSelected());
         c.Drag(130, 120, 140, 130);
         Assert.Equal(new Point(110, 110), r.StartPoint);
+    }
+
+    [Fact]
+    public void IoLampsAreNumberedOnceEachAndZeroPerRowIsRefused()
+    {
+        var c = new Canvas();
+        var io = (DrawMixInput)c.Draw(QuardShapeType.MixInput, 100, 100, 160, 140);
+        io.sumIO = 10; io.sumIOperHori = 4;   // rows of 4, 4 and 2 lamps, 20 px apart
+        c.ClickAt(700, 450);
+        bool Same(Bitmap a, int ax, int ay, Bitmap b, int bx, int by) => Enumerable.Range(0, 400)
+            .All(k => a.GetPixel(ax + k % 20, ay + k / 20).ToArgb() == b.GetPixel(bx + k % 20, by + k / 20).ToArgb());
+        using (var rows = c.Shot())
+        {
+            io.HorizontalOrVertical = HorizontalOrVerticalType.竖向圆形;   // numbered down the columns: 1-3, 4-6, 7-8, 9-10
+            using (var columns = c.Shot())
+                Assert.True(Same(columns, 160, 120, rows, 120, 140));    // lamp 10
+        }
+        io.sumIOperHori = 0;   // as typed into the property pane
+        c.PaintNow();
+        Assert.Equal(4, io.sumIOperHori);
+    }
+
+    [Fact]
+    public void ACanvasSmallerThanTheScreenScrollsToItsLastPixel()
+    {
+        var c = new Canvas { Size = new Size(400, 300) };   // a window smaller than the screen
+        Assert.Equal(new Size(400, 300), c.Size);
+        var h = c.Controls.OfType<HScrollBar>().Single();
+        var v = c.Controls.OfType<VScrollBar>().Single();
+        Editor.Call(h, "OnKeyDown", new KeyEventArgs(Keys.End));   // the user scrolls to the end
+        Editor.Call(v, "OnKeyDown", new KeyEventArgs(Keys.End));
+        Assert.Equal(new Point(c.Doc.Width - 1, c.Doc.Height - 1), c.ClientToDocument(new Point(h.Width - 1, v.Height - 1)));
     }
 
     // ---- rules the jobs rest on ----
