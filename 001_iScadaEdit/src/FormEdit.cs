@@ -297,6 +297,7 @@ namespace iScadaEdit
 
 			this.visualGraph1.BackColor = System.Drawing.Color.White;
 			this.visualGraph1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+			this.visualGraph1.Dock = System.Windows.Forms.DockStyle.Fill;
 			drawDoc1.Alpha = 255;
 			drawDoc1.Angle = 0f;
 			drawDoc1.bHaveAction = false;
