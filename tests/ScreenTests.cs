@@ -285,6 +285,9 @@ public class ScreenTests
             Assert.Same(o, PropertyPane(m).SelectedObject);
             Edit(PropertyPane(m), "X", "120");
             Assert.Equal(120, o.X);
+            var line = (DrawLine)Draw(m, "线段", 40, 200);
+            Edit(PropertyPane(m), "线宽", "3");
+            Assert.Equal((3, 3), (line.LineWidth, line.LineStyle.Width));
             Click(m, 600, 400);
             Assert.Same(Doc(m), PropertyPane(m).SelectedObject);
             Assert.Empty(Rows(ActionPane(m)));

@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using VisualGraph;
@@ -121,6 +123,54 @@ public class VisualGraphTests
         Editor.Dialogs(() => c.DrawLineTool(500, 300, 560, 340), null, full);
         Assert.Equal(ProductType_Select.drawObjectListNum, c.Doc.DrawObjectList.Count);
         Assert.Equal(DrawToolEnum.Selection, BaseDrawTool.CurrentDrawTool);
+    }
+
+    [Fact]
+    public void StyledShapesPasteAsTheirKindWithTheirStyles()
+    {
+        var c = new Canvas();
+        var e = (DrawEllipse)c.Draw(QuardShapeType.Ellipse, 10, 10, 60, 40);
+        e.FillColor = Color.Red; e.LineColor = Color.Blue; e.LineWidth = 3;
+        var line = c.DrawLineTool(100, 100, 160, 140);
+        line.SingleLineColor = Color.Red; line.LineWidth = 4;
+        c.Doc.DrawObjectList.Add(new DrawEllipse(LineStyle.Default, new Point(200, 10), 50, 30, FillStyle.Default));
+        c.Doc.DrawObjectList.Add(new DrawPolygon(new[] { new Point(300, 10), new Point(350, 10), new Point(320, 50) }));
+        c.Doc.SelectAll();
+        c.Doc.Copy();
+        c.Doc.Paste();
+        var copies = c.Doc.DrawObjectList.Skip(4).ToList();
+        Assert.Equal(new[] { 4, 1, 4, 2 }, copies.Select(o => o.GraphType));
+        var e2 = (DrawEllipse)copies[0];
+        Assert.Equal((Color.Red, Color.Blue, 3), (e2.FillStyle.Color, e2.LineStyle.Color2, e2.LineStyle.Width));
+        var l2 = (DrawLine)copies[1];
+        Assert.Equal((Color.Red, 4), (l2.LineStyle.Color2, l2.LineStyle.Width));
+    }
+
+    [Fact]
+    public void ALineDrawsItsJoinAndCustomCaps()
+    {
+        var line = new DrawLine(new LineStyle { Width = 20 }, LineCap.Flat, LineCap.Flat,
+            new AdjustableArrowCap(2, 2), new AdjustableArrowCap(2, 2), LineJoin.Bevel);
+        line.PointList.AddRange(new[] { new Point(20, 150), new Point(100, 50), new Point(180, 150) });
+        using (var bmp = new Bitmap(200, 200))
+        {
+            using (var g = Graphics.FromImage(bmp)) line.Draw(g);
+            Assert.Equal(0, bmp.GetPixel(100, 38).A);   // bevelled, not mitred
+            Assert.NotEqual(0, bmp.GetPixel(151, 135).A);   // inside the arrow, outside the 20 px line
+        }
+    }
+
+    [Fact]
+    public void AShapeReadsBackItsLineStyleFromXml()
+    {
+        var c = new Canvas();
+        var e = Q(c, QuardShapeType.Ellipse, 10, 10, 60, 40);
+        e.LineColor = Color.Red; e.LineWidth = 3;
+        string file = Path.Combine(Path.GetTempPath(), "shapes.xml");
+        c.Doc.SaveToXml(file);
+        c.Doc.LoadFromXml(file);
+        var back = (DrawEllipse)c.Doc.DrawObjectList.Single();
+        Assert.Equal((Color.Red.ToArgb(), 3), (back.LineStyle.Color2.ToArgb(), back.LineStyle.Width));
     }
 
     [Fact]

@@ -370,6 +370,7 @@ namespace VisualGraph
 
 		public BaseDrawQuardShape(LineStyle lineStyle, Point startPoint, int width, int height, FillStyle fillStyle)
 		{
+			GraphType = 3;
 			_lineStyle = lineStyle;
 			_startPoint = startPoint;
 			_width = width;

@@ -171,6 +171,9 @@ namespace VisualGraph
         public override void ReadFromXml(XmlElement xmlElement)
         {
             base.ReadFromXml(xmlElement);
+            XmlElement xmlElem = xmlElement["LineStyle"];
+            if (xmlElem != null)
+                _lineStyle.ReadFromXml(xmlElem);
         }
 
         // 抽象方法

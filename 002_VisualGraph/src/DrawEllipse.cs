@@ -28,17 +28,23 @@ namespace VisualGraph
         public DrawEllipse(LineStyle lineStyle, Point startPoint, int width, int height, FillStyle fillStyle)
             : base(lineStyle, startPoint, width, height, fillStyle)
         {
-
+            GraphType = 4;
         }
         public object Clone()
         {
-            // Only angle, size and start point are copied. Line and fill styles stay at the new
-            // object's defaults.
+            // Angle, size, start point and the line and fill settings are copied into the new
+            // object's own styles.
             DrawEllipse strnew = new DrawEllipse();
             strnew.Angle = this._angle;
             strnew.Width = this._width;
             strnew.Height = this._height;
             strnew.StartPoint = this._startPoint;
+            strnew.LineWidth = this.LineWidth;
+            strnew.LineColor = this.LineColor;
+            strnew.Alpha = this.Alpha;
+            strnew.DashStyle = this.DashStyle;
+            strnew.FillColor = this._fillColor;
+            strnew.FillAlpha = this.FillAlpha;
             return strnew;
         }
 

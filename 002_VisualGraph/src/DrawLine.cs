@@ -18,7 +18,7 @@ namespace VisualGraph
         private readonly PolyObject _polyObject = new PolyObject();
         private LineStyle _lineStyle = new LineStyle();
         private string _SelectName = "";
-        private readonly int _width = 1;
+        private int _width = 1;
         private Color _Color = Color.Black;
         private DashStyle _dashStyle = DashStyle.Solid;
         private int _alpha = 255;
@@ -33,11 +33,9 @@ namespace VisualGraph
             GraphType = 1;
         }
 
-        /// <summary>
-        /// GraphType is not set here, unlike the parameterless constructor.
-        /// </summary>
         public DrawLine(Point[] pointArray)
         {
+            GraphType = 1;
             PointList.AddRange(pointArray);
         }
 
@@ -49,6 +47,7 @@ namespace VisualGraph
             CustomLineCap customEndCap,
             LineJoin joinStyle)
         {
+            GraphType = 1;
             _lineStyle = lineStyle;
             _startCap = startCap;
             _endCap = endCap;
@@ -173,6 +172,7 @@ namespace VisualGraph
             }
             set
             {
+                _width = value;
                 _lineStyle.Width = _width;
             }
         }
@@ -374,6 +374,11 @@ namespace VisualGraph
             pen.DashStyle = _lineStyle.DashStyle;
             pen.StartCap = _startCap;
             pen.EndCap = _endCap;
+            pen.LineJoin = _joinStyle;
+            if (_customStartCap != null)
+                pen.CustomStartCap = _customStartCap;
+            if (_customEndCap != null)
+                pen.CustomEndCap = _customEndCap;
             Point[] points = new Point[PointList.Count];
             PointList.CopyTo(points);
             // DrawLines joins consecutive points, so a closing segment back to the first point is
@@ -545,12 +550,16 @@ namespace VisualGraph
         }
 
         /// <summary>
-        /// Copies only width and points; colour, style, caps and join are left at their defaults.
+        /// Copies width, colour, dash style, alpha and points; caps and join are left at their
+        /// defaults.
         /// </summary>
         public object Clone()
         {
             DrawLine _DrawLine = new DrawLine();
             _DrawLine.LineWidth = _width;
+            _DrawLine.SingleLineColor = _Color;
+            _DrawLine.DashStyle = _dashStyle;
+            _DrawLine.Alpha = _alpha;
             _DrawLine.PointList.AddRange(PointList);
             return _DrawLine;
         }

@@ -135,11 +135,11 @@ namespace VisualGraph
         // Constructors
         public DrawPolygon()
         {
-            // GraphType is set only here. The array constructor leaves it at its default.
             GraphType = 2;
         }
         public DrawPolygon(Point[] pointArray)
         {
+            GraphType = 2;
             // Vertices are appended in array order, and that order is the polygon's edge order.
             PointList.AddRange(pointArray);
         }
