@@ -401,6 +401,7 @@ namespace VisualGraph
 				Matrix matrix = new Matrix();
 				matrix.RotateAt(_angle, _startPoint);
 				matrix.TransformPoints(parray);
+				matrix.Dispose();
 			}
 
 			// A locked shape draws an X inside each handle box.
@@ -452,6 +453,7 @@ namespace VisualGraph
 				Matrix matrix = new Matrix();
 				matrix.RotateAt(_angle, _startPoint);
 				matrix.TransformPoints(parray);
+				matrix.Dispose();
 			}
 
 			for (int i = 0; i < 4; i++)
@@ -639,6 +641,7 @@ namespace VisualGraph
 				Matrix matrix = new Matrix();
 				matrix.RotateAt(_angle, RotatePoint);
 				matrix.TransformPoints(pr);
+				matrix.Dispose();
 			}
 			point = pr[0];
 			point.Offset(dx, dy);
@@ -650,6 +653,7 @@ namespace VisualGraph
 				Matrix matrix = new Matrix();
 				matrix.RotateAt(-_angle, RotatePoint);
 				matrix.TransformPoints(pr);
+				matrix.Dispose();
 			}
 
 			int distancex = pr[0].X - parray[handle - 1].X;
@@ -766,9 +770,11 @@ namespace VisualGraph
 				Matrix matrix = new Matrix();
 				matrix.RotateAt(_angle, RotatePoint);
 				gp.Transform(matrix);
+				matrix.Dispose();
 			}
 
 			Region region = new Region(gp);
+			gp.Dispose();
 			return region;
 
 		}

@@ -54,6 +54,7 @@ namespace VisualGraph
                 Matrix matrix = new Matrix();
                 matrix.RotateAt(internalAngle, RotatePoint);//点RotatePoint绕x,y顺时针旋转
                 path.Transform(matrix);//自己内部旋转
+                matrix.Dispose();
             }
 
             //画填充
@@ -125,6 +126,7 @@ namespace VisualGraph
                 Matrix matrix = new Matrix();
                 matrix.RotateAt(-internalAngle, RotatePoint);//点RotatePoint绕x,y逆时针旋转
                 matrix.TransformPoints(pts);
+                matrix.Dispose();
             }
 
             //绘制对象路径
@@ -133,14 +135,18 @@ namespace VisualGraph
 
             //判断点击对象
             Region region = new Region(path);
+            path.Dispose();
             // When the flag is set, this call reports a miss whatever the point, and resets the
             // flag.
             if (ReleaseFlog)
             {
                 ReleaseFlog = false;
+                region.Dispose();
                 return -1;
             }
-            if (region.IsVisible(pts[0])) return 0;
+            bool hit = region.IsVisible(pts[0]);
+            region.Dispose();
+            if (hit) return 0;
                      
             return -1;
         }

@@ -76,9 +76,7 @@ namespace VisualGraph
                 XmlElement xmlTemp1 = xmlDoc.CreateElement("DrawObject");
                 xmlTemp.AppendChild(xmlTemp1);
                 _drawObjectList[i].WriteToXml(xmlDoc, xmlTemp1);
-                // After the loop, PaintOrder ends up as the count minus one; for an empty group it
-                // is left unchanged.
-                PaintOrder = i;
+                _drawObjectList[i].PaintOrder = i;
             }
         }
 

@@ -454,6 +454,7 @@ namespace VisualGraph
                     Matrix m = new Matrix();
                     m.RotateAt(-angle, point1);
                     m.TransformPoints(pPoints1);
+                    m.Dispose();
                 }
                 if (rect.Contains(pPoints1[0]))
                 {

@@ -249,6 +249,7 @@ namespace VisualGraph
             _pointList.CopyTo(ptArray);
 
             matrix.TransformPoints(ptArray);
+            matrix.Dispose();
             _pointList.Clear();
             _pointList.AddRange(ptArray);
         }
