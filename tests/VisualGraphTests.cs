@@ -134,6 +134,8 @@ public class VisualGraphTests
         var c = new Canvas();
         var e = (DrawEllipse)c.Draw(QuardShapeType.Ellipse, 10, 10, 60, 40);
         e.FillColor = Color.Red; e.LineColor = Color.Blue; e.LineWidth = 3;
+        var r = (DrawRectangle)c.Draw(QuardShapeType.Rectangle, 400, 10, 460, 40);
+        r.FillColor = Color.Red; r.LineColor = Color.Blue; r.LineWidth = 3;
         var line = c.DrawLineTool(100, 100, 160, 140);
         line.SingleLineColor = Color.Red; line.LineWidth = 4;
         c.Doc.DrawObjectList.Add(new DrawEllipse(LineStyle.Default, new Point(200, 10), 50, 30, FillStyle.Default));
@@ -141,11 +143,11 @@ public class VisualGraphTests
         c.Doc.SelectAll();
         c.Doc.Copy();
         c.Doc.Paste();
-        var copies = c.Doc.DrawObjectList.Skip(4).ToList();
-        Assert.Equal(new[] { 4, 1, 4, 2 }, copies.Select(o => o.GraphType));
-        var e2 = (DrawEllipse)copies[0];
-        Assert.Equal((Color.Red, Color.Blue, 3), (e2.FillStyle.Color, e2.LineStyle.Color2, e2.LineStyle.Width));
-        var l2 = (DrawLine)copies[1];
+        var copies = c.Doc.DrawObjectList.Skip(5).ToList();
+        Assert.Equal(new[] { 4, 3, 1, 4, 2 }, copies.Select(o => o.GraphType));
+        foreach (var q in copies.Take(2).Cast<BaseDrawQuardShape>())
+            Assert.Equal((Color.Red, Color.Blue, 3), (q.FillStyle.Color, q.LineStyle.Color2, q.LineStyle.Width));
+        var l2 = (DrawLine)copies[2];
         Assert.Equal((Color.Red, 4), (l2.LineStyle.Color2, l2.LineStyle.Width));
     }
 
@@ -164,16 +166,16 @@ public class VisualGraphTests
     }
 
     [Fact]
-    public void AShapeReadsBackItsLineStyleFromXml()
+    public void AShapeReadsBackItsLineAndFillStylesFromXml()
     {
         var c = new Canvas();
         var e = Q(c, QuardShapeType.Ellipse, 10, 10, 60, 40);
-        e.LineColor = Color.Red; e.LineWidth = 3;
+        e.LineColor = Color.Red; e.LineWidth = 3; e.FillColor = Color.Blue;
         string file = Path.Combine(Path.GetTempPath(), "shapes.xml");
         c.Doc.SaveToXml(file);
         c.Doc.LoadFromXml(file);
         var back = (DrawEllipse)c.Doc.DrawObjectList.Single();
-        Assert.Equal((Color.Red.ToArgb(), 3), (back.LineStyle.Color2.ToArgb(), back.LineStyle.Width));
+        Assert.Equal((Color.Red.ToArgb(), 3, Color.Blue.ToArgb()), (back.LineStyle.Color2.ToArgb(), back.LineStyle.Width, back.FillStyle.Color.ToArgb()));
     }
 
     [Fact]

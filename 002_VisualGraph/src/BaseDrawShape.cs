@@ -180,6 +180,9 @@ namespace VisualGraph
             XmlElement xmlElem = xmlElement["LineStyle"];
             if (xmlElem != null)
                 _lineStyle.ReadFromXml(xmlElem);
+            xmlElem = xmlElement["FillStyle"];
+            if (xmlElem != null)
+                _fillStyle.ReadFromXml(xmlElem);
         }
 
         // 抽象方法

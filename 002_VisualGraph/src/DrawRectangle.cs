@@ -47,6 +47,12 @@ namespace VisualGraph
 			clonedItem.Width = _width;
 			clonedItem.Height = _height;
 			clonedItem._angle = _angle;
+			clonedItem.LineWidth = LineWidth;
+			clonedItem.LineColor = LineColor;
+			clonedItem.Alpha = Alpha;
+			clonedItem.DashStyle = DashStyle;
+			clonedItem.FillColor = _fillColor;
+			clonedItem.FillAlpha = FillAlpha;
 
 			return clonedItem;
 		}

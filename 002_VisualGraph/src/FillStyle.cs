@@ -125,9 +125,13 @@ namespace VisualGraph
         /// <returns></returns>
         public XmlElement WriteToXml(XmlDocument doc)
         {
-            // The element is created without attributes or children. ReadFromXml expects Color,
-            // FillPattern, HatchStyle and Alpha attributes.
+            // Written as the Color, FillPattern, HatchStyle and Alpha attributes that ReadFromXml
+            // expects.
             XmlElement elem = doc.CreateElement("FillStyle");
+            elem.SetAttribute("Color", ColorConverter.SerializeColor(_color));
+            elem.SetAttribute("FillPattern", _fillPattern.ToString());
+            elem.SetAttribute("HatchStyle", _hatchStyle.ToString());
+            elem.SetAttribute("Alpha", _FillAlpha.ToString());
             return elem;
         }
         /// <summary>
