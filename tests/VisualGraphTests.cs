@@ -35,11 +35,14 @@ public class Canvas : VisualGraph.VisualGraph
         OnMouseUp(At(x2, y2));
     }
     public void ClickAt(int x, int y) { OnMouseDown(At(x, y)); OnMouseUp(At(x, y)); }
-    public void PaintNow()
+    public void PaintNow() => Shot().Dispose();
+    /// <summary>Paints the canvas into a new picture.</summary>
+    public Bitmap Shot()
     {
-        using (var bmp = new Bitmap(803, 483))
+        var bmp = new Bitmap(803, 483);
         using (var g = Graphics.FromImage(bmp))
             OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, 803, 483)));
+        return bmp;
     }
     /// <summary>Picks a tool as FormEdit's Command* methods do, then drags it on the canvas.</summary>
     public BaseDrawObject Draw(QuardShapeType type, int x1, int y1, int x2, int y2)
@@ -96,12 +99,14 @@ public class VisualGraphTests
         var edit = (DrawLineEdit)c.Draw(QuardShapeType.LineEdit, 400, 10, 460, 40);
         edit.EditDateTypeName = EditDateType.浮点53;
         var line = c.DrawLineTool(10, 200, 90, 260);
+        var meter = (DrawMeter)c.Draw(QuardShapeType.Meter, 300, 200, 600, 350);
+        meter.Max = 200; meter.Min = 20; meter.MainScale = 4; meter.DeputyScale = 2;
         c.Doc.SelectAll();
         c.Doc.Copy();
         c.Doc.Paste();
-        var copies = c.Doc.DrawObjectList.Skip(6).ToList();
-        Assert.Equal(c.Doc.DrawObjectList.Take(6).Select(o => o.GetType()), copies.Select(o => o.GetType()));
-        Assert.DoesNotContain(copies, o => c.Doc.DrawObjectList.IndexOf(o) < 6);
+        var copies = c.Doc.DrawObjectList.Skip(7).ToList();
+        Assert.Equal(c.Doc.DrawObjectList.Take(7).Select(o => o.GetType()), copies.Select(o => o.GetType()));
+        Assert.DoesNotContain(copies, o => c.Doc.DrawObjectList.IndexOf(o) < 7);
         var t2 = (DrawText)copies[0];
         Assert.Equal(("温度", 18, Color.Red, new Point(20, 20)), (t2.Text, t2.FontSize, t2.ForeColor, t2.StartPoint));
         var b2 = (DrawButton)copies[1];
@@ -111,6 +116,8 @@ public class VisualGraphTests
         Assert.Equal(RTC_Format.时分秒, ((DrawRTC)copies[3]).RTCFormat);
         Assert.Equal("10000.000", ((DrawLineEdit)copies[4]).Text);
         Assert.Equal(line.PointList, ((DrawLine)copies[5]).PointList);   // lines paste in place
+        var m2 = (DrawMeter)copies[6];
+        Assert.Equal((200, 20, 4, 2), (m2.Max, m2.Min, m2.MainScale, m2.DeputyScale));
 
         // the object limit: pasting and drawing stop with one message
         while (c.Doc.DrawObjectList.Count < ProductType_Select.drawObjectListNum)
@@ -248,6 +255,30 @@ public class VisualGraphTests
         Assert.Equal(0, c.Doc.AlamListjudg);
         c.PaintNow();
         Assert.Equal(0, c.Doc.AlamListjudg);
+    }
+
+    [Fact]
+    public void TheMeterNeedleShowsItsValueBetweenLabelsFromMinToMax()
+    {
+        var c = new Canvas();
+        var m = (DrawMeter)c.Draw(QuardShapeType.Meter, 100, 100, 400, 250);
+        m.V = 50;
+        m.NumberColor = Color.Magenta;
+        int Labels(Bitmap b) => (from x in Enumerable.Range(100, 300) from y in Enumerable.Range(100, 150)
+                                 where b.GetPixel(x, y).ToArgb() == Color.Magenta.ToArgb() select x).Count();
+        int labels;
+        using (var b = c.Shot())
+        {
+            Assert.Equal(Color.Red.ToArgb(), b.GetPixel(251, 195).ToArgb());   // upright at half the range
+            labels = Labels(b);
+        }
+        Assert.Equal(50f, m.V);
+        Assert.NotEqual(0, labels);
+        m.DeputyScale = 1;   // the same labels 0 … 100 (a tick's angle may round a pixel apart)
+        using (var b = c.Shot())
+            Assert.Equal(labels, Labels(b));
+        m.MainScale = 200;
+        c.PaintNow();
     }
 
     [Fact]

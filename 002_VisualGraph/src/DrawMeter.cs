@@ -79,10 +79,9 @@ namespace VisualGraph
             get { return mV; }
             set
             {
-                // Values are dropped while range is 0. range is only set inside Draw, so V stays 0
-                // until the gauge has been drawn once.
+                // Values are dropped while Max equals Min, when the gauge has no range.
                 if (this.mV == value) return;
-                if (range == 0) return;
+                if (Max == Min) return;
                 mV = value;
             }
         }
@@ -272,9 +271,8 @@ namespace VisualGraph
             double rad = 0;
             Point point = new Point(0, 0);
             Point point1 = new Point(0, 0);
-            // Holds one label position per main tick. MainScale above 199 would overflow its 200
-            // entries.
-            Point[] points = new Point[200];
+            // Holds one label position per main tick.
+            Point[] points = new Point[MainScale + 1];
             Point root = new Point(0, 0);
             SolidBrush solidBrush = new SolidBrush(textColor);
             SolidBrush solidBrush1 = new SolidBrush(this.NumberColor);
@@ -291,9 +289,8 @@ namespace VisualGraph
             _canvas.DrawString(MeterText, new Font("幼圆", 15), solidBrush, mT1);
             //绘制表盘
             range = Max - Min;
-            double aa = 0;
+            double aa = 120;
             aa /= range;
-            V = Max;
             aa *= (V - Min);
             rad = PEI / 180 * aa + PEI / 180 * 30;
             // PEI - rad mirrors the angle so the needle is measured from the left end, where Min
@@ -327,7 +324,7 @@ namespace VisualGraph
                     // Integer arithmetic throughout. With Min 0, Max 100, MainScale 10 and
                     // DeputyScale 5, i = 0, 5, …, 50 gives 0, 10, …, 100. With Max 100 and
                     // MainScale 3, the step truncates to 33.
-                    num.Add((i + 1) / DeputyScale * ((mMaxMain - mMinMain) / MainScale) + Min);
+                    num.Add(i / DeputyScale * ((mMaxMain - mMinMain) / MainScale) + Min);
                     SizeF snum = _canvas.MeasureString(num[num.Count - 1].ToString(), new Font("幼圆", 16));
                     points[i / DeputyScale] = point;
                     // Shifted up by 3/5 of the text height and left by a third of its width, so
@@ -343,7 +340,7 @@ namespace VisualGraph
             num.Reverse();
             for (int i = 0; i < MainScale + 1; i++)
             {
-                _canvas.DrawString(num[i].ToString(), numFont, solidBrush, points[i]);
+                _canvas.DrawString(num[i].ToString(), numFont, solidBrush1, points[i]);
             }
 
             
@@ -370,12 +367,15 @@ namespace VisualGraph
         }
         public  Object CloneMeter()
         {
-            // Only size and position are copied. Range, scales, colours and texts keep their
-            // defaults.
+            // Size, position, range and scales are copied. Colours and texts keep their defaults.
             DrawMeter drawMeter1 = new DrawMeter();
             drawMeter1.Width = _width;
             drawMeter1.Height = _height;
             drawMeter1.StartPoint = _startPoint;
+            drawMeter1.mMaxMain = mMaxMain;
+            drawMeter1.mMinMain = mMinMain;
+            drawMeter1.mMainScale = mMainScale;
+            drawMeter1.mDeputyScale = mDeputyScale;
 
             return drawMeter1;
         }
