@@ -282,6 +282,17 @@ public class VisualGraphTests
     }
 
     [Fact]
+    public void AnAlarmListTooNarrowAtItsFirstPaintTakesANewListsLayout()
+    {
+        var c = new Canvas();
+        var list = (DrawList)c.Draw(QuardShapeType.AlarmList, 100, 100, 200, 200);
+        list.Width = 200;   // narrowed before it was ever painted
+        c.PaintNow();
+        c.PaintNow();
+        Assert.Equal((380, 10), (list.Width, list.FontSize));
+    }
+
+    [Fact]
     public void ObjectsStayOnTheControllerScreen()
     {
         var c = new Canvas();

@@ -324,8 +324,8 @@ namespace VisualGraph
             set { }
         }
 
-        int _LastWidth=0;
-        int _LastFontSize=0;
+        int _LastWidth=380;
+        int _LastFontSize=10;
         public bool WarningMark = false;
         public DrawList()
         {
@@ -402,7 +402,9 @@ namespace VisualGraph
             // Converts 10 points to pixels at 97/72 and adds one, which gives 14 as the vertical
             // offset for the header text.
             nHeiShift = nHeiShift * 97 / 72 + 1;
-            SizeF sz = _canvas.MeasureString("报警日期", new Font("幼圆", FontSize));
+            Font SizeFont = new Font("幼圆", FontSize);
+            SizeF sz = _canvas.MeasureString("报警日期", SizeFont);
+            SizeFont.Dispose();
             // Headers are drawn only when roughly 1.625 times the measured header text width fits
             // within one column. When that holds, the current width and font size are remembered
             // as the last good layout.
@@ -418,7 +420,7 @@ namespace VisualGraph
             else
             {
                 // When the header no longer fits, width and font size go back to the last good
-                // layout. Before any fitting draw has happened, both are still 0.
+                // layout. Before any fitting draw has happened, that is a new list's 380 and 10.
                 if (6 * (int)sz.Width < SysPara.Width)
                 {
                     _width = _LastWidth;
@@ -441,6 +443,9 @@ namespace VisualGraph
                     _canvas.DrawString("报警内容", TabHeadFont, THFBrush, p3[2].X + 1, _startPoint.Y + nHeiShift - 2);
                 }
             }          
+            pen.Dispose();
+            TabHeadFont.Dispose();
+            THFBrush.Dispose();
         }
     }
 }
