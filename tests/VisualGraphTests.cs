@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using VisualGraph;
 using Xunit;
 
@@ -290,6 +292,20 @@ public class VisualGraphTests
         c.PaintNow();
         c.PaintNow();
         Assert.Equal((380, 10), (list.Width, list.FontSize));
+    }
+
+    [Fact]
+    public void TextObjectsSavedBeforeTheirFirstPaintOpenAgain()
+    {
+        var c = new Canvas();
+        c.Draw(QuardShapeType.Text, 10, 10, 60, 40);
+        c.Draw(QuardShapeType.StateText, 10, 100, 60, 130);
+        c.Draw(QuardShapeType.MixProginfo, 10, 200, 60, 230);
+        var xm = new XmlSerializer(typeof(DrawDoc));   // FormEdit.CommandSave and CommandOpen
+        var file = new StringWriter();
+        xm.Serialize(file, c.Doc);
+        var doc = (DrawDoc)xm.Deserialize(new StringReader(file.ToString()));
+        Assert.Equal(new[] { 5, 16, 13 }, doc.DrawObjectList.Select(o => o.GraphType));
     }
 
     [Fact]

@@ -23,7 +23,7 @@ namespace VisualGraph
         private Font _font = null;                    //字体
         private FontTC55C mFontTc55 = FontTC55C.字体16;
         private int _FontSize = 12;                 //字体大小 
-        private StringFormat _stringFormat = null;  //文本格式
+        private StringFormat _stringFormat = new StringFormat { Alignment = StringAlignment.Near, LineAlignment = StringAlignment.Far };  //文本格式
         private string _text = "N001 联动相对(等待)";                    //文本内容
         private int _nTaskDis = 0;                   // 栏目显示方式设置 名称 目标 单位  
         private int _sumRowDis = 3;                 // 行显示数目
@@ -145,7 +145,7 @@ namespace VisualGraph
                 }
 
                 // Only 12, 18, 24 and 36 are kept, each paired with its enum. Any other size, e.g.
-                // 20, is reset to 12 with 字体16.
+                // 20, is reset to 12 with 字体16, and _font is rebuilt at 12.
                 switch (_FontSize)
                 {
                     case 12:
@@ -163,6 +163,7 @@ namespace VisualGraph
                     default:
                         mFontTc55 = FontTC55C.字体16;
                         _FontSize = 12;
+                        _font = new Font("幼圆", _FontSize);
                         break;
                 }
 
@@ -179,8 +180,7 @@ namespace VisualGraph
         [Browsable(false)]
         public StringFormat StringFormat
         {
-            // Null until assigned here or created by the first Draw. Aligment and LineAlignment
-            // write into it, so it must exist before they are set.
+            // Aligment and LineAlignment write into it.
             get { return _stringFormat; }
             set { _stringFormat = value; }
         }
@@ -385,7 +385,9 @@ namespace VisualGraph
 
 
             // Measures with a new font built from FontSize rather than _font.
-            SizeF mSize = _canvas.MeasureString(Text.ToString(), new Font("幼圆", FontSize));
+            Font mSizeFont = new Font("幼圆", FontSize);
+            SizeF mSize = _canvas.MeasureString(Text.ToString(), mSizeFont);
+            mSizeFont.Dispose();
             // For product types starting with "M", the box follows the text. Width is the measured
             // width, capped at the display width. Height is 0.9 × line height × rows, e.g. line
             // height 20 and 3 rows gives 54.
@@ -418,6 +420,7 @@ namespace VisualGraph
                 _canvas.DrawString("N003 输出", _font, mForeColor, 0, mSize.Height * 3f, _stringFormat);
 
             }
+            mForeColor.Dispose();
 
             _canvas.RotateTransform(-_angle);
             _canvas.TranslateTransform(-_startPoint.X, -_startPoint.Y);
@@ -451,14 +454,14 @@ namespace VisualGraph
         /// <returns></returns> 
         public object CloneText()
         {
-            // StringFormat is shared with the source, so alignment changes on one affect both. The
+            // StringFormat is copied, so alignment changes on one leave the other. The
             // Font assigned first is replaced when the FontSize setter rebuilds it. Angle, row
             // count and column mode are not copied.
             DrawMixProginfo newitem = new DrawMixProginfo();
             newitem.Font = this._font;
             newitem.FontSize = this._FontSize;
             newitem.ForeColor = this._foreColor;
-            newitem.StringFormat = this._stringFormat;
+            newitem.StringFormat = (StringFormat)this._stringFormat.Clone();
             newitem.Text = this._text;
             newitem.Width = this._width;
             newitem.Height = this._height;

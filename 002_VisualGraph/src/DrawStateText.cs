@@ -213,7 +213,7 @@ namespace VisualGraph
                     _FontSize = FontSize;
                 }
                 // Only 12, 18, 24 and 36 are kept. Any other size, for example 20, snaps back to
-                // 12 with the 16 choice.
+                // 12 with the 16 choice, and the font with it.
                 switch (_FontSize)
                 {
                     case 12:
@@ -231,12 +231,13 @@ namespace VisualGraph
                     default:
                         mFontTc55 = FontTC55C.字体16;
                         _FontSize = 12;
+                        _font = new System.Drawing.Font("幼圆", _FontSize);
                         break;
 
                 }
             }
         }
-        private StringFormat _stringFormat = null;//文本
+        private StringFormat _stringFormat = new StringFormat { Alignment = StringAlignment.Near, LineAlignment = StringAlignment.Far };//文本
         [Browsable(false)]
         public StringFormat StringFormat
         {
@@ -339,8 +340,6 @@ namespace VisualGraph
             set
             {
                 _AligmentStyle = value;
-                // This uses the cached StringFormat. Draw creates it when it is null, so setting
-                // alignment before the first draw depends on a format having been assigned.
                 _stringFormat.Alignment = _AligmentStyle;
             }
         }
@@ -368,8 +367,8 @@ namespace VisualGraph
             SelectName = "状态文本";
             // This rectangle is not used in the rest of the method.
             System.Drawing.Rectangle ARect = new System.Drawing.Rectangle(new Point(0, 0), new Size(_width, _height));
-            // The font and format are created lazily here, in case nothing set them before the
-            // first draw.
+            // The font is created lazily here, in case nothing set it before the first draw, and
+            // the format in case it was set to null.
             if (_font == null)
             {
                 _font = new System.Drawing.Font("幼圆", _FontSize);
@@ -388,7 +387,9 @@ namespace VisualGraph
             Text = BasicFun.QuanJiaoZhuanHuan(Text);
             // The label is measured with a fresh font at the current FontSize, so the box follows
             // the size and not a custom Font.
-            SizeF s = _canvas.MeasureString(Text.ToString(), new System.Drawing.Font("幼圆", FontSize));
+            System.Drawing.Font SizeFont = new System.Drawing.Font("幼圆", FontSize);
+            SizeF s = _canvas.MeasureString(Text.ToString(), SizeFont);
+            SizeFont.Dispose();
             // For product types starting with "M", the box fits the text exactly. Width is capped
             // to the screen width only when it exceeds it by more than 1 pixel. Height is 90% of
             // the measured height, for example 20 becomes 18.
@@ -438,6 +439,7 @@ namespace VisualGraph
             // With Far line alignment, the text bottom sits at y = s.Height, so the text fills the
             // box from 0 to s.Height.
             _canvas.DrawString(_text, _font, _brush, 0, (float)s.Height, _stringFormat);
+            _brush.Dispose();
             // The rotation is undone before the translation, in reverse order, so the canvas
             // returns to its prior transform.
             _canvas.RotateTransform(-_angle);
@@ -470,8 +472,7 @@ namespace VisualGraph
 
 
         /// <summary>
-        /// The copy shares the same Font and StringFormat instances as the source, so changing one
-        /// of them affects both labels.
+        /// The copy gets its own StringFormat, so changing the alignment of one label leaves the other.
         /// </summary>
         public object CloneStateText()
         {
@@ -480,7 +481,7 @@ namespace VisualGraph
             // FontSize is set after Font, so its setter rebuilds the copy's font from the size.
             stateText.FontSize = _FontSize;
             stateText.ForeColor = _foreColor;
-            stateText.StringFormat = _stringFormat;
+            stateText.StringFormat = (StringFormat)_stringFormat.Clone();
             stateText.Text = _text;
             stateText.Width = _width;
             stateText.Height = _height;

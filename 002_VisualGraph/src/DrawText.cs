@@ -19,7 +19,7 @@ namespace VisualGraph
         private Font _font = null;
         private FontTC55C mFontTc55 = FontTC55C.字体16;
         private int _FontSize = 12;
-        private StringFormat _stringFormat = null;
+        private StringFormat _stringFormat = new StringFormat { Alignment = StringAlignment.Near, LineAlignment = StringAlignment.Far };
         private string _text = "文本 标签";
         private string _MonitorValues = "";
         private int _zhengshu = 5;
@@ -163,7 +163,7 @@ namespace VisualGraph
                     _FontSize = this.FontSize;
                 }
                 // Only 12, 18, 24 and 36 are kept. Any other size resets FontSize to 12 and
-                // selects 字体16, but _font keeps the size built above.
+                // selects 字体16, and _font is rebuilt at 12.
                 switch (_FontSize)
                 {
                     case 12:
@@ -179,7 +179,7 @@ namespace VisualGraph
                         mFontTc55 = FontTC55C.字体48;
                         break;
                     default:
-                        mFontTc55 = FontTC55C.字体16; _FontSize = 12; break;
+                        mFontTc55 = FontTC55C.字体16; _FontSize = 12; _font = new Font("幼圆", (float)_FontSize); break;
                 }
             }
         }
@@ -354,8 +354,6 @@ namespace VisualGraph
             set
             {
                 _AligmentStyle = value;
-                // This dereferences _stringFormat, which is created only in Draw or assigned by
-                // the caller. It must not be null when this runs.
                 _stringFormat.Alignment = _AligmentStyle;
             }
         }
@@ -390,7 +388,7 @@ namespace VisualGraph
            
             Rectangle rect = new Rectangle(new Point(0, 0), new Size(_width, _height));
 
-            // A missing format defaults to Near horizontally and Far vertically, matching the
+            // A format set to null defaults to Near horizontally and Far vertically, matching the
             // field defaults.
             if (_stringFormat == null)
             {
@@ -405,7 +403,9 @@ namespace VisualGraph
             Text = BasicFun.QuanJiaoZhuanHuan(Text);
             // The text is measured with a new font at FontSize, not with _font, so a Font assigned
             // from outside does not affect the box size.
-            System.Drawing.SizeF Text_Size = _canvas.MeasureString(Text.ToString(), new System.Drawing.Font("幼圆", (float)FontSize));
+            System.Drawing.Font SizeFont = new System.Drawing.Font("幼圆", (float)FontSize);
+            System.Drawing.SizeF Text_Size = _canvas.MeasureString(Text.ToString(), SizeFont);
+            SizeFont.Dispose();
             // The box is resized to the measured text on every draw, so Width and Height set
             // elsewhere are overwritten. Product types starting with "M" use the measured width
             // and 0.9 of the measured height.
@@ -451,6 +451,7 @@ namespace VisualGraph
             // The text is drawn at y = measured height, and Far line alignment places it upward
             // from that point, keeping the text inside the resized box.
             _canvas.DrawString(_text, _font, sb, 0,Text_Size.Height, _stringFormat);
+            sb.Dispose();
             _canvas.RotateTransform(-_angle);
             _canvas.TranslateTransform(-_startPoint.X, -_startPoint.Y);
             
@@ -496,9 +497,8 @@ namespace VisualGraph
             // new one.
             drawText.FontSize = this._FontSize;
             drawText.ForeColor = this._foreColor;
-            // The clone shares the same Font and StringFormat objects with the original, so
-            // changing the alignment on one changes both.
-            drawText.StringFormat = this._stringFormat;
+            // The clone gets its own copy of the StringFormat, so alignment changes stay apart.
+            drawText.StringFormat = (StringFormat)this._stringFormat.Clone();
             drawText.Text = this._text;
             drawText.Width = this._width;
             drawText.Height = this._height;
