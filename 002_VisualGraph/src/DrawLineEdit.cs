@@ -134,8 +134,7 @@ namespace VisualGraph
                     _FontSize = this.FontSize;
                 }
                 // Only 12, 18, 24 and 36 are kept, each paired with its FontTC55C entry. Any other
-                // size falls back to 12 with 字体16, although _font keeps the size built above. For
-                // example, 20 leaves a 20-point font but reports FontSize 12.
+                // size falls back to 12 with 字体16, and _font is rebuilt at 12.
                 switch(_FontSize)
                 {
                     case 12:
@@ -147,7 +146,7 @@ namespace VisualGraph
                     case 36:
                         mFontTc55 = FontTC55C.字体48; break;
                     default:
-                        mFontTc55 = FontTC55C.字体16;_FontSize = 12;break; 
+                        mFontTc55 = FontTC55C.字体16;_FontSize = 12;_font = new Font("幼圆",(float)_FontSize);break; 
                 }
             }
         }
@@ -340,6 +339,7 @@ namespace VisualGraph
             _canvas.RotateTransform(_angle);
             _canvas.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             _canvas.DrawString(_text, _font, sb, rect, _stringFormat);
+            sb.Dispose();
             // The rotation and translation are undone in reverse order, so the caller's transform
             // is restored for the next shape.
             _canvas.RotateTransform(-_angle);
