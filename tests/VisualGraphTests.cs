@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using VisualGraph;
 using Xunit;
 
@@ -38,6 +39,7 @@ public class Canvas : VisualGraph.VisualGraph
     }
     public void ClickAt(int x, int y) { OnMouseDown(At(x, y)); OnMouseUp(At(x, y)); }
     public void PaintNow() { using (Shot()) { } }
+    /// <summary>Paints the canvas into a new picture.</summary>
     public Bitmap Shot()
     {
         var bmp = new Bitmap(803, 483);
@@ -100,13 +102,15 @@ public class VisualGraphTests
         var edit = (DrawLineEdit)c.Draw(QuardShapeType.LineEdit, 400, 10, 460, 40);
         edit.EditDateTypeName = EditDateType.浮点53;
         var line = c.DrawLineTool(10, 200, 90, 260);
+        var meter = (DrawMeter)c.Draw(QuardShapeType.Meter, 300, 200, 600, 350);
+        meter.Max = 200; meter.Min = 20; meter.MainScale = 4; meter.DeputyScale = 2;
         c.Draw(QuardShapeType.Picture, 500, 10, 560, 40);   // no image chosen yet
         c.Doc.SelectAll();
         c.Doc.Copy();
         Editor.Dialogs(() => c.Doc.Paste());
-        var copies = c.Doc.DrawObjectList.Skip(7).ToList();
-        Assert.Equal(c.Doc.DrawObjectList.Take(7).Select(o => o.GetType()), copies.Select(o => o.GetType()));
-        Assert.DoesNotContain(copies, o => c.Doc.DrawObjectList.IndexOf(o) < 7);
+        var copies = c.Doc.DrawObjectList.Skip(8).ToList();
+        Assert.Equal(c.Doc.DrawObjectList.Take(8).Select(o => o.GetType()), copies.Select(o => o.GetType()));
+        Assert.DoesNotContain(copies, o => c.Doc.DrawObjectList.IndexOf(o) < 8);
         var t2 = (DrawText)copies[0];
         Assert.Equal(("温度", 18, Color.Red, new Point(20, 20)), (t2.Text, t2.FontSize, t2.ForeColor, t2.StartPoint));
         var b2 = (DrawButton)copies[1];
@@ -116,6 +120,8 @@ public class VisualGraphTests
         Assert.Equal(RTC_Format.时分秒, ((DrawRTC)copies[3]).RTCFormat);
         Assert.Equal("10000.000", ((DrawLineEdit)copies[4]).Text);
         Assert.Equal(line.PointList, ((DrawLine)copies[5]).PointList);   // lines paste in place
+        var m2 = (DrawMeter)copies[6];
+        Assert.Equal((200, 20, 4, 2), (m2.Max, m2.Min, m2.MainScale, m2.DeputyScale));
 
         // the object limit: pasting and drawing stop with one message
         while (c.Doc.DrawObjectList.Count < ProductType_Select.drawObjectListNum)
@@ -335,6 +341,55 @@ public class VisualGraphTests
         Assert.Equal(0, c.Doc.AlamListjudg);
         c.PaintNow();
         Assert.Equal(0, c.Doc.AlamListjudg);
+    }
+
+    [Fact]
+    public void TheMeterNeedleShowsItsValueBetweenLabelsFromMinToMax()
+    {
+        var c = new Canvas();
+        var m = (DrawMeter)c.Draw(QuardShapeType.Meter, 100, 100, 400, 250);
+        m.V = 50;
+        m.NumberColor = Color.Magenta;
+        int Labels(Bitmap b) => (from x in Enumerable.Range(100, 300) from y in Enumerable.Range(100, 150)
+                                 where b.GetPixel(x, y).ToArgb() == Color.Magenta.ToArgb() select x).Count();
+        int labels;
+        using (var b = c.Shot())
+        {
+            Assert.Equal(Color.Red.ToArgb(), b.GetPixel(251, 195).ToArgb());   // upright at half the range
+            labels = Labels(b);
+        }
+        Assert.Equal(50f, m.V);
+        Assert.NotEqual(0, labels);
+        m.DeputyScale = 1;   // the same labels 0 … 100 (a tick's angle may round a pixel apart)
+        using (var b = c.Shot())
+            Assert.Equal(labels, Labels(b));
+        m.MainScale = 200;
+        c.PaintNow();
+    }
+
+    [Fact]
+    public void AnAlarmListTooNarrowAtItsFirstPaintTakesANewListsLayout()
+    {
+        var c = new Canvas();
+        var list = (DrawList)c.Draw(QuardShapeType.AlarmList, 100, 100, 200, 200);
+        list.Width = 200;   // narrowed before it was ever painted
+        c.PaintNow();
+        c.PaintNow();
+        Assert.Equal((380, 10), (list.Width, list.FontSize));
+    }
+
+    [Fact]
+    public void TextObjectsSavedBeforeTheirFirstPaintOpenAgain()
+    {
+        var c = new Canvas();
+        c.Draw(QuardShapeType.Text, 10, 10, 60, 40);
+        c.Draw(QuardShapeType.StateText, 10, 100, 60, 130);
+        c.Draw(QuardShapeType.MixProginfo, 10, 200, 60, 230);
+        var xm = new XmlSerializer(typeof(DrawDoc));   // FormEdit.CommandSave and CommandOpen
+        var file = new StringWriter();
+        xm.Serialize(file, c.Doc);
+        var doc = (DrawDoc)xm.Deserialize(new StringReader(file.ToString()));
+        Assert.Equal(new[] { 5, 16, 13 }, doc.DrawObjectList.Select(o => o.GraphType));
     }
 
     [Fact]
