@@ -32,9 +32,10 @@ static class Editor
     /// <summary>The folder of the tests' projects.</summary>
     public static readonly string Projects = Path.Combine(Path.GetTempPath(), "iScadaProjects");
 
-    /// <summary>A new project Projects/name through 新建 and FormNewProject, in the given editor or a new one.</summary>
+    /// <summary>A new project Projects/name through 新建 and FormNewProject, in the given editor or a new one; an earlier folder of that name is removed first.</summary>
     public static mainForm NewProject(string name, mainForm main = null)
     {
+        if (Directory.Exists(Path.Combine(Projects, name))) Directory.Delete(Path.Combine(Projects, name), true);
         main = main ?? Start();
         Dialogs(() => Click(main, "toolStripButtonNew_Click"), f =>
         {

@@ -21,6 +21,19 @@ public class ProjectTests
             Editor.Get<Button>(f, ok ? "buttonOK" : "buttonCancel").PerformClick();
         });
 
+    /// <summary>新建 of Demo again: 是 to closing the open project, the given answer to overwriting its folder.</summary>
+    static void Renew(mainForm main, DialogResult overwrite, params string[] expected) =>
+        Editor.Dialogs(() => Editor.Click(main, "toolStripButtonNew_Click"), f =>
+        {
+            if (f is FormNewProject)
+            {
+                Editor.Get<TextBox>(f, "textBox1").Text = Editor.Projects;
+                Editor.Get<TextBox>(f, "textBox2").Text = "Demo";
+                f.DialogResult = DialogResult.OK;
+            }
+            else f.DialogResult = Editor.Get<string>(f, "msgbox_text").Contains("覆盖") ? overwrite : DialogResult.Yes;
+        }, expected);
+
     [Fact]
     public void NewProjectMakesItsFolderTreeAndFirstSave()
     {
@@ -35,6 +48,9 @@ public class ProjectTests
             Assert.Equal(new[] { "内存变量", "设备变量" }, Children(main, "数据变量"));
             Assert.Equal(new[] { "报警设置", "工程配置", "设备参数" }, Children(main, "系统配置"));
             Assert.Equal(SysPara.ProductName + "---" + Editor.Projects + "\\Demo", main.Text);
+            Editor.Click(main, "ToolStripMenuItemVirtual_Click");      // a second table of each kind takes the next number
+            Editor.Click(main, "ToolStripMenuItemOPC_Click");
+            Assert.Equal(new[] { "内存变量", "设备变量", "内存变量2", "设备变量2" }, Children(main, "数据变量"));
 
             bool asked = false;
             Editor.Dialogs(() => Editor.Click(main, "toolStripButtonNew_Click"), f =>
@@ -43,6 +59,14 @@ public class ProjectTests
                 if (!(f is FormNewProject)) f.DialogResult = DialogResult.No;
             }, "工程已经存在，确实要新建吗？");
             Assert.False(asked);
+            Assert.Equal(new[] { "Form1" }, Children(main, "画面编辑"));
+
+            string keep = Path.Combine(dir, "keep.txt");
+            File.WriteAllText(keep, "");
+            Renew(main, DialogResult.No, "工程已经存在，确实要新建吗？", "工程已经存在，确实要覆盖吗？");
+            Assert.True(File.Exists(keep));
+            Renew(main, DialogResult.Yes, "工程已经存在，确实要覆盖吗？");
+            Assert.False(File.Exists(keep));
             Assert.Equal(new[] { "Form1" }, Children(main, "画面编辑"));
         }
         finally { main.Dispose(); }

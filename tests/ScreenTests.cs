@@ -157,6 +157,13 @@ public class ScreenTests
             Assert.False(File.Exists(form2));
             Menu(m, "Form1", "删除ToolStripMenuItem_Click", Yes, "工程至少需要保存一个Form界面");
             Assert.Equal(new[] { "Form1" }, Screens);
+
+            for (int i = 2; i <= 10; i++) Menu(m, "画面编辑", "newToolStripMenuItem_Click");
+            Menu(m, "Form1", "删除ToolStripMenuItem_Click", Yes, "确实要删除吗？");
+            Menu(m, "画面编辑", "newToolStripMenuItem_Click");          // Form1 again, now listed after Form10
+            Menu(m, "Form10", "查看ToolStripMenuItem_Click");
+            Menu(m, "Form1", "查看ToolStripMenuItem_Click");
+            Assert.Equal("Form1", Screen(m).Text);
         }
         finally { m.Dispose(); }
     }
@@ -357,6 +364,15 @@ public class ScreenTests
                 e.DialogResult = DialogResult.OK;
             });
             Assert.Equal("#跳转界面#Form1##", b.eventContent1);
+            Edit(EventPane(m), "鼠标单击", null, f =>
+            {
+                if (!(f is EventSetupForm e)) return;
+                var targets = Editor.Get<ComboBox>(e, "comboBox2");
+                targets.SelectedIndex = 1;                              // 文件管理, the second fixed screen
+                Editor.Call(targets, "OnDropDownClosed", EventArgs.Empty);
+                e.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal("#跳转界面#文件管理##", b.eventContent1);
 
             Edit(EventPane(m), "鼠标单击", "跳转界面");                  // typed without the '#'s
             Assert.Equal("跳转界面", b.eventContent1);

@@ -317,20 +317,25 @@ namespace iScadaEdit
                 if (this.comboBox2.SelectedItem != null)
                     _mEventType2 = comboBox2.SelectedItem.ToString();
             }
+            else if (_mEventType == "取反")
+            {
+                if (this.comboBox2.SelectedItem != null)
+                    _mEventType2 = comboBox2.SelectedItem.ToString();
+            }
             else if (_mEventType == "跳转界面")
             {
                 try
                 {
-                    // Under ConfigereCNC, Load puts 程序界面 and 参数界面 at indices 0 and 1, so those
-                    // positions map to fixed names instead of the displayed text.
+                    // Load and the type selection both put 常规界面 and 文件管理 at indices 0 and 1,
+                    // so those positions store the fixed screens shown there.
                     if ((comboBox2.SelectedIndex == 0 || comboBox2.SelectedIndex == 1) && ProductType_Select.ProductType.Equals("ConfigereCNC"))
                     {
                         switch (comboBox2.SelectedIndex)
                         {
                             case 0:
-                                _mEventType2 = "程序界面"; break;
+                                _mEventType2 = "常规界面"; break;
                             case 1:
-                                _mEventType2 = "参数界面"; break;
+                                _mEventType2 = "文件管理"; break;
                         }
                     }
                     else

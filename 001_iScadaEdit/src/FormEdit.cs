@@ -221,11 +221,8 @@ namespace iScadaEdit
 				XmlSerializer xm = new XmlSerializer(typeof(DrawDoc));
 				// Files are written in gb2312 with overwrite; the XML declaration names that
 				// encoding so CommandOpen's XmlReader can decode the Chinese text.
-				StreamWriter sw = new StreamWriter(spath,false,Encoding.GetEncoding("gb2312"));
-				xm.Serialize(sw,this.visualGraph1.Document);
-				// Close is skipped if Serialize throws, leaving the file handle open until
-				// collection and the file possibly half written.
-				sw.Close();
+				using (StreamWriter sw = new StreamWriter(spath,false,Encoding.GetEncoding("gb2312")))
+					xm.Serialize(sw,this.visualGraph1.Document);
 			}
 			catch(Exception ex)
 			{

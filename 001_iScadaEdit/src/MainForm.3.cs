@@ -37,12 +37,7 @@ namespace iScadaEdit
                         draw_line.HExpression = e.ChangedItem.Value.ToString().Trim();
                         break;
                     case "向左":
-                        // This case parses and range-checks the value, so a non-numeric entry
-                        // throws here, but ToLeftName is left unchanged. The action check below
-                        // still reads ToLeftName.
-                        if (uint.Parse(e.ChangedItem.Value.ToString().Trim()) != 0)
-                        {
-                        }
+                        draw_line.ToLeftName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "向右":
                         draw_line.ToRightName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
@@ -272,10 +267,9 @@ namespace iScadaEdit
                         break;
                 }
 
-                // The bottom-most value MostDownName is not part of this test, so it alone does
-                // not keep bHaveAction true.
+                // Any one movement, scaling or show/hide field that is set keeps bHaveAction true.
                 if ((draw_cirle.HExpression == "") && (draw_cirle.ToLeftName == 0) && (draw_cirle.ToRightName == 0) && (draw_cirle.MostLeftName == 0) && (draw_cirle.MostRightName == 0) &&
-                    (draw_cirle.VExpression == "") && (draw_cirle.ToUpName == 0) && (draw_cirle.ToDownName == 0) && (draw_cirle.MostUpName == 0) && (draw_cirle.ZExpression == "") &&
+                    (draw_cirle.VExpression == "") && (draw_cirle.ToUpName == 0) && (draw_cirle.ToDownName == 0) && (draw_cirle.MostUpName == 0) && (draw_cirle.MostDownName == 0) && (draw_cirle.ZExpression == "") &&
                     (draw_cirle.MinValueName == 0) && (draw_cirle.MaxValueName == 0) && (draw_cirle.MinPercentName == 0) && (draw_cirle.MaxPercentName == 0) && (draw_cirle.ChangeDirectionName == 0) &&
                     (draw_cirle.ShowHidden == ""))
                 {
@@ -524,7 +518,7 @@ namespace iScadaEdit
                 }
                 //保存动作
                 if ((draw_pic.HExpression == "") && (draw_pic.ToLeftName == 0) && (draw_pic.ToRightName == 0) && (draw_pic.MostLeftName == 0) && (draw_pic.MostRightName == 0) &&
-                    (draw_pic.VExpression == "") && (draw_pic.ToUpName == 0) && (draw_pic.ToDownName == 0) && (draw_pic.MostUpName == 0) && (draw_pic.ZExpression == "") &&
+                    (draw_pic.VExpression == "") && (draw_pic.ToUpName == 0) && (draw_pic.ToDownName == 0) && (draw_pic.MostUpName == 0) && (draw_pic.MostDownName == 0) && (draw_pic.ZExpression == "") &&
                     (draw_pic.MinValueName == 0) && (draw_pic.MaxValueName == 0) && (draw_pic.MinPercentName == 0) && (draw_pic.MaxPercentName == 0) && (draw_pic.ChangeDirectionName == 0) &&
                     (draw_pic.ShowHidden == ""))
                 {
@@ -745,13 +739,15 @@ namespace iScadaEdit
                         {
                             MessageBox.Show("事件字符串格式错误!");
                             // On a badly formed string the old value is returned without showing
-                            // the dialog, and the form is never disposed on this path.
+                            // the dialog.
+                            form.Dispose();
                             return cp.Value;
                         }
                     }
                     else
                     {
                         MessageBox.Show("事件字符串格式错误!");
+                        form.Dispose();
                         return cp.Value;
                     }
 
@@ -764,6 +760,7 @@ namespace iScadaEdit
                     else
                     {
                         MessageBox.Show("事件字符串格式错误,没有选择事件内容!");
+                        form.Dispose();
                         return cp.Value;
                     }
                     // After the content part, the rest may be empty, which means no value.

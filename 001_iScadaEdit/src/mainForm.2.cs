@@ -82,9 +82,8 @@ namespace iScadaEdit
             bool exist = false;
             foreach (FormEdit frm in editFormList)
             {
-                // Matching uses Contains, not equality as in ShowForm, so "Form1" also matches an
-                // open "Form12"; the first match in list order wins.
-                if (frm.Text.Contains(sFormname))
+                // The whole window title must match, as in ShowForm, so "Form1" never finds "Form12".
+                if (frm.Text == sFormname)
                 {
                     frmedit = frm;
                     frmedit.Show(dockPanel1);
@@ -147,12 +146,11 @@ namespace iScadaEdit
             {
                 int i = 1;
                 string str = "内存变量";
-                // The candidate name never changes inside this loop, so it only ends if no device
-                // window already has that text.
+                // A name already taken gets the next number, e.g. 内存变量2.
                 while (FindDeviceDocument(str) != null)
                 {
                     i++;
-                    str = "内存变量";
+                    str = "内存变量" + i.ToString();
                     continue;
                 }
                 return str;
@@ -165,7 +163,7 @@ namespace iScadaEdit
                 while (FindDeviceDocument(str) != null)
                 {
                     i++;
-                    str = "设备变量";
+                    str = "设备变量" + i.ToString();
                     continue;
                 }
                 return str;
@@ -470,7 +468,8 @@ namespace iScadaEdit
             }
 
             // Height and width edits with nothing selected are reported as having no effect; the
-            // drawing area is still refreshed after this.
+            // drawing area is still refreshed after this. A device edit with no screen open ends here.
+            if (this.frmedit == null) return;
             if (this.frmedit.drawArea.Document.SelectedDrawObjectList.Count <= 0)
             {
                 if (e.ChangedItem.Label.ToString() == "高度")

@@ -93,11 +93,11 @@ namespace iScadaEdit
                                 string FormName;
                                 FormName = this.m_solutionExplorer.solutionwindow.SelectedNode.Text;
                                 bool bFind = false;
-                                // The first device window whose title contains the node text
-                                // becomes DevForm and is shown. If none matches, nothing opens.
+                                // The device window whose title is the node text becomes DevForm
+                                // and is shown. If none matches, nothing opens.
                                 foreach (virtualForm formNode in DeviceFormList)
                                 {
-                                    if (formNode.Text.Contains(FormName))
+                                    if (formNode.Text == FormName)
                                     {
                                         DevForm = formNode;
                                         DevForm.Show();
@@ -123,8 +123,8 @@ namespace iScadaEdit
                             openTC45ParaForm("设备参数");
                         }
                         m_TC45ParaWindow.Show(dockPanel1);
-                        // A new Activated handler is attached on every double-click, so a reused
-                        // window runs TC45Para_Activated once per earlier opening.
+                        // The handler is detached first, so a reused window runs it once per activation.
+                        m_TC45ParaWindow.Activated -= new EventHandler(TC45Para_Activated);
                         m_TC45ParaWindow.Activated += new EventHandler(TC45Para_Activated);
                     }
                     m_solutionExplorer.solutionwindow.SelectedNode = tn;
@@ -271,10 +271,16 @@ namespace iScadaEdit
                 {
                     myProjectFullName = myProjectPath + "\\" + myProjectName;
                 }
-                // Any existing folder with the new project's name is deleted with all its contents
-                // before being recreated, so a new project always starts in an empty folder.
+                // An existing folder with the new project's name is deleted with all its contents
+                // only when the user agrees, so a new project always starts in an empty folder.
                 if (Directory.Exists(myProjectFullName))
                 {
+                    if (DialogResult.No == MessageBox.Show("工程已经存在，确实要覆盖吗？", "重要提示", MessageBoxButtons.YesNo))
+                    {
+                        myProjectPath = myProjectFullName = "";
+                        this.Text = SysPara.ProductName;
+                        return;
+                    }
                     Directory.Delete(myProjectFullName, true);
                 }
                 DirectoryInfo myDirInfo = new DirectoryInfo(myProjectFullName);
@@ -472,10 +478,6 @@ namespace iScadaEdit
                         this.m_actionWindow.propertyGrid.Item.Add("填充色", strFillColor, false, "填充色", "填充色", true);
                         CustomProperty itemFillColor = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemFillColor.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
-                        // Fetches the same last item as itemFillColor, so the fill-colour row gets
-                        // the click handler attached twice.
-                        CustomProperty itemFillColor1 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemFillColor1.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                         this.m_actionWindow.propertyGrid.Item.Add("边缘色", strEdgeColor, false, "边缘", "边缘色", true);
                         CustomProperty itemEdgeColor = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemEdgeColor.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
