@@ -158,10 +158,12 @@ public class ScreenTests
             Menu(m, "Form1", "删除ToolStripMenuItem_Click", Yes, "工程至少需要保存一个Form界面");
             Assert.Equal(new[] { "Form1" }, Screens);
 
-            // Form1 made again after Form10: deleting it leaves Form10
             for (int i = 2; i <= 10; i++) Menu(m, "画面编辑", "newToolStripMenuItem_Click");
             Menu(m, "Form1", "删除ToolStripMenuItem_Click", Yes, "确实要删除吗？");
-            Menu(m, "画面编辑", "newToolStripMenuItem_Click");
+            Menu(m, "画面编辑", "newToolStripMenuItem_Click");          // Form1 again, now listed after Form10
+            Menu(m, "Form10", "查看ToolStripMenuItem_Click");
+            Menu(m, "Form1", "查看ToolStripMenuItem_Click");
+            Assert.Equal("Form1", Screen(m).Text);
             Menu(m, "Form1", "删除ToolStripMenuItem_Click", Yes, "确实要删除吗？");
             Assert.Equal(Enumerable.Range(2, 9).Select(i => "Form" + i), Screens);
         }
@@ -367,6 +369,15 @@ public class ScreenTests
                 e.DialogResult = DialogResult.OK;
             });
             Assert.Equal("#跳转界面#Form1##", b.eventContent1);
+            Edit(EventPane(m), "鼠标单击", null, f =>
+            {
+                if (!(f is EventSetupForm e)) return;
+                var targets = Editor.Get<ComboBox>(e, "comboBox2");
+                targets.SelectedIndex = 1;                              // 文件管理, the second fixed screen
+                Editor.Call(targets, "OnDropDownClosed", EventArgs.Empty);
+                e.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal("#跳转界面#文件管理##", b.eventContent1);
 
             Edit(EventPane(m), "鼠标单击", "跳转界面");                  // typed without the '#'s
             Assert.Equal("跳转界面", b.eventContent1);
