@@ -290,10 +290,10 @@ namespace VisualGraph
                 float Height = (float)_height / ScaleNum;
                var Trans = _canvas.Save();
                _canvas.TranslateTransform(_startPoint.X, _startPoint.Y);
+                using (Pen pen = new Pen(ScaleColor, ScaleLineWidth))
                 for (int j = 0; j < ScaleNum; j++)
                 {                            
-                    using (Pen pen = new Pen(ScaleColor, ScaleLineWidth))
-                        _canvas.DrawLine(pen, 0, Height * j, _width, Height * j);
+                    _canvas.DrawLine(pen, 0, Height * j, _width, Height * j);
                  
                 }
                _canvas.Restore(Trans);
@@ -306,10 +306,10 @@ namespace VisualGraph
                 var Trans =_canvas.Save();
                 _canvas.TranslateTransform(_startPoint.X, _startPoint.Y);
              
+                using (Pen pen = new Pen(ScaleColor, ScaleLineWidth))
                 for (int j = 0; j < ScaleNum; j++)
                 {
-                    using (Pen pen = new Pen(ScaleColor, ScaleLineWidth))
-                        _canvas.DrawLine(pen, Width*j, 0, Width * j, _height);
+                    _canvas.DrawLine(pen, Width*j, 0, Width * j, _height);
                  
                 }
                _canvas.Restore(Trans);
