@@ -1,5 +1,5 @@
 // Stand-in for the PropertyGridEx library (the action and event panes, Action.cs / Event.cs, filled
-// in mainForm.4.cs and mainForm.6.cs), written from how this project calls it: a PropertyGrid whose
+// in mainForm.Project.cs and mainForm.Commands.cs), written from how this project calls it: a PropertyGrid whose
 // rows are added at run time through Item, where a row may carry an OnClick handler that its "..."
 // button calls; the handler's return value becomes the row's value.
 using System;

@@ -1,5 +1,5 @@
-// Stand-in for the controller's USB download link (Usb通讯编程.USBForm, opened from mainForm.6.cs;
-// mainForm.5.cs sets UsbAddr to the project folder). The controller can't be attached here, so
+// Stand-in for the controller's USB download link (Usb通讯编程.USBForm, opened from mainForm.Commands.cs;
+// mainForm.Files.cs sets UsbAddr to the project folder). The controller can't be attached here, so
 // this window sends nothing: it shows the project folder a download would send and lists its files.
 using System;
 using System.IO;
