@@ -62,15 +62,15 @@ namespace VisualGraph
             get { return ColorTranslator.ToHtml (textColor) ; }
             set { textColor = ColorTranslator.FromHtml(value); }
         }
-        private string vv = "Units";
+        private string mUnits = "Units";
         [Category("单位名称")]
         [Browsable(false)]
         [Description("单位名称")]
         [XmlIgnore]
         public string Units
         {
-            get { return vv; }
-            set { vv = value; }
+            get { return mUnits; }
+            set { mUnits = value; }
         }
         [Browsable(false)]
         [XmlIgnore]
@@ -85,7 +85,7 @@ namespace VisualGraph
                 mV = value;
             }
         }
-        private float PEI = 3.1415925f;
+        private float PI = 3.1415925f;
         private int range = 0;
         #region 仪表量程与分度
         [DisplayName("表盘的最大值")]
@@ -289,17 +289,17 @@ namespace VisualGraph
             _canvas.DrawString(MeterText, new Font("幼圆", 15), solidBrush, mT1);
             //绘制表盘
             range = Max - Min;
-            double aa = 120;
-            aa /= range;
-            aa *= (V - Min);
-            rad = PEI / 180 * aa + PEI / 180 * 30;
-            // PEI - rad mirrors the angle so the needle is measured from the left end, where Min
+            double needleAngle = 120;
+            needleAngle /= range;
+            needleAngle *= (V - Min);
+            rad = PI / 180 * needleAngle + PI / 180 * 30;
+            // PI - rad mirrors the angle so the needle is measured from the left end, where Min
             // is labelled.
-            point = Trans(rfMeter1.Width / 2, PEI - rad, x1, y1);
-            point1 = Trans(rfMeter2.Width / 2, PEI - rad, x1, y1);
+            point = Trans(rfMeter1.Width / 2, PI - rad, x1, y1);
+            point1 = Trans(rfMeter2.Width / 2, PI - rad, x1, y1);
             _canvas.DrawLine(new Pen(Color.Red, 3), point1, dPoint1);
-            point = Trans(rfMeter1_sub.Width / 2 - 5, PEI / 180 * 50, x1, y1);
-            point1 = Trans(rfMeter1_sub.Width / 2 - 5, PEI / 180 * 130, x1, y1);
+            point = Trans(rfMeter1_sub.Width / 2 - 5, PI / 180 * 50, x1, y1);
+            point1 = Trans(rfMeter1_sub.Width / 2 - 5, PI / 180 * 130, x1, y1);
             Rectangle rfRMeter1 = new Rectangle(point1, new Size(point.X - point1.X, 15));
             // GDI+ angles run clockwise with y downward, so starting at 180 and sweeping 180
             // covers the upper half.
@@ -309,8 +309,8 @@ namespace VisualGraph
             // that is 51 ticks 2.4° apart.
             for (int i = 0; i < rS + 1; i++)
             {
-                double ad = PEI / 180 * 120 / rS;
-                rad = ad * i + PEI / 180 * 30;
+                double ad = PI / 180 * 120 / rS;
+                rad = ad * i + PI / 180 * 30;
                 point = Trans(rfMeter1.Width / 2, rad, x1, y1);
                 point1 = Trans(rfMeter1.Width / 2 - 5, rad, x1, y1);
                 _canvas.DrawLine(new Pen(solidBrush, 1), point, point1);
