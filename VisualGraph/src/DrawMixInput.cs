@@ -389,8 +389,8 @@ namespace VisualGraph
             StringFormat _FormatText = new StringFormat();
             _FormatText.Alignment = StringAlignment.Near; //水平方向
             _FormatText.LineAlignment = StringAlignment.Far;//垂直方向
-            SolidBrush fontFillBrush = new SolidBrush(mFillColor0),fontFillBrushWrite;
-            fontFillBrushWrite = new SolidBrush(ForeColor);
+            SolidBrush lampBrush = new SolidBrush(mFillColor0),textBrush;
+            textBrush = new SolidBrush(ForeColor);
             Pen pen = new Pen(Color.FromArgb(_lineStyle.Alpha, _lineStyle.Color2));
             pen.Width = _lineStyle.Width;
             pen.DashStyle = _lineStyle.DashStyle;
@@ -439,8 +439,8 @@ namespace VisualGraph
             _canvas.TranslateTransform(this._startPoint.X, this._startPoint.Y);
             _canvas.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             int draw_x = 0, draw_y=0, z=0;
-            fontFillBrush.Color = mFillColor0;
-            fontFillBrushWrite.Color = ForeColor;
+            lampBrush.Color = mFillColor0;
+            textBrush.Color = ForeColor;
             StringFormat _FormatWrite = new StringFormat();
             _FormatWrite.LineAlignment = StringAlignment.Center;
             _FormatWrite.Alignment = StringAlignment.Center;
@@ -458,33 +458,33 @@ namespace VisualGraph
                     // never reset inside the loop, so once it switches it stays on for the
                     // remaining lamps.
                     if (z > _sumIO / 2)
-                        fontFillBrush.Color = mFillColor1;
+                        lampBrush.Color = mFillColor1;
                     if (_HorizontalOrVertical == HorizontalOrVerticalType.横向圆形 || _HorizontalOrVertical == HorizontalOrVerticalType.竖向圆形)
                     {
-                        _canvas.FillEllipse(fontFillBrush, draw_x, draw_y, _diameter, _diameter);
+                        _canvas.FillEllipse(lampBrush, draw_x, draw_y, _diameter, _diameter);
                         _canvas.DrawEllipse(pen, draw_x, draw_y, _diameter, _diameter);
                     }
                     else
                     {
-                        _canvas.FillRectangle(fontFillBrush, draw_x, draw_y, _diameter, _diameter);
+                        _canvas.FillRectangle(lampBrush, draw_x, draw_y, _diameter, _diameter);
                         _canvas.DrawRectangle(pen, draw_x, draw_y, _diameter, _diameter);
                     }
                     RectangleF textRectangle = new RectangleF(draw_x, draw_y, _diameter, _diameter);
-                    int Index_writed;
+                    int lampNumber;
                     if (_HorizontalOrVertical == HorizontalOrVerticalType.横向圆形 || _HorizontalOrVertical == HorizontalOrVerticalType.横向正方形)
                     {
                         // Horizontal layouts number row by row. With 4 per row, the second lamp of
                         // the second row is 1 + 1 + 4 = 6.
-                        Index_writed = m + 1 + i * _sumIOperHori;
+                        lampNumber = m + 1 + i * _sumIOperHori;
                     }
                     else
                     {
                         // Vertical layouts number column by column; only the first lamps of the
                         // last row make full columns of h, the rest hold h - 1. With 10 ports and 4
                         // per row the columns hold 1-3, 4-6, 7-8 and 9-10.
-                        Index_writed = i + 1 + m * h - Math.Max(0, m - (_sumIO - (h - 1) * _sumIOperHori));
+                        lampNumber = i + 1 + m * h - Math.Max(0, m - (_sumIO - (h - 1) * _sumIOperHori));
                     }
-                    _canvas.DrawString((Index_writed).ToString(), mFont, fontFillBrushWrite, textRectangle, _FormatWrite);
+                    _canvas.DrawString((lampNumber).ToString(), mFont, textBrush, textRectangle, _FormatWrite);
                     draw_x += _spaceHorizontal;
                 }
                 draw_x = 0;
@@ -492,8 +492,8 @@ namespace VisualGraph
             }
             _canvas.TranslateTransform(-this._startPoint.X, -this._startPoint.Y);
             pen.Dispose();
-            fontFillBrush.Dispose();
-            fontFillBrushWrite.Dispose();
+            lampBrush.Dispose();
+            textBrush.Dispose();
             _FormatText.Dispose();
             _FormatWrite.Dispose();
         }
