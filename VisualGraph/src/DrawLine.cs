@@ -18,7 +18,7 @@ namespace VisualGraph
         private readonly PolyObject _polyObject = new PolyObject();
         private LineStyle _lineStyle = new LineStyle();
         private string _SelectName = "";
-        private int _width = 1;
+        private int _lineWidth = 1;
         private Color _Color = Color.Black;
         private DashStyle _dashStyle = DashStyle.Solid;
         private int _alpha = 255;
@@ -168,12 +168,12 @@ namespace VisualGraph
         {
             get
             {
-                return _width;
+                return _lineWidth;
             }
             set
             {
-                _width = value;
-                _lineStyle.Width = _width;
+                _lineWidth = value;
+                _lineStyle.Width = _lineWidth;
             }
         }
 
@@ -398,7 +398,7 @@ namespace VisualGraph
         /// </summary>
         public override int HitTest(Point point, bool isSelected, bool _bKeyDown_Ctrl)
         {
-            int iHandle = PointList.Count;
+            int pointCount = PointList.Count;
             if (isSelected)
             {
                 // 选中状态下先判断是否点中了控制点
@@ -409,7 +409,7 @@ namespace VisualGraph
                 }
             }
             // Each segment is tested in turn, so the first segment that contains the point wins.
-            for (int i = 0; i < iHandle - 1; i++)
+            for (int i = 0; i < pointCount - 1; i++)
             {
                 Point point1 = PointList[i];
                 Point point2 = PointList[i + 1];
@@ -487,23 +487,23 @@ namespace VisualGraph
         public override void WriteToXml(XmlDocument xmlDoc, XmlElement xmlElement)
         {
             base.WriteToXml(xmlDoc, xmlElement);
-            XmlElement pointsEl;
+            XmlElement childEl;
             PointConverter converter = PointConverter.Default;
             // Writes one Points element with a Point child per vertex, in order, after the base
             // fields and before LineStyle; ReadFromXml expects the same order.
-            XmlElement pointsEl2= xmlDoc.CreateElement("Points");
-            xmlElement.AppendChild(pointsEl2);
+            XmlElement pointsEl= xmlDoc.CreateElement("Points");
+            xmlElement.AppendChild(pointsEl);
             int count = PointList.Count;
             for(int i=0; i < count; i++)
             {
-                pointsEl = xmlDoc.CreateElement("Point");
-                pointsEl.InnerText = converter.ConvertToString(PointList[i]);
-                pointsEl2.AppendChild(pointsEl);
+                childEl = xmlDoc.CreateElement("Point");
+                childEl.InnerText = converter.ConvertToString(PointList[i]);
+                pointsEl.AppendChild(childEl);
             }
 
             // LineStyle
-            pointsEl = _lineStyle.WriteToXml(xmlDoc);
-            xmlElement.AppendChild(pointsEl);
+            childEl = _lineStyle.WriteToXml(xmlDoc);
+            xmlElement.AppendChild(childEl);
         }
         
         /// <summary>
@@ -557,7 +557,7 @@ namespace VisualGraph
         public object Clone()
         {
             DrawLine _DrawLine = new DrawLine();
-            _DrawLine.LineWidth = _width;
+            _DrawLine.LineWidth = _lineWidth;
             _DrawLine.SingleLineColor = _Color;
             _DrawLine.DashStyle = _dashStyle;
             _DrawLine.Alpha = _alpha;
