@@ -287,13 +287,13 @@ namespace VisualGraph
             {
                 // The spacing is a fraction, for example 100 / 8 gives 12.5. Lines sit at 0,
                 // 12.5, up to 87.5, and none is drawn at the far edge.
-                float Height = (float)_height / ScaleNum;
+                float spacing = (float)_height / ScaleNum;
                var Trans = _canvas.Save();
                _canvas.TranslateTransform(_startPoint.X, _startPoint.Y);
                 using (Pen pen = new Pen(ScaleColor, ScaleLineWidth))
                 for (int j = 0; j < ScaleNum; j++)
                 {                            
-                    _canvas.DrawLine(pen, 0, Height * j, _width, Height * j);
+                    _canvas.DrawLine(pen, 0, spacing * j, _width, spacing * j);
                  
                 }
                _canvas.Restore(Trans);
@@ -302,14 +302,14 @@ namespace VisualGraph
             {
                 // The spacing is a fraction, for example 100 / 8 gives 12.5. Tick x positions
                 // run 0 to 87.5 with no tick at the right edge.
-                float Width = (float)_width / ScaleNum;
+                float spacing = (float)_width / ScaleNum;
                 var Trans =_canvas.Save();
                 _canvas.TranslateTransform(_startPoint.X, _startPoint.Y);
              
                 using (Pen pen = new Pen(ScaleColor, ScaleLineWidth))
                 for (int j = 0; j < ScaleNum; j++)
                 {
-                    _canvas.DrawLine(pen, Width*j, 0, Width * j, _height);
+                    _canvas.DrawLine(pen, spacing*j, 0, spacing * j, _height);
                  
                 }
                _canvas.Restore(Trans);

@@ -34,18 +34,18 @@ namespace VisualGraph
         {
             // Angle, size, start point and the line and fill settings are copied into the new
             // object's own styles.
-            DrawEllipse strnew = new DrawEllipse();
-            strnew.Angle = this._angle;
-            strnew.Width = this._width;
-            strnew.Height = this._height;
-            strnew.StartPoint = this._startPoint;
-            strnew.LineWidth = this.LineWidth;
-            strnew.LineColor = this.LineColor;
-            strnew.Alpha = this.Alpha;
-            strnew.DashStyle = this.DashStyle;
-            strnew.FillColor = this._fillColor;
-            strnew.FillAlpha = this.FillAlpha;
-            return strnew;
+            DrawEllipse clonedItem = new DrawEllipse();
+            clonedItem.Angle = this._angle;
+            clonedItem.Width = this._width;
+            clonedItem.Height = this._height;
+            clonedItem.StartPoint = this._startPoint;
+            clonedItem.LineWidth = this.LineWidth;
+            clonedItem.LineColor = this.LineColor;
+            clonedItem.Alpha = this.Alpha;
+            clonedItem.DashStyle = this.DashStyle;
+            clonedItem.FillColor = this._fillColor;
+            clonedItem.FillAlpha = this.FillAlpha;
+            return clonedItem;
         }
 
 

@@ -345,16 +345,16 @@ namespace VisualGraph
             // Grid rows are fifths of the height. The column dividers stop at the top of the last
             // fifth, which holds the page arrows. For example, a height of 100 gives row lines at
             // 20, 40, 60 and 80, and dividers 80 long.
-            int ycolume = _height - _height / 5;
+            int dividerLength = _height - _height / 5;
             // Column dividers sit at 25%, 50% and 75% of the width. Multiplying before dividing
             // keeps precision: width 200 gives offsets of 50, 100 and 150.
-            int[] zposition = new int[3] { 25, 50, 75 };
+            int[] dividerPercents = new int[3] { 25, 50, 75 };
             for (int i = 0; i < 3; i++)
             {
-                p3[i].X = _startPoint.X + _width * zposition[i] / 100;
+                p3[i].X = _startPoint.X + _width * dividerPercents[i] / 100;
                 p3[i].Y = _startPoint.Y;
-                p4[i].X = _startPoint.X + _width * zposition[i] / 100;
-                p4[i].Y = _startPoint.Y + ycolume;
+                p4[i].X = _startPoint.X + _width * dividerPercents[i] / 100;
+                p4[i].Y = _startPoint.Y + dividerLength;
             }
             for (int i = 0; i < 4; i++)
             {

@@ -115,36 +115,36 @@ namespace VisualGraph
                         _mPicture = System.IO.Path.GetFileName(_mImage);
                         // A failed load jumps to the catch below with _mImage already set to the
                         // rebuilt path.
-                        Bitmap temp = new Bitmap(new MemoryStream(File.ReadAllBytes(_mImage)), false);
+                        Bitmap bitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(_mImage)), false);
 
                         // On "M" products the element takes the bitmap's own size and is pushed
                         // back so it ends inside SysPara bounds; e.g. width 800, image 200, X 700
                         // gives X 600.
                         if (ProductType_Select.ProductType.StartsWith("M"))
                         {
-                            rectangele.Width = temp.Width;
-                            rectangele.Height = temp.Height;
-                            _width = temp.Width;
-                            _height = temp.Height;
+                            rectangele.Width = bitmap.Width;
+                            rectangele.Height = bitmap.Height;
+                            _width = bitmap.Width;
+                            _height = bitmap.Height;
 
                             int x = StartPoint.X;
                             int y = StartPoint.Y;
 
                             // If the image is wider than the screen, x becomes negative.
-                            if (x + temp.Width > SysPara.Width)
+                            if (x + bitmap.Width > SysPara.Width)
                             {
-                                x = SysPara.Width - temp.Width;
+                                x = SysPara.Width - bitmap.Width;
                             }
 
-                            if (y + temp.Height > SysPara.Height)
+                            if (y + bitmap.Height > SysPara.Height)
                             {
-                                y = SysPara.Height - temp.Height;
+                                y = SysPara.Height - bitmap.Height;
                             }
 
                             StartPoint = new Point(x, y);
                         }
 
-                        TheImage = temp;
+                        TheImage = bitmap;
                     }
                 }
                 catch
@@ -221,9 +221,9 @@ namespace VisualGraph
             {
                 if (_originalImage != null)
                 {
-                    Bitmap img2 = new Bitmap(_originalImage, new Size(width, height));
-                    _image = (Bitmap)img2.Clone();
-                    img2.Dispose();
+                    Bitmap resized = new Bitmap(_originalImage, new Size(width, height));
+                    _image = (Bitmap)resized.Clone();
+                    resized.Dispose();
                     Path = System.IO.Path.GetFullPath(_mImage);
                 }
             }
