@@ -212,7 +212,7 @@ namespace VisualGraph
         public DrawArticleScale()
             : base()
         {
-            GraphType = (int)(GraphTypeCode.ArticleScale);
+            GraphType = GraphTypeCode.ArticleScale;
         }
 
         protected override void AddShapeToPath(GraphicsPath path)
@@ -239,7 +239,7 @@ namespace VisualGraph
         {
             SelectName = "刻度条";
             Rectangle ARect = new Rectangle(new Point(0, 0), new Size(_width, _height));
-            if (Style.ToString() == Style.全圆.ToString())
+            if (Style == Style.全圆)
             {
                 float Wide = 90;
                 // 8 ticks give 45 degrees, 7 ticks about 51.4.
@@ -283,7 +283,7 @@ namespace VisualGraph
                 Back.Dispose();
             }
 
-            if (Style.ToString() == Style.垂直.ToString())
+            if (Style == Style.垂直)
             {
                 // The spacing is a fraction, for example 100 / 8 gives 12.5. Lines sit at 0,
                 // 12.5, up to 87.5, and none is drawn at the far edge.
@@ -298,7 +298,7 @@ namespace VisualGraph
                 }
                _canvas.Restore(Trans);
             }
-            if (Style.ToString() == Style.水平.ToString())
+            if (Style == Style.水平)
             {
                 // The spacing is a fraction, for example 100 / 8 gives 12.5. Tick x positions
                 // run 0 to 87.5 with no tick at the right edge.

@@ -19,8 +19,8 @@ namespace VisualGraph
         public DrawMeter()
             : base()
         {
-            GraphType = (int)GraphTypeCode.Meter;
-            EventType  = (int)EventTypeCode.Meter;
+            GraphType = GraphTypeCode.Meter;
+            EventType  = EventTypeCode.Meter;
             numFont = new Font("幼圆", 9.0f, FontStyle.Bold) ;
         }
 

@@ -108,8 +108,7 @@ namespace VisualGraph
             {
                 // Each call returns a new instance, so callers can modify it without affecting
                 // others.
-                FillStyle fs = new FillStyle();
-                return fs;
+                return new FillStyle();
             }
         }
 
@@ -142,15 +141,15 @@ namespace VisualGraph
         {
             // Fields are read from attributes here. The XmlSerializer path uses the Color child
             // elements instead.
-            string value = ((XmlElement)xmlElement).GetAttribute("Color");
+            string value = xmlElement.GetAttribute("Color");
             _color = ColorConverter.DeserializeColor(value);
-            value = ((XmlElement)xmlElement).GetAttribute("FillPattern");
+            value = xmlElement.GetAttribute("FillPattern");
             // Enum names are matched case-insensitively. A missing attribute yields an empty
             // string, which Enum.Parse rejects with an exception.
             _fillPattern = (FillStyle.FillPatternStyle)Enum.Parse(typeof(FillStyle.FillPatternStyle), value, true);
-            value = ((XmlElement)xmlElement).GetAttribute("HatchStyle");
+            value = xmlElement.GetAttribute("HatchStyle");
             _hatchStyle = (HatchStyle)Enum.Parse(typeof(HatchStyle), value, true);
-            value = ((XmlElement)xmlElement).GetAttribute("Alpha");
+            value = xmlElement.GetAttribute("Alpha");
             // Alpha is parsed as a plain integer with no range check against 0..255.
             _FillAlpha = Convert.ToInt32(value);
         }

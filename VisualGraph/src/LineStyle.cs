@@ -91,8 +91,7 @@ namespace VisualGraph
             get
             {
                 // 每次返回新的实例，调用者修改它不会影响其他控件
-                LineStyle ls = new LineStyle();
-                return ls;
+                return new LineStyle();
             }
         }
 
