@@ -23,12 +23,12 @@ namespace VisualGraph
         }
         public DrawEllipse()           //构造函数
         {
-            GraphType = 4;
+            GraphType = GraphTypeCode.Ellipse;
         }
         public DrawEllipse(LineStyle lineStyle, Point startPoint, int width, int height, FillStyle fillStyle)
             : base(lineStyle, startPoint, width, height, fillStyle)
         {
-            GraphType = 4;
+            GraphType = GraphTypeCode.Ellipse;
         }
         public object Clone()
         {

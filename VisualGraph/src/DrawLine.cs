@@ -30,12 +30,12 @@ namespace VisualGraph
 
         public DrawLine()
         {
-            GraphType = 1;
+            GraphType = GraphTypeCode.Line;
         }
 
         public DrawLine(Point[] pointArray)
         {
-            GraphType = 1;
+            GraphType = GraphTypeCode.Line;
             PointList.AddRange(pointArray);
         }
 
@@ -47,7 +47,7 @@ namespace VisualGraph
             CustomLineCap customEndCap,
             LineJoin joinStyle)
         {
-            GraphType = 1;
+            GraphType = GraphTypeCode.Line;
             _lineStyle = lineStyle;
             _startCap = startCap;
             _endCap = endCap;

@@ -19,7 +19,7 @@ namespace VisualGraph
 
         public DrawMixInput()
         {
-            this.GraphType = 14;
+            this.GraphType = GraphTypeCode.MixInput;
         }
         [Description("边缘宽")]
         [DisplayName("线宽")]

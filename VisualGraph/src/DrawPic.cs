@@ -81,7 +81,7 @@ namespace VisualGraph
 
         public DrawPic() 
         {
-            GraphType = 7;
+            GraphType = GraphTypeCode.Pic;
         }
 
         [Editor(typeof(PropertyGridFileItem), typeof(UITypeEditor)),

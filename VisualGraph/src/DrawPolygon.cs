@@ -135,11 +135,11 @@ namespace VisualGraph
         // Constructors
         public DrawPolygon()
         {
-            GraphType = 2;
+            GraphType = GraphTypeCode.Polygon;
         }
         public DrawPolygon(Point[] pointArray)
         {
-            GraphType = 2;
+            GraphType = GraphTypeCode.Polygon;
             // Vertices are appended in array order, and that order is the polygon's edge order.
             PointList.AddRange(pointArray);
         }

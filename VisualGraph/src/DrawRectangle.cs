@@ -28,7 +28,7 @@ namespace VisualGraph
 
 		public DrawRectangle()
 		{
-			GraphType = 3;
+			GraphType = GraphTypeCode.Rectangle;
 		}
 
 		public DrawRectangle(LineStyle lineStyle, Point startPoint, int width, int height, FillStyle fillStyle)
