@@ -177,9 +177,9 @@ namespace VisualGraph
             }
         }
 
-        public void SetLineColor(Color l)
+        public void SetLineColor(Color color)
         {
-            _lineStyle.Color2 = l;
+            _lineStyle.Color2 = color;
         }
 
         [XmlIgnore]

@@ -514,25 +514,25 @@ namespace VisualGraph
         {
             // The copy is built through the public setters, so their clamps and side effects apply
             // again.
-            DrawMixInput drTxt = new DrawMixInput();
-            drTxt.Font = mFont;
-            drTxt.FontSize = mFontSize;
-            drTxt.LineColor = LineColor;
-            drTxt.X = _X;
-            drTxt.Y = _Y;
-            drTxt.StartPoint = _startPoint;
-            drTxt.FillColor0 = mFillColor0;
-            drTxt.FillColor1 = mFillColor1;
-            drTxt.diameter = _diameter;
-            drTxt.spaceVertical = _spaceVertical;
-            drTxt.spaceHorizontal = _spaceHorizontal;
+            DrawMixInput clonedItem = new DrawMixInput();
+            clonedItem.Font = mFont;
+            clonedItem.FontSize = mFontSize;
+            clonedItem.LineColor = LineColor;
+            clonedItem.X = _X;
+            clonedItem.Y = _Y;
+            clonedItem.StartPoint = _startPoint;
+            clonedItem.FillColor0 = mFillColor0;
+            clonedItem.FillColor1 = mFillColor1;
+            clonedItem.diameter = _diameter;
+            clonedItem.spaceVertical = _spaceVertical;
+            clonedItem.spaceHorizontal = _spaceHorizontal;
             // The mode goes before the counts: its setter resets sumIO to the local maximum, and
             // the counts are capped by that mode's maximum.
-            drTxt.MonitorInOrOut = _MonitorInOrOut; 
-            drTxt.sumIOperHori = _sumIOperHori;
-            drTxt.HorizontalOrVertical = _HorizontalOrVertical;
-            drTxt.sumIO = _sumIO;
-            return drTxt;
+            clonedItem.MonitorInOrOut = _MonitorInOrOut; 
+            clonedItem.sumIOperHori = _sumIOperHori;
+            clonedItem.HorizontalOrVertical = _HorizontalOrVertical;
+            clonedItem.sumIO = _sumIO;
+            return clonedItem;
         }
     }
 }
