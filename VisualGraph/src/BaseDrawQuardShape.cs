@@ -441,7 +441,7 @@ namespace VisualGraph
 		protected override int HandleHitTest(Point point)
 		{
 			// Returns 1-4 for the corner whose 6x6 box contains the point, or -1. While
-			// ReleaseFlog is set, every hit test returns -1.
+			// ReleaseFlag is set, every hit test returns -1.
 			Point[] parray = new Point[4];
 			parray[0] = _startPoint;
 			parray[1] = new Point(_startPoint.X + _width, _startPoint.Y);
@@ -461,7 +461,7 @@ namespace VisualGraph
 				Point p = parray[i];
 
 				Rectangle r = new Rectangle(p.X - 3, p.Y - 3, 6, 6);
-				if (ReleaseFlog)
+				if (ReleaseFlag)
 				{
 					return -1;
 				}
@@ -499,7 +499,7 @@ namespace VisualGraph
 
 
 			//为是的图型进行整体移位
-			uint resultflog = 0;
+			uint resultflag = 0;
 			List<int> listx = new List<int>();
 			List<int> listy = new List<int>();
 			listx.Clear();
@@ -515,19 +515,19 @@ namespace VisualGraph
 					// x 1005 gives a shift of 6.
 					if (tempX >= SysPara.Width)
 					{
-						resultflog = 1;
+						resultflag = 1;
 					}
 					// If a corner would go below 0, the whole shape is shifted so the leftmost
 					// corner sits at 0. This check runs after the right-edge one, so it wins when
 					// both apply.
 					if (tempX < 0)
 					{
-						resultflog = 2;
+						resultflag = 2;
 					}
 					listx.Add(tempX);
 				}
 
-				if (resultflog == 1)
+				if (resultflag == 1)
 				{
 					int tempmax = BasicFun.Max(listx);
 					int newoffset = tempmax - SysPara.Width + 1;
@@ -536,7 +536,7 @@ namespace VisualGraph
 						pointList1[i] = new Point(listx[i] - newoffset, pointList1[i].Y);
 					}
 				}
-				else if (resultflog == 2)
+				else if (resultflag == 2)
 				{
 					int tempmax = BasicFun.Min(listx);
 					int newoffset = -tempmax;
@@ -554,7 +554,7 @@ namespace VisualGraph
 				}
 
 				//为是的图型进行整体移位
-				resultflog = 0;
+				resultflag = 0;
 				// Y is done in a second pass over the already adjusted points, with the same rule
 				// against SysPara.Height.
 				for (int i = 0; i < count; i++)
@@ -562,16 +562,16 @@ namespace VisualGraph
 					int tempY = pointList1[i].Y + offsetY;
 					if (tempY >= SysPara.Height)
 					{
-						resultflog = 1;
+						resultflag = 1;
 					}
 					if (tempY < 0)
 					{
-						resultflog = 2;
+						resultflag = 2;
 					}
 					listy.Add(tempY);
 				}
 
-				if (resultflog == 1)
+				if (resultflag == 1)
 				{
 					int tempmax = BasicFun.Max(listy);
 					int newoffset = tempmax - SysPara.Height + 1;
@@ -580,7 +580,7 @@ namespace VisualGraph
 						pointList1[i] = new Point(pointList1[i].X, listy[i] - newoffset);
 					}
 				}
-				else if (resultflog == 2)
+				else if (resultflag == 2)
 				{
 					int tempmax = BasicFun.Min(listy);
 					int newoffset = -tempmax;

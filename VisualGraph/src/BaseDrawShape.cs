@@ -21,7 +21,7 @@ namespace VisualGraph
         /// <summary>
         /// A one-shot static flag. The next HitTest on any shape clears it and reports a miss.
         /// </summary>
-        public static bool ReleaseFlog = false;
+        public static bool ReleaseFlag = false;
 
         [BrowsableAttribute(false)]
         public LineStyle LineStyle
@@ -138,9 +138,9 @@ namespace VisualGraph
             path.Dispose();
             // When the flag is set, this call reports a miss whatever the point, and resets the
             // flag.
-            if (ReleaseFlog)
+            if (ReleaseFlag)
             {
-                ReleaseFlog = false;
+                ReleaseFlag = false;
                 region.Dispose();
                 return -1;
             }

@@ -81,7 +81,7 @@ namespace VisualGraph
     /// <summary>
     /// Current mouse drag action in the designer; None means no drag is in progress.
     /// </summary>
-    public enum SeletctMode
+    public enum SelectMode
     {
         MoveObject,
         MoveHandle,

@@ -188,7 +188,7 @@ namespace VisualGraph
             set { _name = value; }
             get { return _name; }
         }
-        public int GetAlamListjudg()
+        public int GetAlarmListjudg()
         {
             AlamListjudg++;
             return AlamListjudg;
@@ -262,7 +262,7 @@ namespace VisualGraph
                     if (_drawObjectList[i].GetType().FullName.Equals("VisualGraph.DrawList"))
                     {
                         //将趋势控件的数量加1
-                        GetAlamListjudg();
+                        GetAlarmListjudg();
                     }
                     #endregion
 
@@ -603,7 +603,7 @@ namespace VisualGraph
             // The flag is set before the hit test at the origin, so each control's HitTest can see
             // that this is a release rather than a click. Whatever that hit test selects is then
             // cleared.
-            BaseDrawShape.ReleaseFlog = true;
+            BaseDrawShape.ReleaseFlag = true;
             HitTest(_p, false, false);
 
             _selectedDrawObjectList.Clear();
@@ -731,10 +731,10 @@ namespace VisualGraph
                             break;
                         case (int)GraphTypeCode.Ellipse:            //椭圆
                             DrawEllipse _Ellipsesrc = (DrawEllipse)item;
-                            DrawEllipse _Ellipesedest = (DrawEllipse)_Ellipsesrc.Clone();
-                            _Ellipesedest.X += 10;
-                            _Ellipesedest.Y += 10;
-                            _drawObjectList.Add(_Ellipesedest);
+                            DrawEllipse _Ellipsedest = (DrawEllipse)_Ellipsesrc.Clone();
+                            _Ellipsedest.X += 10;
+                            _Ellipsedest.Y += 10;
+                            _drawObjectList.Add(_Ellipsedest);
                             break;
                         case (int)GraphTypeCode.Text:               //文本框
                             DrawText _textsrc = (DrawText)item;
@@ -745,10 +745,10 @@ namespace VisualGraph
                             break;
                         case (int)GraphTypeCode.StateText:               //状态文本
                             DrawStateText _Statetextsrc = (DrawStateText)item;
-                            DrawStateText _Statexttdest = (DrawStateText)_Statetextsrc.CloneStateText();
-                            _Statexttdest.X += 10;
-                            _Statexttdest.Y += 10;
-                            _drawObjectList.Add(_Statexttdest);
+                            DrawStateText _Statetextdest = (DrawStateText)_Statetextsrc.CloneStateText();
+                            _Statetextdest.X += 10;
+                            _Statetextdest.Y += 10;
+                            _drawObjectList.Add(_Statetextdest);
                             break;
                         case (int)GraphTypeCode.RTC:
                             DrawRTC _RTCsrc = (DrawRTC)item;

@@ -11,7 +11,7 @@ namespace VisualGraph
     /// </summary>
     public class QuardShapeTool : BaseDrawTool
     {
-        private QuardShapeType _quardShapType = QuardShapeType.Rectangle;
+        private QuardShapeType _quardShapeType = QuardShapeType.Rectangle;
         private bool _drawing = false;
         private BaseDrawQuardShape _quardShape = null;
 
@@ -21,14 +21,14 @@ namespace VisualGraph
 
         public QuardShapeType QuardShapType
         {
-            get { return _quardShapType; }
+            get { return _quardShapeType; }
             set
             {
-                QuardShapeType old_quardShap = _quardShapType;
-                this._quardShapType = value;
+                QuardShapeType old_quardShape = _quardShapeType;
+                this._quardShapeType = value;
                 // A change of shape type raises the same DrawToolChanged event as a change of
                 // tool, so listeners also refresh when only the shape type changes.
-                if (_quardShapType != old_quardShap) OnDrawToolChanged();
+                if (_quardShapeType != old_quardShape) OnDrawToolChanged();
             }
         }
 
@@ -50,7 +50,7 @@ namespace VisualGraph
                 /////////////////////////////////////////////////////////////////////
                 _drawing = true;
                 //通过不同的控件类型创建不同的实例对象
-                switch (_quardShapType)
+                switch (_quardShapeType)
                 {
                     case QuardShapeType.Rectangle:
                         _quardShape = new DrawRectangle();
@@ -100,7 +100,7 @@ namespace VisualGraph
                 }
                 //对控件宽高度进行初始化，依据不同的控件类型进行设定
                 //******************************以下为　创建控件的初始宽度和高度*******************
-                switch (_quardShapType)
+                switch (_quardShapeType)
                 {
                     case QuardShapeType.AlarmList:
                         _quardShape.Width = 380; _quardShape.Height = 150;
@@ -152,7 +152,7 @@ namespace VisualGraph
                 // values, which the minimums below clamp.
                 int width = point.X - _quardShape.StartPoint.X;
                 int height = point.Y - _quardShape.StartPoint.Y;
-                switch (_quardShapType)
+                switch (_quardShapeType)
                 {
                     case QuardShapeType.AlarmList:
                         // An axis with zero movement keeps its previous size, so a purely

@@ -14,7 +14,7 @@ namespace VisualGraph
         private int _hit = -1;
 
         private bool _bKeyDown_Ctrl = false;
-        private SeletctMode _selectMode = SeletctMode.None;
+        private SelectMode _selectMode = SelectMode.None;
 
         Point lastPoint = new Point(0, 0);
         Point startPoint = new Point(0, 0);
@@ -35,7 +35,7 @@ namespace VisualGraph
             int nSelectedDrawObjectNum = _document.SelectedDrawObjectList.Count;
             switch(_selectMode)
             {
-                case SeletctMode.MoveObject:  //拖动时非常耗时
+                case SelectMode.MoveObject:  //拖动时非常耗时
                     // Ctrl is re-read from the live modifier state on every move. While Ctrl is
                     // held, dragging does not move the selection.
                     if ((Control.ModifierKeys & Keys.Control) == Keys.Control) _bKeyDown_Ctrl = true;        
@@ -53,7 +53,7 @@ namespace VisualGraph
                     
                     break;
 
-                case SeletctMode.MoveHandle:
+                case SelectMode.MoveHandle:
                 {
  
                     // Handle dragging applies only when exactly one object is selected.
@@ -65,7 +65,7 @@ namespace VisualGraph
                     break;
 
 
-                case SeletctMode.NetSelection:
+                case SelectMode.NetSelection:
                 {
                  
 
@@ -99,22 +99,22 @@ namespace VisualGraph
 
             // A handle hit resizes, a body hit moves, and a miss starts a rubber-band selection.
             if (_hit > 0)              //如果pt为选中的两个tracker点中的一个
-                this._selectMode = SeletctMode.MoveHandle;
+                this._selectMode = SelectMode.MoveHandle;
             else
             {
                 if (_hit == 0)
-                    this._selectMode = SeletctMode.MoveObject;
+                    this._selectMode = SelectMode.MoveObject;
                 else
-                    this._selectMode = SeletctMode.None;
+                    this._selectMode = SelectMode.None;
             }
 
             lastPoint = point;
             startPoint = point;
 
-            if (_selectMode == SeletctMode.None)
+            if (_selectMode == SelectMode.None)
             {
                 // 框框选中
-                _selectMode = SeletctMode.NetSelection;                           
+                _selectMode = SelectMode.NetSelection;                           
             }
 
         }
@@ -125,14 +125,14 @@ namespace VisualGraph
 
         public override void OnLButtonUp(Point point)
       {   
-            if (_selectMode == SeletctMode.NetSelection)
+            if (_selectMode == SelectMode.NetSelection)
             {
             
             }
             
             // Resetting the mode stops later mouse moves from dragging anything until the next
             // button press.
-            _selectMode = SeletctMode.None;
+            _selectMode = SelectMode.None;
             
             base.OnLButtonUp(point);
         }   

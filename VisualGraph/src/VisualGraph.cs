@@ -68,10 +68,10 @@ namespace VisualGraph
         /// <summary>
         /// Resize Canvase
         /// </summary>
-        public void ResizeCanvase()
+        public void ResizeCanvas()
         {
-            int canvaseWidth=ClientSize.Width;
-            int canvaseHeight=ClientSize.Height;
+            int canvasWidth=ClientSize.Width;
+            int canvasHeight=ClientSize.Height;
 
             int docWidth=_document.Width;
             int docHeight=_document.Height;
@@ -79,10 +79,10 @@ namespace VisualGraph
 
             // Both bars are needed, so each gives up its thickness to the other axis, and the bars
             // meet at the bottom-right corner.
-            if (docWidth>canvaseWidth && docHeight>canvaseHeight)
+            if (docWidth>canvasWidth && docHeight>canvasHeight)
             {
-                width=canvaseWidth-vScrollBar1.Width;
-                height=canvaseHeight-hScrollBar1.Height;
+                width=canvasWidth-vScrollBar1.Width;
+                height=canvasHeight-hScrollBar1.Height;
                 hScrollBar1.Visible=true;
                 hScrollBar1.Width=width;
                 hScrollBar1.Left=0;
@@ -93,10 +93,10 @@ namespace VisualGraph
                 vScrollBar1.Top=0;
                 vScrollBar1.Left=width;
             }
-            else if (docWidth>canvaseWidth)
+            else if (docWidth>canvasWidth)
             {
-                width=canvaseWidth;
-                height=canvaseHeight-hScrollBar1.Height;
+                width=canvasWidth;
+                height=canvasHeight-hScrollBar1.Height;
                 hScrollBar1.Visible=true;
                 hScrollBar1.Width=width;
                 hScrollBar1.Left=0;
@@ -105,10 +105,10 @@ namespace VisualGraph
                 vScrollBar1.Visible=false;
                 vScrollBar1.Value=0;
             }
-            else if (docHeight>canvaseHeight)
+            else if (docHeight>canvasHeight)
             {
-                height=canvaseHeight;
-                width=canvaseWidth-vScrollBar1.Width;
+                height=canvasHeight;
+                width=canvasWidth-vScrollBar1.Width;
                 hScrollBar1.Visible=false;
                 hScrollBar1.Value=0;
                 vScrollBar1.Visible=true;
@@ -118,8 +118,8 @@ namespace VisualGraph
             }
             else
             {
-                width=canvaseWidth;
-                height=canvaseHeight;
+                width=canvasWidth;
+                height=canvasHeight;
                 vScrollBar1.Visible=false;
                 hScrollBar1.Visible=false;
                 hScrollBar1.Value=0;
@@ -296,7 +296,7 @@ namespace VisualGraph
             base.OnResize (e);
             // The scroll bar layout and ranges depend on the client size, so they are recomputed
             // on every resize.
-            ResizeCanvase();
+            ResizeCanvas();
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
