@@ -538,8 +538,8 @@ namespace VisualGraph
 				}
 				else if (resultflag == 2)
 				{
-					int tempmax = BasicFun.Min(listx);
-					int newoffset = -tempmax;
+					int tempmin = BasicFun.Min(listx);
+					int newoffset = -tempmin;
 					for (int i = 0; i < count; i++)
 					{
 						pointList1[i] = new Point(listx[i] + newoffset, pointList1[i].Y);
@@ -582,8 +582,8 @@ namespace VisualGraph
 				}
 				else if (resultflag == 2)
 				{
-					int tempmax = BasicFun.Min(listy);
-					int newoffset = -tempmax;
+					int tempmin = BasicFun.Min(listy);
+					int newoffset = -tempmin;
 					for (int i = 0; i < count; i++)
 					{
 						pointList1[i] = new Point(pointList1[i].X, listy[i] + newoffset);

@@ -568,15 +568,15 @@ namespace VisualGraph
         public bool Get_LockSelected()
         {
             // True when at least one selected control is locked. An empty selection gives false.
-            bool test = false;
+            bool anyLocked = false;
             foreach (BaseDrawObject item in _selectedDrawObjectList)
             {
                 if (item.Lock)
                 {
-                    test = true;
+                    anyLocked = true;
                 }
             }
-            return test;
+            return anyLocked;
         }
         /// <summary>
         /// 删除所选的图形对象
@@ -868,11 +868,11 @@ namespace VisualGraph
             startPoint.Clear();
             height.Clear();
             width.Clear();
-            foreach (BaseDrawObject _A in _selectedDrawObjectList)
+            foreach (BaseDrawObject _item in _selectedDrawObjectList)
             {
-                if (_A is DrawLine)
+                if (_item is DrawLine)
                 {
-                    DrawLine _linesrc = (DrawLine)_A;
+                    DrawLine _linesrc = (DrawLine)_item;
 
                     #region 计算图形直线的左上角坐标，高度与宽度
                     List<int> Xlist = new List<int>();//一次性最多2个存储的list，希望内存利用率高一点
@@ -902,9 +902,9 @@ namespace VisualGraph
                 }
                 else   //一般图形的左上角坐标，高度与宽度
                 {
-                    if (_A is BaseDrawQuardShape)
+                    if (_item is BaseDrawQuardShape)
                     {
-                        BaseDrawQuardShape _rectsrc = (BaseDrawQuardShape)_A;
+                        BaseDrawQuardShape _rectsrc = (BaseDrawQuardShape)_item;
                         startPoint.Add(_rectsrc.StartPoint);
                         width.Add(_rectsrc.Width);
                         height.Add(_rectsrc.Height);

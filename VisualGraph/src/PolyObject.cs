@@ -43,7 +43,7 @@ namespace VisualGraph
             {
                 for (i = 0; i < nCount; i++)
                 {
-                    Pen graytPen = new Pen(Color.Black, 1);
+                    Pen crossPen = new Pen(Color.Black, 1);
                     // Each handle is a 6×6 square centred on the point; HandleHitTest uses the
                     // same square, so the two must change together.
                     Rectangle rect = new Rectangle(ptArray[i].X - 3, ptArray[i].Y - 3, 6, 6);
@@ -53,11 +53,11 @@ namespace VisualGraph
                     Point[] aa = new Point[2];
                     aa[0] = new Point(ptArray[i].X - 3, ptArray[i].Y - 3);
                     aa[1] = new Point(ptArray[i].X + 2, ptArray[i].Y + 2);
-                    canvas.DrawLines(graytPen, aa);
+                    canvas.DrawLines(crossPen, aa);
                     aa[0] = new Point(ptArray[i].X - 3, ptArray[i].Y + 2);
                     aa[1] = new Point(ptArray[i].X + 2, ptArray[i].Y - 3);
-                    canvas.DrawLines(graytPen, aa);
-                    graytPen.Dispose();
+                    canvas.DrawLines(crossPen, aa);
+                    crossPen.Dispose();
                 }
             }
             else
@@ -173,8 +173,8 @@ namespace VisualGraph
                 }
                 if (JC == 1)
                 {
-                    int maxx = BasicFun.Max(yl);
-                    int grep = maxx - SysPara.Height + 1;
+                    int maxy = BasicFun.Max(yl);
+                    int grep = maxy - SysPara.Height + 1;
                     for (int i = 0; i < nCount; i++)
                     {
                         this._pointList[i] = new Point(this._pointList[i].X, yl[i] - grep);
@@ -182,8 +182,8 @@ namespace VisualGraph
                 }
                 else if (JC == 2) //y数据负偏移。
                 {
-                    int minx = BasicFun.Min(yl);
-                    int grep = -minx;
+                    int miny = BasicFun.Min(yl);
+                    int grep = -miny;
                     for (int i = 0; i < nCount; i++)
                     {
                         this._pointList[i] = new Point(this._pointList[i].X, yl[i] + grep);
