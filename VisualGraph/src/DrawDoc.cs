@@ -712,52 +712,52 @@ namespace VisualGraph
                     {
                         // Lines and polygons are pasted at the same position. All other types are
                         // shifted 10 px right and 10 px down so the copy is visible.
-                        case (int)GraphTypeCode.Line:                //直线
+                        case GraphTypeCode.Line:                //直线
                             DrawLine _linesrc = (DrawLine)item;
                             DrawLine _linedest = (DrawLine)_linesrc.Clone();
                             _drawObjectList.Add(_linedest);
                             break;
-                        case (int)GraphTypeCode.Polygon:            //多边形
+                        case GraphTypeCode.Polygon:            //多边形
                             DrawPolygon _polygonsrc = (DrawPolygon)item;
                             DrawPolygon _polygondest = (DrawPolygon)_polygonsrc.Clone();
                             _drawObjectList.Add(_polygondest);
                             break;
-                        case (int)GraphTypeCode.Rectangle:          //矩形
+                        case GraphTypeCode.Rectangle:          //矩形
                             DrawRectangle _Rectanglesrc = (DrawRectangle)item;
                             DrawRectangle _Rectangledest = (DrawRectangle)_Rectanglesrc.Clone();
                             _Rectangledest.X += 10;
                             _Rectangledest.Y += 10;
                             _drawObjectList.Add(_Rectangledest);
                             break;
-                        case (int)GraphTypeCode.Ellipse:            //椭圆
+                        case GraphTypeCode.Ellipse:            //椭圆
                             DrawEllipse _Ellipsesrc = (DrawEllipse)item;
                             DrawEllipse _Ellipsedest = (DrawEllipse)_Ellipsesrc.Clone();
                             _Ellipsedest.X += 10;
                             _Ellipsedest.Y += 10;
                             _drawObjectList.Add(_Ellipsedest);
                             break;
-                        case (int)GraphTypeCode.Text:               //文本框
+                        case GraphTypeCode.Text:               //文本框
                             DrawText _textsrc = (DrawText)item;
                             DrawText _textdest = (DrawText)_textsrc.CloneText();
                             _textdest.X += 10;
                             _textdest.Y += 10;
                             _drawObjectList.Add(_textdest);
                             break;
-                        case (int)GraphTypeCode.StateText:               //状态文本
+                        case GraphTypeCode.StateText:               //状态文本
                             DrawStateText _Statetextsrc = (DrawStateText)item;
                             DrawStateText _Statetextdest = (DrawStateText)_Statetextsrc.CloneStateText();
                             _Statetextdest.X += 10;
                             _Statetextdest.Y += 10;
                             _drawObjectList.Add(_Statetextdest);
                             break;
-                        case (int)GraphTypeCode.RTC:
+                        case GraphTypeCode.RTC:
                             DrawRTC _RTCsrc = (DrawRTC)item;
                             DrawRTC _RTCdest = (DrawRTC)_RTCsrc.CloneRTC();
                             _RTCdest.X += 10;
                             _RTCdest.Y += 10;
                             _drawObjectList.Add(_RTCdest);
                             break;
-                        case (int)GraphTypeCode.MixProginfo:                //程序状态按钮
+                        case GraphTypeCode.MixProginfo:                //程序状态按钮
                             DrawMixProginfo _MixProginfosrc = (DrawMixProginfo)item;
                             DrawMixProginfo _MixProginfodest = (DrawMixProginfo)_MixProginfosrc.CloneText();
                             _MixProginfodest.X += 10;
@@ -765,7 +765,7 @@ namespace VisualGraph
                             _drawObjectList.Add(_MixProginfodest);
                             break;
                       
-                        case (int)GraphTypeCode.MixInput:                //输入按钮
+                        case GraphTypeCode.MixInput:                //输入按钮
                             DrawMixInput _MixInputsrc = (DrawMixInput)item;
                             DrawMixInput _MixInputdest = (DrawMixInput)_MixInputsrc.CloneText();
                             _MixInputdest.X += 10;
@@ -773,42 +773,42 @@ namespace VisualGraph
                             _drawObjectList.Add(_MixInputdest);
                             break;
                      
-                        case (int)GraphTypeCode.VarButton:                //变量设值按钮
+                        case GraphTypeCode.VarButton:                //变量设值按钮
                             DrawVarButton _varbuttonsrc = (DrawVarButton)item;
                             DrawVarButton _varbuttondest = (DrawVarButton)_varbuttonsrc.CloneVarButton();
                             _varbuttondest.X += 10;
                             _varbuttondest.Y += 10;
                             _drawObjectList.Add(_varbuttondest);
                             break;
-                        case (int)GraphTypeCode.Button:            //按钮
+                        case GraphTypeCode.Button:            //按钮
                             DrawButton _buttonsrc = (DrawButton)item;
                             DrawButton _buttondest = (DrawButton)_buttonsrc.CloneButton();
                             _buttondest.X += 10;
                             _buttondest.Y += 10;
                             _drawObjectList.Add(_buttondest);
                             break;
-                        case (int)GraphTypeCode.Pic:                //图片
+                        case GraphTypeCode.Pic:                //图片
                             DrawPic _picsrc = (DrawPic)item;
                             DrawPic _picdest = (DrawPic)_picsrc.ClonePic();
                             _picdest.X += 10;
                             _picdest.Y += 10;
                             _drawObjectList.Add(_picdest);
                             break;
-                        case (int)GraphTypeCode.LineEdit:           //参数输入控件
+                        case GraphTypeCode.LineEdit:           //参数输入控件
                             DrawLineEdit _LineEditsrc = (DrawLineEdit)item;
                             DrawLineEdit _LineEditdest = (DrawLineEdit)_LineEditsrc.CloneLineEdit();
                             _LineEditdest.X += 10;
                             _LineEditdest.Y += 10;
                             _drawObjectList.Add(_LineEditdest);
                             break;
-                        case (int)GraphTypeCode.ArticleScale:
+                        case GraphTypeCode.ArticleScale:
                             DrawArticleScale _ArticleScalesrc = (DrawArticleScale)item;
                             DrawArticleScale _ArticleScaledest = (DrawArticleScale)_ArticleScalesrc.CloneArticleScale();
                             _ArticleScaledest.X += 10;
                             _ArticleScaledest.Y += 10;
                             _drawObjectList.Add(_ArticleScaledest);
                             break;
-                        case (int)GraphTypeCode.Meter:                //仪表
+                        case GraphTypeCode.Meter:                //仪表
                             DrawMeter _metersrc = (DrawMeter)item;
                             DrawMeter _meterdest = (DrawMeter)_metersrc.CloneMeter();
                             _meterdest.X += 10;

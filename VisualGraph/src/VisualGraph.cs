@@ -260,8 +260,7 @@ namespace VisualGraph
 
                 BaseDrawTool currentTool = BaseDrawTool.FindTool(BaseDrawTool.CurrentDrawTool);
 
-                Point pp = new Point(p.X, p.Y);
-                currentTool.OnMouseMove(ClientToDocument(pp));
+                currentTool.OnMouseMove(ClientToDocument(p));
 
 
                 Invalidate();
