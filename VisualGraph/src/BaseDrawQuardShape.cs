@@ -364,13 +364,13 @@ namespace VisualGraph
 
 		public BaseDrawQuardShape()
 		{
-			GraphType = 3;
+			GraphType = GraphTypeCode.Rectangle;
 		}
 
 
 		public BaseDrawQuardShape(LineStyle lineStyle, Point startPoint, int width, int height, FillStyle fillStyle)
 		{
-			GraphType = 3;
+			GraphType = GraphTypeCode.Rectangle;
 			_lineStyle = lineStyle;
 			_startPoint = startPoint;
 			_width = width;
