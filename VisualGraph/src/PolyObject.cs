@@ -131,20 +131,20 @@ namespace VisualGraph
                     int maxx=BasicFun.Max(xl);
                     // The whole line shifts back by the same amount so its shape is kept. Example:
                     // width 800, largest x 810 gives a shift of 11, putting that point at 799.
-                    int grep=maxx-SysPara.Width+1;
+                    int shift=maxx-SysPara.Width+1;
                     for (int i = 0; i < nCount; i++)
                     {
-                        this._pointList[i] = new Point(xl[i] - grep, this._pointList[i].Y);
+                        this._pointList[i] = new Point(xl[i] - shift, this._pointList[i].Y);
                     }
                 }
                 else if (JC==2) //x数据负偏移。
                 {
                     int minx = BasicFun.Min(xl);
                     // Shifts every point right so the smallest x lands on 0.
-                    int grep = -minx;
+                    int shift = -minx;
                     for (int i = 0; i < nCount; i++)
                     {
-                        this._pointList[i] = new Point(xl[i] + grep, this._pointList[i].Y);
+                        this._pointList[i] = new Point(xl[i] + shift, this._pointList[i].Y);
                     }
                 }
                 else
@@ -174,19 +174,19 @@ namespace VisualGraph
                 if (JC == 1)
                 {
                     int maxy = BasicFun.Max(yl);
-                    int grep = maxy - SysPara.Height + 1;
+                    int shift = maxy - SysPara.Height + 1;
                     for (int i = 0; i < nCount; i++)
                     {
-                        this._pointList[i] = new Point(this._pointList[i].X, yl[i] - grep);
+                        this._pointList[i] = new Point(this._pointList[i].X, yl[i] - shift);
                     }
                 }
                 else if (JC == 2) //y数据负偏移。
                 {
                     int miny = BasicFun.Min(yl);
-                    int grep = -miny;
+                    int shift = -miny;
                     for (int i = 0; i < nCount; i++)
                     {
-                        this._pointList[i] = new Point(this._pointList[i].X, yl[i] + grep);
+                        this._pointList[i] = new Point(this._pointList[i].X, yl[i] + shift);
                     }
                 }
                 else
