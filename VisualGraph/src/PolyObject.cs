@@ -43,7 +43,7 @@ namespace VisualGraph
             {
                 for (i = 0; i < nCount; i++)
                 {
-                    Pen graytPen = new Pen(Color.Black, 1);
+                    Pen crossPen = new Pen(Color.Black, 1);
                     // Each handle is a 6×6 square centred on the point; HandleHitTest uses the
                     // same square, so the two must change together.
                     Rectangle rect = new Rectangle(ptArray[i].X - 3, ptArray[i].Y - 3, 6, 6);
@@ -53,11 +53,11 @@ namespace VisualGraph
                     Point[] aa = new Point[2];
                     aa[0] = new Point(ptArray[i].X - 3, ptArray[i].Y - 3);
                     aa[1] = new Point(ptArray[i].X + 2, ptArray[i].Y + 2);
-                    canvas.DrawLines(graytPen, aa);
+                    canvas.DrawLines(crossPen, aa);
                     aa[0] = new Point(ptArray[i].X - 3, ptArray[i].Y + 2);
                     aa[1] = new Point(ptArray[i].X + 2, ptArray[i].Y - 3);
-                    canvas.DrawLines(graytPen, aa);
-                    graytPen.Dispose();
+                    canvas.DrawLines(crossPen, aa);
+                    crossPen.Dispose();
                 }
             }
             else
@@ -131,20 +131,20 @@ namespace VisualGraph
                     int maxx=BasicFun.Max(xl);
                     // The whole line shifts back by the same amount so its shape is kept. Example:
                     // width 800, largest x 810 gives a shift of 11, putting that point at 799.
-                    int grep=maxx-SysPara.Width+1;
+                    int shift=maxx-SysPara.Width+1;
                     for (int i = 0; i < nCount; i++)
                     {
-                        this._pointList[i] = new Point(xl[i] - grep, this._pointList[i].Y);
+                        this._pointList[i] = new Point(xl[i] - shift, this._pointList[i].Y);
                     }
                 }
                 else if (JC==2) //x数据负偏移。
                 {
                     int minx = BasicFun.Min(xl);
                     // Shifts every point right so the smallest x lands on 0.
-                    int grep = -minx;
+                    int shift = -minx;
                     for (int i = 0; i < nCount; i++)
                     {
-                        this._pointList[i] = new Point(xl[i] + grep, this._pointList[i].Y);
+                        this._pointList[i] = new Point(xl[i] + shift, this._pointList[i].Y);
                     }
                 }
                 else
@@ -173,20 +173,20 @@ namespace VisualGraph
                 }
                 if (JC == 1)
                 {
-                    int maxx = BasicFun.Max(yl);
-                    int grep = maxx - SysPara.Height + 1;
+                    int maxy = BasicFun.Max(yl);
+                    int shift = maxy - SysPara.Height + 1;
                     for (int i = 0; i < nCount; i++)
                     {
-                        this._pointList[i] = new Point(this._pointList[i].X, yl[i] - grep);
+                        this._pointList[i] = new Point(this._pointList[i].X, yl[i] - shift);
                     }
                 }
                 else if (JC == 2) //y数据负偏移。
                 {
-                    int minx = BasicFun.Min(yl);
-                    int grep = -minx;
+                    int miny = BasicFun.Min(yl);
+                    int shift = -miny;
                     for (int i = 0; i < nCount; i++)
                     {
-                        this._pointList[i] = new Point(this._pointList[i].X, yl[i] + grep);
+                        this._pointList[i] = new Point(this._pointList[i].X, yl[i] + shift);
                     }
                 }
                 else
