@@ -28,8 +28,8 @@ namespace VisualGraph
         private int _nTaskDis = 0;                   // 栏目显示方式设置 名称 目标 单位  
         private int _sumRowDis = 3;                 // 行显示数目
         private Color _foreColor = Color.Black;//内容颜色 
-        private StringAlignment _AligmentStyle = StringAlignment.Near; //横向排序
-        private StringAlignment _LineStyle = StringAlignment.Far;      //纵向排序 
+        private StringAlignment _alignment = StringAlignment.Near; //横向排序
+        private StringAlignment _lineAlignment = StringAlignment.Far;      //纵向排序 
 
         public DrawMixProginfo()
         {
@@ -329,12 +329,12 @@ namespace VisualGraph
         {
             get
             {
-                return _AligmentStyle;
+                return _alignment;
             }
             set
             {
-                _AligmentStyle = value;
-                _stringFormat.Alignment = _AligmentStyle;
+                _alignment = value;
+                _stringFormat.Alignment = _alignment;
             }
         }
         /// <summary>
@@ -347,12 +347,12 @@ namespace VisualGraph
         {
             get
             {
-                return _LineStyle;
+                return _lineAlignment;
             }
             set
             {
-                _LineStyle = value;
-                _stringFormat.LineAlignment = _LineStyle;
+                _lineAlignment = value;
+                _stringFormat.LineAlignment = _lineAlignment;
             }
         }
 

@@ -327,7 +327,7 @@ namespace VisualGraph
             set { }
         }
 
-        System.Drawing.StringAlignment _AligmentStyle = StringAlignment.Near;
+        System.Drawing.StringAlignment _alignment = StringAlignment.Near;
         [Browsable(false)]
         [Description("垂直面对齐方式")]
         [Category("文本对齐")]
@@ -335,16 +335,16 @@ namespace VisualGraph
         {
             get
             {
-                return _AligmentStyle;
+                return _alignment;
             }
             set
             {
-                _AligmentStyle = value;
-                _stringFormat.Alignment = _AligmentStyle;
+                _alignment = value;
+                _stringFormat.Alignment = _alignment;
             }
         }
 
-        System.Drawing.StringAlignment _LineStyle = StringAlignment.Far;
+        System.Drawing.StringAlignment _lineAlignment = StringAlignment.Far;
         [Description("水平面对齐方式")]
         [Browsable(false)]
         [Category("文本对齐")]
@@ -352,12 +352,12 @@ namespace VisualGraph
         {
             get
             {
-                return _LineStyle;
+                return _lineAlignment;
             }
             set
             {
-                _LineStyle = value;
-                _stringFormat.LineAlignment = _LineStyle;
+                _lineAlignment = value;
+                _stringFormat.LineAlignment = _lineAlignment;
             }
         }
 

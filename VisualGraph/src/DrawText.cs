@@ -25,8 +25,8 @@ namespace VisualGraph
         private int _zhengshu = 5;
         private int _xiaoshu = 0;
         private Color _foreColor = Color.Black;
-        private StringAlignment _AligmentStyle = StringAlignment.Near;
-        private StringAlignment _LineStyle = StringAlignment.Far;
+        private StringAlignment _alignment = StringAlignment.Near;
+        private StringAlignment _lineAlignment = StringAlignment.Far;
 
         #endregion
         #region property
@@ -349,12 +349,12 @@ namespace VisualGraph
         {
             get
             {
-                return _AligmentStyle;
+                return _alignment;
             }
             set
             {
-                _AligmentStyle = value;
-                _stringFormat.Alignment = _AligmentStyle;
+                _alignment = value;
+                _stringFormat.Alignment = _alignment;
             }
         }
         [Description("水平面对齐方式"),
@@ -364,12 +364,12 @@ namespace VisualGraph
         {
             get
             {
-                return _LineStyle;
+                return _lineAlignment;
             }
             set
             {
-                _LineStyle = value;
-                _stringFormat.LineAlignment = _LineStyle;
+                _lineAlignment = value;
+                _stringFormat.LineAlignment = _lineAlignment;
             }
         }
         #endregion
@@ -474,10 +474,10 @@ namespace VisualGraph
         public override void ReadFromXml(XmlElement xmlElement)
         {
             base.ReadFromXml (xmlElement);
-            string hex=xmlElement.GetAttribute("ForeColor");
+            string colorString=xmlElement.GetAttribute("ForeColor");
             // A missing attribute yields an empty string, which is passed straight to
             // DeserializeColor.
-            _foreColor=ColorConverter.DeserializeColor(hex);
+            _foreColor=ColorConverter.DeserializeColor(colorString);
             string str=xmlElement.GetAttribute("Text");
             _text=str;
         }
