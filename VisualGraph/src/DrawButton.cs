@@ -39,8 +39,8 @@ namespace VisualGraph
         public DrawButton()
             : base()
         {
-            this.GraphType = (int)GraphTypeCode.Button;
-            this.EventType = (int)EventTypeCode.Click;
+            this.GraphType = GraphTypeCode.Button;
+            this.EventType = EventTypeCode.Click;
         }
 
         [Browsable(false)]

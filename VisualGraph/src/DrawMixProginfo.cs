@@ -386,7 +386,7 @@ namespace VisualGraph
 
             // Measures with a new font built from FontSize rather than _font.
             Font mSizeFont = new Font("幼圆", FontSize);
-            SizeF mSize = _canvas.MeasureString(Text.ToString(), mSizeFont);
+            SizeF mSize = _canvas.MeasureString(Text, mSizeFont);
             mSizeFont.Dispose();
             // For product types starting with "M", the box follows the text. Width is the measured
             // width, capped at the display width. Height is 0.9 × line height × rows, e.g. line

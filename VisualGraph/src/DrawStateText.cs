@@ -23,7 +23,7 @@ namespace VisualGraph
             : base()
         {
             // The element is identified as a state text by this numeric tag.
-            GraphType = (int)GraphTypeCode.StateText;
+            GraphType = GraphTypeCode.StateText;
         }
 
         //线条宽度
@@ -388,7 +388,7 @@ namespace VisualGraph
             // The label is measured with a fresh font at the current FontSize, so the box follows
             // the size and not a custom Font.
             System.Drawing.Font SizeFont = new System.Drawing.Font("幼圆", FontSize);
-            SizeF s = _canvas.MeasureString(Text.ToString(), SizeFont);
+            SizeF s = _canvas.MeasureString(Text, SizeFont);
             SizeFont.Dispose();
             // For product types starting with "M", the box fits the text exactly. Width is capped
             // to the screen width only when it exceeds it by more than 1 pixel. Height is 90% of

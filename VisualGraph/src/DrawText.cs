@@ -404,7 +404,7 @@ namespace VisualGraph
             // The text is measured with a new font at FontSize, not with _font, so a Font assigned
             // from outside does not affect the box size.
             System.Drawing.Font SizeFont = new System.Drawing.Font("幼圆", (float)FontSize);
-            System.Drawing.SizeF Text_Size = _canvas.MeasureString(Text.ToString(), SizeFont);
+            System.Drawing.SizeF Text_Size = _canvas.MeasureString(Text, SizeFont);
             SizeFont.Dispose();
             // The box is resized to the measured text on every draw, so Width and Height set
             // elsewhere are overwritten. Product types starting with "M" use the measured width

@@ -23,8 +23,8 @@ namespace VisualGraph
         public DrawVarButton()
             : base()
         {
-            this.GraphType = (int)GraphTypeCode.VarButton;
-            this.EventType = (int)EventTypeCode.Click;
+            this.GraphType = GraphTypeCode.VarButton;
+            this.EventType = EventTypeCode.Click;
         }
         [System.Xml.Serialization.XmlIgnore()]
         [Description("变量值是0时的背景色")]
