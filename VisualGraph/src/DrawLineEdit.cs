@@ -26,7 +26,7 @@ namespace VisualGraph
         public DrawLineEdit()
         { 
             // The type codes 12 and 2 identify this shape kind to other code.
-            GraphType = 12;
+            GraphType = GraphTypeCode.LineEdit;
             EventType = 2;
         }
               

@@ -34,7 +34,7 @@ namespace VisualGraph
         public DrawMixProginfo()
         {
             // 13 is the type code for this shape.
-            GraphType = 13;
+            GraphType = GraphTypeCode.MixProginfo;
         }
 
         #region 重写基类属性

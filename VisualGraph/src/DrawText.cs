@@ -33,7 +33,7 @@ namespace VisualGraph
         #region line properties
         public DrawText()
         {
-            GraphType = 5;
+            GraphType = GraphTypeCode.Text;
 
         }
         [Browsable(false)]
