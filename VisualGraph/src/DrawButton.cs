@@ -60,8 +60,7 @@ namespace VisualGraph
                     // the project directory.
                     _mImage = _buttonPath + @"\" + fileName;
                     _mPicture = System.IO.Path.GetFileName(_mImage);
-                    Bitmap bit = new Bitmap(new MemoryStream(File.ReadAllBytes(_mImage)), false);
-                    this.TheImage = bit;
+                    this.TheImage = new Bitmap(new MemoryStream(File.ReadAllBytes(_mImage)), false);
                 }
                 catch
                 {
@@ -505,10 +504,8 @@ namespace VisualGraph
         public override void ReadFromXml(XmlElement xmlElement)
         {
             base.ReadFromXml(xmlElement);
-            string ss = xmlElement.GetAttribute("ForeColor");
-            this._foreColor = ColorConverter.DeserializeColor(ss);
-            ss = xmlElement.GetAttribute("Text");
-            this._text = ss;
+            this._foreColor = ColorConverter.DeserializeColor(xmlElement.GetAttribute("ForeColor"));
+            this._text = xmlElement.GetAttribute("Text");
         }
         public static string ImageToString(Image img)
         {

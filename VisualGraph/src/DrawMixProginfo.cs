@@ -445,8 +445,7 @@ namespace VisualGraph
             colorString = xmlElement.GetAttribute("ForeColor");
             _foreColor = ColorConverter.DeserializeColor(colorString);
 
-            colorString = xmlElement.GetAttribute("Text");
-            _text = colorString;
+            _text = xmlElement.GetAttribute("Text");
         }
         /// <summary>
         /// 克隆文本

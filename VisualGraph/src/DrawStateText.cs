@@ -466,8 +466,7 @@ namespace VisualGraph
             // empty string.
             _foreColor = ColorConverter.DeserializeColor(attrTemp);
 
-            attrTemp = xmlElement.GetAttribute("Text");
-            _text = attrTemp;
+            _text = xmlElement.GetAttribute("Text");
         }
 
 

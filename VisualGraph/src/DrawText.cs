@@ -478,8 +478,7 @@ namespace VisualGraph
             // A missing attribute yields an empty string, which is passed straight to
             // DeserializeColor.
             _foreColor=ColorConverter.DeserializeColor(colorString);
-            string str=xmlElement.GetAttribute("Text");
-            _text=str;
+            _text=xmlElement.GetAttribute("Text");
         }
 
         #endregion
