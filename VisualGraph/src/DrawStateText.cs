@@ -461,10 +461,10 @@ namespace VisualGraph
         {
             base.ReadFromXml(xmlElement);
 
-            string attrTemp = xmlElement.GetAttribute("ForeColor");//文本颜色
+            string colorString = xmlElement.GetAttribute("ForeColor");//文本颜色
             // Text and colour are read back from attributes. An absent Text attribute gives an
             // empty string.
-            _foreColor = ColorConverter.DeserializeColor(attrTemp);
+            _foreColor = ColorConverter.DeserializeColor(colorString);
 
             _text = xmlElement.GetAttribute("Text");
         }
