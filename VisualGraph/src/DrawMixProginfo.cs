@@ -28,13 +28,13 @@ namespace VisualGraph
         private int _nTaskDis = 0;                   // 栏目显示方式设置 名称 目标 单位  
         private int _sumRowDis = 3;                 // 行显示数目
         private Color _foreColor = Color.Black;//内容颜色 
-        private StringAlignment _AligmentStyle = StringAlignment.Near; //横向排序
-        private StringAlignment _LineStyle = StringAlignment.Far;      //纵向排序 
+        private StringAlignment _alignment = StringAlignment.Near; //横向排序
+        private StringAlignment _lineAlignment = StringAlignment.Far;      //纵向排序 
 
         public DrawMixProginfo()
         {
             // 13 is the type code for this shape.
-            GraphType = 13;
+            GraphType = GraphTypeCode.MixProginfo;
         }
 
         #region 重写基类属性
@@ -329,12 +329,12 @@ namespace VisualGraph
         {
             get
             {
-                return _AligmentStyle;
+                return _alignment;
             }
             set
             {
-                _AligmentStyle = value;
-                _stringFormat.Alignment = _AligmentStyle;
+                _alignment = value;
+                _stringFormat.Alignment = _alignment;
             }
         }
         /// <summary>
@@ -347,12 +347,12 @@ namespace VisualGraph
         {
             get
             {
-                return _LineStyle;
+                return _lineAlignment;
             }
             set
             {
-                _LineStyle = value;
-                _stringFormat.LineAlignment = _LineStyle;
+                _lineAlignment = value;
+                _stringFormat.LineAlignment = _lineAlignment;
             }
         }
 
@@ -386,7 +386,7 @@ namespace VisualGraph
 
             // Measures with a new font built from FontSize rather than _font.
             Font mSizeFont = new Font("幼圆", FontSize);
-            SizeF mSize = _canvas.MeasureString(Text.ToString(), mSizeFont);
+            SizeF mSize = _canvas.MeasureString(Text, mSizeFont);
             mSizeFont.Dispose();
             // For product types starting with "M", the box follows the text. Width is the measured
             // width, capped at the display width. Height is 0.9 × line height × rows, e.g. line
@@ -445,8 +445,7 @@ namespace VisualGraph
             colorString = xmlElement.GetAttribute("ForeColor");
             _foreColor = ColorConverter.DeserializeColor(colorString);
 
-            colorString = xmlElement.GetAttribute("Text");
-            _text = colorString;
+            _text = xmlElement.GetAttribute("Text");
         }
         /// <summary>
         /// 克隆文本

@@ -23,7 +23,7 @@ namespace VisualGraph
             : base()
         {
             // The element is identified as a state text by this numeric tag.
-            GraphType = (int)GraphTypeCode.StateText;
+            GraphType = GraphTypeCode.StateText;
         }
 
         //线条宽度
@@ -327,7 +327,7 @@ namespace VisualGraph
             set { }
         }
 
-        System.Drawing.StringAlignment _AligmentStyle = StringAlignment.Near;
+        System.Drawing.StringAlignment _alignment = StringAlignment.Near;
         [Browsable(false)]
         [Description("垂直面对齐方式")]
         [Category("文本对齐")]
@@ -335,16 +335,16 @@ namespace VisualGraph
         {
             get
             {
-                return _AligmentStyle;
+                return _alignment;
             }
             set
             {
-                _AligmentStyle = value;
-                _stringFormat.Alignment = _AligmentStyle;
+                _alignment = value;
+                _stringFormat.Alignment = _alignment;
             }
         }
 
-        System.Drawing.StringAlignment _LineStyle = StringAlignment.Far;
+        System.Drawing.StringAlignment _lineAlignment = StringAlignment.Far;
         [Description("水平面对齐方式")]
         [Browsable(false)]
         [Category("文本对齐")]
@@ -352,12 +352,12 @@ namespace VisualGraph
         {
             get
             {
-                return _LineStyle;
+                return _lineAlignment;
             }
             set
             {
-                _LineStyle = value;
-                _stringFormat.LineAlignment = _LineStyle;
+                _lineAlignment = value;
+                _stringFormat.LineAlignment = _lineAlignment;
             }
         }
 
@@ -388,7 +388,7 @@ namespace VisualGraph
             // The label is measured with a fresh font at the current FontSize, so the box follows
             // the size and not a custom Font.
             System.Drawing.Font SizeFont = new System.Drawing.Font("幼圆", FontSize);
-            SizeF s = _canvas.MeasureString(Text.ToString(), SizeFont);
+            SizeF s = _canvas.MeasureString(Text, SizeFont);
             SizeFont.Dispose();
             // For product types starting with "M", the box fits the text exactly. Width is capped
             // to the screen width only when it exceeds it by more than 1 pixel. Height is 90% of
@@ -461,13 +461,12 @@ namespace VisualGraph
         {
             base.ReadFromXml(xmlElement);
 
-            string attrTemp = xmlElement.GetAttribute("ForeColor");//文本颜色
+            string colorString = xmlElement.GetAttribute("ForeColor");//文本颜色
             // Text and colour are read back from attributes. An absent Text attribute gives an
             // empty string.
-            _foreColor = ColorConverter.DeserializeColor(attrTemp);
+            _foreColor = ColorConverter.DeserializeColor(colorString);
 
-            attrTemp = xmlElement.GetAttribute("Text");
-            _text = attrTemp;
+            _text = xmlElement.GetAttribute("Text");
         }
 
 

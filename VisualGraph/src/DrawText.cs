@@ -25,15 +25,15 @@ namespace VisualGraph
         private int _zhengshu = 5;
         private int _xiaoshu = 0;
         private Color _foreColor = Color.Black;
-        private StringAlignment _AligmentStyle = StringAlignment.Near;
-        private StringAlignment _LineStyle = StringAlignment.Far;
+        private StringAlignment _alignment = StringAlignment.Near;
+        private StringAlignment _lineAlignment = StringAlignment.Far;
 
         #endregion
         #region property
         #region line properties
         public DrawText()
         {
-            GraphType = 5;
+            GraphType = GraphTypeCode.Text;
 
         }
         [Browsable(false)]
@@ -349,12 +349,12 @@ namespace VisualGraph
         {
             get
             {
-                return _AligmentStyle;
+                return _alignment;
             }
             set
             {
-                _AligmentStyle = value;
-                _stringFormat.Alignment = _AligmentStyle;
+                _alignment = value;
+                _stringFormat.Alignment = _alignment;
             }
         }
         [Description("水平面对齐方式"),
@@ -364,12 +364,12 @@ namespace VisualGraph
         {
             get
             {
-                return _LineStyle;
+                return _lineAlignment;
             }
             set
             {
-                _LineStyle = value;
-                _stringFormat.LineAlignment = _LineStyle;
+                _lineAlignment = value;
+                _stringFormat.LineAlignment = _lineAlignment;
             }
         }
         #endregion
@@ -404,7 +404,7 @@ namespace VisualGraph
             // The text is measured with a new font at FontSize, not with _font, so a Font assigned
             // from outside does not affect the box size.
             System.Drawing.Font SizeFont = new System.Drawing.Font("幼圆", (float)FontSize);
-            System.Drawing.SizeF Text_Size = _canvas.MeasureString(Text.ToString(), SizeFont);
+            System.Drawing.SizeF Text_Size = _canvas.MeasureString(Text, SizeFont);
             SizeFont.Dispose();
             // The box is resized to the measured text on every draw, so Width and Height set
             // elsewhere are overwritten. Product types starting with "M" use the measured width
@@ -474,12 +474,11 @@ namespace VisualGraph
         public override void ReadFromXml(XmlElement xmlElement)
         {
             base.ReadFromXml (xmlElement);
-            string hex=xmlElement.GetAttribute("ForeColor");
+            string colorString=xmlElement.GetAttribute("ForeColor");
             // A missing attribute yields an empty string, which is passed straight to
             // DeserializeColor.
-            _foreColor=ColorConverter.DeserializeColor(hex);
-            string str=xmlElement.GetAttribute("Text");
-            _text=str;
+            _foreColor=ColorConverter.DeserializeColor(colorString);
+            _text=xmlElement.GetAttribute("Text");
         }
 
         #endregion
