@@ -209,69 +209,69 @@ namespace iScadaEdit
             //矩形和椭圆
             if ((draw.GraphType == GraphTypeCode.Rectangle) || (draw.GraphType == GraphTypeCode.Ellipse))
             {
-                BaseDrawObject draw_cirle = draw;
+                BaseDrawObject draw_shape = draw;
                 switch (e.ChangedItem.Label.ToString())
                 {
                     case "水平表达式":
-                        draw_cirle.HExpression = e.ChangedItem.Value.ToString().Trim();
+                        draw_shape.HExpression = e.ChangedItem.Value.ToString().Trim();
                         break;
                     case "向左":
-                        draw_cirle.ToLeftName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.ToLeftName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "向右":
-                        draw_cirle.ToRightName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.ToRightName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最左":
-                        draw_cirle.MostLeftName = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MostLeftName = int.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最右":
-                        draw_cirle.MostRightName = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MostRightName = int.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "垂直表达式":
-                        draw_cirle.VExpression = e.ChangedItem.Value.ToString().Trim();
+                        draw_shape.VExpression = e.ChangedItem.Value.ToString().Trim();
                         break;
                     case "向上":
-                        draw_cirle.ToUpName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.ToUpName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "向下":
-                        draw_cirle.ToDownName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.ToDownName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最上":
-                        draw_cirle.MostUpName = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MostUpName = int.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最下":
-                        draw_cirle.MostDownName = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MostDownName = int.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "缩放表达式":
-                        draw_cirle.ZExpression = e.ChangedItem.Value.ToString().Trim();
+                        draw_shape.ZExpression = e.ChangedItem.Value.ToString().Trim();
                         break;
                     case "最小时对应值":
-                        draw_cirle.MinValueName = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MinValueName = int.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最大时对应值":
-                        draw_cirle.MaxValueName = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MaxValueName = int.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最小时占据百分比":
-                        draw_cirle.MinPercentName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MinPercentName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最大时占据百分比":
-                        draw_cirle.MaxPercentName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MaxPercentName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "变化方向":
                         // The grid hands back the enum itself, so it is cast directly, not parsed
                         // from text.
-                        draw_cirle.ChangeDirectionName = (VisualGraph.ChangeDirection)e.ChangedItem.Value;
+                        draw_shape.ChangeDirectionName = (VisualGraph.ChangeDirection)e.ChangedItem.Value;
                         break;
                     case "显隐":
-                        draw_cirle.ShowHidden = e.ChangedItem.Value.ToString().Trim();
+                        draw_shape.ShowHidden = e.ChangedItem.Value.ToString().Trim();
                         break;
                 }
 
                 // Any one movement, scaling or show/hide field that is set keeps bHaveAction true.
-                if ((draw_cirle.HExpression == "") && (draw_cirle.ToLeftName == 0) && (draw_cirle.ToRightName == 0) && (draw_cirle.MostLeftName == 0) && (draw_cirle.MostRightName == 0) &&
-                    (draw_cirle.VExpression == "") && (draw_cirle.ToUpName == 0) && (draw_cirle.ToDownName == 0) && (draw_cirle.MostUpName == 0) && (draw_cirle.MostDownName == 0) && (draw_cirle.ZExpression == "") &&
-                    (draw_cirle.MinValueName == 0) && (draw_cirle.MaxValueName == 0) && (draw_cirle.MinPercentName == 0) && (draw_cirle.MaxPercentName == 0) && (draw_cirle.ChangeDirectionName == 0) &&
-                    (draw_cirle.ShowHidden == ""))
+                if ((draw_shape.HExpression == "") && (draw_shape.ToLeftName == 0) && (draw_shape.ToRightName == 0) && (draw_shape.MostLeftName == 0) && (draw_shape.MostRightName == 0) &&
+                    (draw_shape.VExpression == "") && (draw_shape.ToUpName == 0) && (draw_shape.ToDownName == 0) && (draw_shape.MostUpName == 0) && (draw_shape.MostDownName == 0) && (draw_shape.ZExpression == "") &&
+                    (draw_shape.MinValueName == 0) && (draw_shape.MaxValueName == 0) && (draw_shape.MinPercentName == 0) && (draw_shape.MaxPercentName == 0) && (draw_shape.ChangeDirectionName == 0) &&
+                    (draw_shape.ShowHidden == ""))
                 {
                     draw.bHaveAction = false;
                 }

@@ -488,10 +488,10 @@ namespace iScadaEdit
         }
 
         //仪表及显隐的动作栏
-        private void m_actionWindow_propertyGrid_Update(string catetory1, string catetory2, string catetory3, string catetory4, string catetory5)
+        private void m_actionWindow_propertyGrid_Update(string category1, string category2, string category3, string category4, string category5)
         {
             BaseDrawObject drawObj = SelectedObjectToPropertyGrid();
-            if (catetory1 == "仪表变量")
+            if (category1 == "仪表变量")
             {
                 // MeterFlog is a static, so the last meter selected sets it for the whole editor.
                 MeterFlog = drawObj.GraphType;
@@ -499,7 +499,7 @@ namespace iScadaEdit
                 AddActionItem("表盘最大时的变量值", drawObj.MaxDuiYing, "仪表变量", "表盘最大时的变量值", null);
                 AddActionItem("表盘最小时的变量值", drawObj.MinDuiYing, "仪表变量", "表盘最小时的变量值", null);
             }
-            if (catetory5 == "显隐")
+            if (category5 == "显隐")
             {
                 AddShowHiddenItem(drawObj);
             }
@@ -621,7 +621,7 @@ namespace iScadaEdit
         }
 
         //工程树查看PLC名称PLC程序
-        public void importTC45ProgForm(string importame,string NewName,string spath)//add
+        public void importTC45ProgForm(string importName,string NewName,string spath)//add
         {
             NewTC45ProgForm(NewName, false);
                 m_currTC45progForm.CommandOpen(spath);

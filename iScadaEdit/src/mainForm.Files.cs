@@ -188,26 +188,26 @@ namespace iScadaEdit
             }
         }
 
-        public string 导入_Form_or_Prog(string CreatName,int ImageIndex,int SelectedImageIndex)
+        public string 导入_Form_or_Prog(string CreateName,int ImageIndex,int SelectedImageIndex)
         {
             string name;
-            if (CreatName.Contains("设备程序") == true)
+            if (CreateName.Contains("设备程序") == true)
             {
                 name = "1";
             }
-            else if (CreatName.Contains("开机画面") == true)
+            else if (CreateName.Contains("开机画面") == true)
             {
                 name = "开机画面";
             }
             else
             {
-                name = CreateFormName(CreatName);		//添加新form
+                name = CreateFormName(CreateName);		//添加新form
             }
             TreeNode treenode1 = new TreeNode(name);
             treenode1.ImageIndex = ImageIndex;
             treenode1.SelectedImageIndex = SelectedImageIndex;
-            if (CreatName == "开机画面") CreatName = "画面编辑";
-            TreeNode currnode = FindNode_from_solutionExplorer(CreatName);
+            if (CreateName == "开机画面") CreateName = "画面编辑";
+            TreeNode currnode = FindNode_from_solutionExplorer(CreateName);
             if (name == "开机画面") currnode.Nodes.Insert(0, treenode1);
             else currnode.Nodes.Add(treenode1);
             m_solutionExplorer.solutionwindow.ExpandAll();
@@ -401,9 +401,9 @@ namespace iScadaEdit
         //菜单名称：保存工程
         private void toolStripButtonSave_Click(object sender, EventArgs e)
         {//点击保存菜单的时候弹出配置界面，点击确定后才开始保存
-            if (myProjectPath != "" && NewFlog == false)//初始化工程时的配置修改时
+            if (myProjectPath != "" && NewFlag == false)//初始化工程时的配置修改时
             {
-                NewFlog = true;
+                NewFlag = true;
                 mProjectConfig.DialogResult = DialogResult.OK;
             }
             else
@@ -565,7 +565,7 @@ namespace iScadaEdit
         //删除过程需要照顾周全
         private bool DeleteForm(string name)
         {
-            bool exitFormFile = false;
+            bool existFormFile = false;
             foreach (FormEdit tmpdev in editFormList)
             {
                 if (((Form)tmpdev).Text == name)
@@ -577,13 +577,13 @@ namespace iScadaEdit
                     FileInfo wind = new FileInfo(windpath);
                     if (wind.Exists == true)			//如果存在此窗口文件
                     {
-                        exitFormFile = true;
+                        existFormFile = true;
                         wind.Delete();					//删除文件
                     }
                     break;
                 }
             }
-            if (exitFormFile == false)		//不存在窗口文件
+            if (existFormFile == false)		//不存在窗口文件
             {
                 return false;
             }
@@ -593,7 +593,7 @@ namespace iScadaEdit
         private bool DeleteTC45Prog(string name)
         {
             //根据显示的名称删除窗口
-            bool exitFormFile = false;//存在窗口文件
+            bool existFormFile = false;//存在窗口文件
 
             foreach (TC45prog tmpdev in m_TC45progFormList)
             {
@@ -606,7 +606,7 @@ namespace iScadaEdit
                     FileInfo wind = new FileInfo(windpath);
                     if (wind.Exists == true)			//如果存在此窗口文件
                     {
-                        exitFormFile = true;
+                        existFormFile = true;
                         wind.Delete();					//删除文件
                     }
 
@@ -614,7 +614,7 @@ namespace iScadaEdit
                 }
             }
 
-            if (exitFormFile == false)		//不存在窗口文件
+            if (existFormFile == false)		//不存在窗口文件
             {
                 return false;
 

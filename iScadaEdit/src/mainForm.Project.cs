@@ -309,8 +309,8 @@ namespace iScadaEdit
                 // Adds the first screen to the tree and opens it, so the project holds at least
                 // one screen before the first save.
                 this.NewFormEdit_and_solutionExplorer();                
-                NewFlog = false;
-                // NewFlog is cleared before the save click, so the save handler treats this as an
+                NewFlag = false;
+                // NewFlag is cleared before the save click, so the save handler treats this as an
                 // existing project rather than starting another new one.
                 toolStripButtonSave.PerformClick();
                 ProjectConfig.Para_Init();
@@ -470,8 +470,8 @@ namespace iScadaEdit
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen1 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen1.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden1 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden1.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
                     else if (objSel.GraphType == 2)
                     {
@@ -482,22 +482,22 @@ namespace iScadaEdit
                         CustomProperty itemEdgeColor = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemEdgeColor.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                         this.m_actionWindow.propertyGrid.Item.Add("可见", objSel.visibleName, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
                     else if (objSel.GraphType == 3 || objSel.GraphType == 4)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen2 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen2.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden2 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden2.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
                     else if (objSel.GraphType == 5)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                         this.m_actionWindow.propertyGrid.Item.Add("文本", objSel.MonitorValues, false, "文本", "文本", true);
                         CustomProperty itemText = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemText.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
@@ -515,8 +515,8 @@ namespace iScadaEdit
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                         this.m_actionWindow.propertyGrid.Item.Add("文本", objSel.MonitorValues, false, "状态文本", "文本", true);
                         CustomProperty itemText = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemText.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_StateText_OnClick);
@@ -525,15 +525,15 @@ namespace iScadaEdit
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen4 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen4.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden4 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden4.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
                     else if (objSel.GraphType == 13)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                         if (VisualGraph.ProductType_Select.ProductType.StartsWith("M"))
                         {
                             this.m_actionWindow.propertyGrid.Item.Add("监视的任务号", ((DrawMixProginfo)objSel).nTaskDis, false, "文本", "监视的任务号", true);
@@ -544,15 +544,15 @@ namespace iScadaEdit
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
                     else if (objSel.GraphType == 15)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                         this.m_actionWindow.propertyGrid.Item.Add("变色关联变量", objSel.MonitorValues, false, "变量", "变量值是0时或非0时会导致按钮改变外观", true);
                         CustomProperty itemCovararetext = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemCovararetext.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
@@ -561,15 +561,15 @@ namespace iScadaEdit
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
                     else if (objSel.GraphType == 7)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
                     else if (objSel.GraphType == 8)
                     {

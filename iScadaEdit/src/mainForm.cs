@@ -105,7 +105,7 @@ namespace iScadaEdit
         /// Static, so the flag is shared by every mainForm instance and any other class that reads
         /// it, not held per window.
         /// </summary>
-        public static bool NewFlog = false;
+        public static bool NewFlag = false;
         private Property m_propertyWindow = null;
         /// <summary>
         /// Public so other code can write to the output panel through the main form; it stays null
