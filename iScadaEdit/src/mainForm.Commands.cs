@@ -34,9 +34,9 @@ namespace iScadaEdit
         //窗体激活时设置 行显示，保存，另存 是否Enable的控制 及创建关联 属性栏和行显示栏
         private void DevForm_Activated(Object sender, EventArgs e)
         {
-            bool innB = false;
+            bool bFind = false;
 
-            virtualForm maxActiveChidren = (virtualForm)sender;
+            virtualForm deviceForm = (virtualForm)sender;
 
             // Value 2 marks a device form as active. The drawing tool receives the same value so
             // it knows which kind of window has focus.
@@ -49,9 +49,9 @@ namespace iScadaEdit
 
             // The lookup is by window title, so device forms must keep titles unique for the right
             // one to be shown.
-            innB = ShowDevForm(maxActiveChidren.Text);
+            bFind = ShowDevForm(deviceForm.Text);
 
-            if (innB == false) MessageBox.Show("没发现该设备窗体！"); 
+            if (bFind == false) MessageBox.Show("没发现该设备窗体！"); 
         }
         //设备及驱动节点右键删除操作
         private void ToolStripMenuItemDelete_Click(System.Object sender, System.EventArgs e)
@@ -594,13 +594,13 @@ namespace iScadaEdit
 
                         if (node_n != null)
                         {
-                            string str_strO = node_n.Text;
+                            string nodeText = node_n.Text;
                             // Every row of strPROGName whose first column equals the node text
                             // gets an insert or change. Duplicate names therefore apply more than
                             // once.
                             for (int i = 0; i < TC45ProgOrder.Nkind_PROG_MAX; i++)
                             {
-                                if (str_strO == TC45ProgOrder.strPROGName[i, 0])
+                                if (nodeText == TC45ProgOrder.strPROGName[i, 0])
                                 {
                                     if (m_TC45ProgOrderWindow.TC45ProgOrder_isInsertOrder()) m_currTC45progForm.InsertOrder(i); else m_currTC45progForm.ChangeOrder(i);
                                 }

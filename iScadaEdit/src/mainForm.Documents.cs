@@ -509,16 +509,16 @@ namespace iScadaEdit
                 // only for these two graph types.
                 if (obj.GraphType == GraphTypeCode.Button || obj.GraphType == GraphTypeCode.VarButton)
                 {
-                    DrawButton dbgg = (DrawButton)obj;
+                    DrawButton drawButton = (DrawButton)obj;
                     switch (e.ChangedItem.Label.ToString())
                     {
                         case "有效时长(min)":
                             // The duration text is trimmed before parsing, so surrounding spaces
                             // are accepted; non-numeric text makes int.Parse throw.
-                            dbgg.PermissionTimes = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                            drawButton.PermissionTimes = int.Parse(e.ChangedItem.Value.ToString().Trim());
                             break;
                         case "权限":
-                            dbgg.ButtonPermissionTypeName = (ButtonPermissionType)e.ChangedItem.Value;
+                            drawButton.ButtonPermissionTypeName = (ButtonPermissionType)e.ChangedItem.Value;
                             break;
                         default:
 

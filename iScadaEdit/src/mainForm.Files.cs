@@ -456,14 +456,14 @@ namespace iScadaEdit
                 foreach (TC45prog progForm in m_TC45progFormList)			//逐个编译程序编辑窗口
                 {
                     TC45prog programEdit = (TC45prog)progForm;
-                    String NoError = programEdit.Command_ProgComplier();//看看程序是否编译成功
-                    if (NoError == "程序编译成功！")
+                    String compileResult = programEdit.Command_ProgComplier();//看看程序是否编译成功
+                    if (compileResult == "程序编译成功！")
                     {
                     }
                     else
                     {
                         allok = false;
-                        m_outputWindow.textBox.Text = "程序文件" + ((Form)programEdit).Text + "的编译信息：\r\n" + NoError;
+                        m_outputWindow.textBox.Text = "程序文件" + ((Form)programEdit).Text + "的编译信息：\r\n" + compileResult;
                         break;
                     }
                 }
@@ -566,13 +566,13 @@ namespace iScadaEdit
         private bool DeleteForm(string name)
         {
             bool existFormFile = false;
-            foreach (FormEdit tmpdev in editFormList)
+            foreach (FormEdit editForm in editFormList)
             {
-                if (((Form)tmpdev).Text == name)
+                if (((Form)editForm).Text == name)
                 {
-                    frmedit = (FormEdit)tmpdev;
+                    frmedit = (FormEdit)editForm;
                     ((Form)frmedit).Close();
-                    editFormList.Remove(tmpdev);		//删除Form页面
+                    editFormList.Remove(editForm);		//删除Form页面
                     string windpath = myProjectFullName + "\\" + name;
                     FileInfo wind = new FileInfo(windpath);
                     if (wind.Exists == true)			//如果存在此窗口文件
@@ -595,13 +595,13 @@ namespace iScadaEdit
             //根据显示的名称删除窗口
             bool existFormFile = false;//存在窗口文件
 
-            foreach (TC45prog tmpdev in m_TC45progFormList)
+            foreach (TC45prog progForm in m_TC45progFormList)
             {
-                if (((Form)tmpdev).Text == name)
+                if (((Form)progForm).Text == name)
                 {
-                    m_currTC45progForm = (TC45prog)tmpdev;
+                    m_currTC45progForm = (TC45prog)progForm;
                     ((Form)m_currTC45progForm).Close();
-                    m_TC45progFormList.Remove(tmpdev);		//删除.cx程序
+                    m_TC45progFormList.Remove(progForm);		//删除.cx程序
                     string windpath = myProjectFullName + "\\" + name + ".cx";
                     FileInfo wind = new FileInfo(windpath);
                     if (wind.Exists == true)			//如果存在此窗口文件

@@ -418,15 +418,15 @@ namespace iScadaEdit
         void frmedit_Activated(object sender, EventArgs e)
         {
             bool bFind = false;
-            FormEdit m_frmedit;
-            m_frmedit = ((FormEdit)(sender));
+            FormEdit activatedForm;
+            activatedForm = ((FormEdit)(sender));
             bForm类型_Activated = 1;
             VisualGraph.QuardShapeTool.Form标识有效 = this.bForm类型_Activated;
             update属性栏();
             update属性栏();
             // The activated window is looked up by its title. A false result means its title is
             // not known to ShowForm.
-            bFind = ShowForm(m_frmedit.Text);
+            bFind = ShowForm(activatedForm.Text);
             if (bFind == false)
             {
                 MessageBox.Show("没发现该窗体！");
@@ -554,8 +554,8 @@ namespace iScadaEdit
                         CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                         this.m_actionWindow.propertyGrid.Item.Add("变色关联变量", objSel.MonitorValues, false, "变量", "变量值是0时或非0时会导致按钮改变外观", true);
-                        CustomProperty itemCovararetext = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemCovararetext.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemColorVar = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemColorVar.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
                     else if (objSel.GraphType == 6)
                     {
@@ -688,13 +688,13 @@ namespace iScadaEdit
         private void NewFormEdit_and_solutionExplorer()
         {
             string name = CreateFormName("画面编辑");
-            TreeNode formedit = new TreeNode(name);
-            formedit.ImageIndex = 2;
-            formedit.SelectedImageIndex = 3;
+            TreeNode formNode = new TreeNode(name);
+            formNode.ImageIndex = 2;
+            formNode.SelectedImageIndex = 3;
             // Assumes the project tree has a "画面编辑" node within two levels. Without it, Add fails
             // on null.
-            TreeNode TC45ProEdit = FindNode_from_solutionExplorer("画面编辑");
-            TC45ProEdit.Nodes.Add(formedit);
+            TreeNode parentNode = FindNode_from_solutionExplorer("画面编辑");
+            parentNode.Nodes.Add(formNode);
             m_solutionExplorer.solutionwindow.ExpandAll();
             NewFormEdit(name);
         }
@@ -705,11 +705,11 @@ namespace iScadaEdit
         private void NewFormKaiJi_and_solutionExplorer()
         {
             string name = "开机画面";
-            TreeNode formedit = new TreeNode(name);
-            formedit.ImageIndex = 2;
-            formedit.SelectedImageIndex = 3;
-            TreeNode TC45ProEdit = FindNode_from_solutionExplorer("画面编辑");
-            TC45ProEdit.Nodes.Insert(0, formedit);
+            TreeNode formNode = new TreeNode(name);
+            formNode.ImageIndex = 2;
+            formNode.SelectedImageIndex = 3;
+            TreeNode parentNode = FindNode_from_solutionExplorer("画面编辑");
+            parentNode.Nodes.Insert(0, formNode);
             m_solutionExplorer.solutionwindow.ExpandAll();
             NewFormEdit(name);
         }
