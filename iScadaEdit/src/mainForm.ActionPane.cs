@@ -31,7 +31,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.Line)
             {
                 DrawLine draw_line = (DrawLine)draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "水平表达式":
                         draw_line.HExpression = e.ChangedItem.Value.ToString().Trim();
@@ -86,7 +86,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.FlowChart)
             {
                 BaseDrawObject draw_flow = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "显隐":
                         // Character U+007F is turned into a space before trimming, so it never
@@ -114,7 +114,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.Polygon)
             {
                 DrawPolygon draw_poly = (DrawPolygon)draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "边缘色":
                         //字符串格式为#name#>65535#
@@ -210,7 +210,7 @@ namespace iScadaEdit
             if ((draw.GraphType == GraphTypeCode.Rectangle) || (draw.GraphType == GraphTypeCode.Ellipse))
             {
                 BaseDrawObject draw_shape = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "水平表达式":
                         draw_shape.HExpression = e.ChangedItem.Value.ToString().Trim();
@@ -285,7 +285,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.Text)
             {
                 BaseDrawObject draw_text = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "文本":
                         // Text content and show/hide both have U+007F mapped to a space and are
@@ -321,7 +321,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.StateText)
             {
                 BaseDrawObject draw_stext = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "文本":
                         // State text content is not trimmed, unlike the show/hide value, so
@@ -350,7 +350,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.RTC)
             {
                 BaseDrawObject draw_RTC = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "文本":
                         // RTC text, like state text, keeps surrounding spaces, so whitespace alone
@@ -379,7 +379,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.MixProginfo)
             {
                 BaseDrawObject draw_MixProginfo = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "显隐":
                         draw_MixProginfo.ShowHidden = e.ChangedItem.Value.ToString().Replace('\u007F', ' ');
@@ -408,7 +408,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.MixInput)
             {
                 BaseDrawObject draw_MixInput = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "显隐":
                         draw_MixInput.ShowHidden = e.ChangedItem.Value.ToString().Replace('\u007F', ' ');
@@ -432,7 +432,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.VarButton)
             {
                 BaseDrawObject draw_varButton = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "显隐":
                         draw_varButton.ShowHidden = e.ChangedItem.Value.ToString().Replace('\u007F', ' ');
@@ -460,7 +460,7 @@ namespace iScadaEdit
             {
                 DrawPic draw_pic = (DrawPic)draw;
 
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "水平表达式":
                         draw_pic.HExpression = e.ChangedItem.Value.ToString().Trim();
@@ -545,7 +545,7 @@ namespace iScadaEdit
             {
                 DrawMeter draw_meter = (DrawMeter)draw;
 
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "关联的变量名":
                         draw_meter.MonitorValues = e.ChangedItem.Value.ToString().Trim();
@@ -575,7 +575,7 @@ namespace iScadaEdit
             {
                 DrawCurve draw_curve = (DrawCurve)draw;
 
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "曲线变量":
                         draw_curve.MonitorValues = e.ChangedItem.Value.ToString().Trim();
@@ -596,7 +596,7 @@ namespace iScadaEdit
             {
                 DrawLineEdit draw_tableEdit = (DrawLineEdit)draw;
 
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "设置数据变量":
                         draw_tableEdit.eventContent2 = e.ChangedItem.Value.ToString().Trim();
@@ -605,7 +605,7 @@ namespace iScadaEdit
                 // The data type row is handled only for product types starting with "M".
                 if (ProductType_Select.ProductType.StartsWith("M"))
                 {
-                    switch (e.ChangedItem.Label.ToString())
+                    switch (e.ChangedItem.Label)
                     {
                         case "类型":
                             draw_tableEdit.EditDateTypeName = (VisualGraph.EditDateType)e.ChangedItem.Value;
@@ -632,7 +632,7 @@ namespace iScadaEdit
         {
             // This opens the variable expression dialog for a custom action property. The returned
             // value becomes the property's new value, so Cancel returns the old value unchanged.
-            CustomProperty cp = (CustomProperty)((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
+            CustomProperty cp = ((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
             VarForm form = new VarForm();
             //如果是多边形边缘颜色和填充色属性直接按原方式处理
             if (cp.Name == "填充色" || cp.Name == "边缘色")
@@ -663,7 +663,7 @@ namespace iScadaEdit
             
             // This edits the mapping of values to state texts. The old value is kept unless the
             // dialog returns OK.
-            CustomProperty cp = (CustomProperty)((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
+            CustomProperty cp = ((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
 
 
             StateTextForm form = new StateTextForm();
@@ -684,7 +684,7 @@ namespace iScadaEdit
         {
             // This edits a data-edit variable and offers the device list to choose from. Cancel
             // keeps the old value.
-            CustomProperty cp = (CustomProperty)((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
+            CustomProperty cp = ((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
 
             LineEditForm form = new LineEditForm();
             form.LineEditVar = cp.Value.ToString();
@@ -706,7 +706,7 @@ namespace iScadaEdit
         /// </summary>
         private object CustomEventItem_OnClick(object sender, EventArgs e)
         {
-            CustomProperty cp = (CustomProperty)((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
+            CustomProperty cp = ((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
 
             EventSetupForm form = new EventSetupForm();
 
@@ -842,7 +842,7 @@ namespace iScadaEdit
                 if (frmedit != null)
                 {
                     System.Drawing.Point p = new Point(e.X, e.Y);
-                    TreeNode tn = (TreeNode)m_toolWindow.ToolTreeWindow.GetNodeAt(p);
+                    TreeNode tn = m_toolWindow.ToolTreeWindow.GetNodeAt(p);
 
                     if (tn != null)
                     {
@@ -925,7 +925,7 @@ namespace iScadaEdit
             if (e.Button == MouseButtons.Right)
             {
                 System.Drawing.Point p = new Point(e.X, e.Y);
-                TreeNode tn = (TreeNode)m_solutionExplorer.solutionwindow.GetNodeAt(p);
+                TreeNode tn = m_solutionExplorer.solutionwindow.GetNodeAt(p);
                 if (tn != null)
                 {
                     switch (tn.Text)

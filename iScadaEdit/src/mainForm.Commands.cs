@@ -661,7 +661,7 @@ namespace iScadaEdit
                  }
                     
 
-                    m_currTC45progForm = (TC45prog)tc45prog;
+                    m_currTC45progForm = tc45prog;
                     m_currTC45progForm.Show(dockPanel1);
                     bFindout = true;
                     break;

@@ -27,7 +27,7 @@ namespace iScadaEdit
             // match becomes the current edit form.
             foreach (FormEdit frm in editFormList)
             {
-                if (sFormname.ToString() == frm.Text.ToString())
+                if (sFormname == frm.Text)
                 {
                     frmedit = frm;
                     exist = true;
@@ -65,7 +65,7 @@ namespace iScadaEdit
             // left unchanged.
             foreach (TC45prog frm in m_TC45progFormList)
             {
-                if (sFormname.ToString() == frm.Text.ToString())
+                if (sFormname == frm.Text)
                 {
                     m_currTC45progForm = frm;
                     exist = true;
@@ -142,7 +142,7 @@ namespace iScadaEdit
                 return str;
             }
 
-            if (name.ToString() == "内存变量")
+            if (name == "内存变量")
             {
                 int i = 1;
                 string str = "内存变量";
@@ -364,7 +364,7 @@ namespace iScadaEdit
         {
             // Each case edits the device in the device window named after the selected solution
             // tree node, and only a device whose name equals that window title.
-            switch (e.ChangedItem.Label.ToString())
+            switch (e.ChangedItem.Label)
             { 
                 case "ConnectionString":
                     foreach (virtualForm frm in DeviceFormList)
@@ -472,11 +472,11 @@ namespace iScadaEdit
             if (this.frmedit == null) return;
             if (this.frmedit.drawArea.Document.SelectedDrawObjectList.Count <= 0)
             {
-                if (e.ChangedItem.Label.ToString() == "高度")
+                if (e.ChangedItem.Label == "高度")
                 {
                     MessageBox.Show("修改无效", "提示");
                 }
-                if (e.ChangedItem.Label.ToString() == "宽度")
+                if (e.ChangedItem.Label == "宽度")
                 {
                     MessageBox.Show("修改无效", "提示");
                 }
@@ -493,7 +493,7 @@ namespace iScadaEdit
                 // selected.
                 BaseDrawObject obj = this.frmedit.drawArea.Document.SelectedDrawObjectList[0];
 
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "鼠标单击":
                         obj.eventContent1 = e.ChangedItem.Value.ToString();
@@ -510,7 +510,7 @@ namespace iScadaEdit
                 if (obj.GraphType == GraphTypeCode.Button || obj.GraphType == GraphTypeCode.VarButton)
                 {
                     DrawButton drawButton = (DrawButton)obj;
-                    switch (e.ChangedItem.Label.ToString())
+                    switch (e.ChangedItem.Label)
                     {
                         case "有效时长(min)":
                             // The duration text is trimmed before parsing, so surrounding spaces

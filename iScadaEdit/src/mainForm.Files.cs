@@ -49,7 +49,7 @@ namespace iScadaEdit
             //检查有没有重名的形式
             foreach (TC45prog progForm in m_TC45progFormList)
             {
-                if (name == ((Form)progForm).Text)
+                if (name == progForm.Text)
                 {
                     MessageBox.Show("重名，请重新修改文件名！", "提示");
                     return false;
@@ -90,7 +90,7 @@ namespace iScadaEdit
             //检查有没有重名的形式
             foreach (TC45prog progForm in m_TC45progFormList)
             {
-                if (name == ((Form)progForm).Text)
+                if (name == progForm.Text)
                 {
                     return false;
                 }
@@ -347,7 +347,7 @@ namespace iScadaEdit
                     SourceGrid.Cells.ICellVirtual CurCell = grid.GetCell(row, col);
                     SourceGrid.Position CurPos = new SourceGrid.Position(row, col);
                     SourceGrid.CellContext context = new SourceGrid.CellContext(grid, CurPos, CurCell);
-                    if ((((object)grid[row, col])).ToString().Trim() != "")
+                    if (grid[row, col].ToString().Trim() != "")
                     {
                         VisualGraph.SysFlog.InitVar = false;
                     }
@@ -455,7 +455,7 @@ namespace iScadaEdit
                 bool allok = true;
                 foreach (TC45prog progForm in m_TC45progFormList)			//逐个编译程序编辑窗口
                 {
-                    TC45prog programEdit = (TC45prog)progForm;
+                    TC45prog programEdit = progForm;
                     String compileResult = programEdit.Command_ProgComplier();//看看程序是否编译成功
                     if (compileResult == "程序编译成功！")
                     {
@@ -463,7 +463,7 @@ namespace iScadaEdit
                     else
                     {
                         allok = false;
-                        m_outputWindow.textBox.Text = "程序文件" + ((Form)programEdit).Text + "的编译信息：\r\n" + compileResult;
+                        m_outputWindow.textBox.Text = "程序文件" + programEdit.Text + "的编译信息：\r\n" + compileResult;
                         break;
                     }
                 }
@@ -473,17 +473,17 @@ namespace iScadaEdit
                     m_outputWindow.textBox.Text = "所有的程序file都编译成功！";
                     foreach (TC45prog progForm in m_TC45progFormList)			//逐个保存程序编辑窗口
                     {
-                        TC45prog programEdit = (TC45prog)progForm;
-                        string fullPathName = myProjectFullName + "\\" + ((Form)programEdit).Text + ".cx";
+                        TC45prog programEdit = progForm;
+                        string fullPathName = myProjectFullName + "\\" + programEdit.Text + ".cx";
                         programEdit.CommandSave(fullPathName);
                     }
 
                 }
-                if (((Form)m_TC45ParaWindow).Text.Equals("设备参数"))
+                if (m_TC45ParaWindow.Text.Equals("设备参数"))
                 {
 
-                    ((Form)m_TC45ParaWindow).Text = "设备参数";
-                    string str_TC45ProgParaPath = myProjectFullName + "\\" + ((Form)m_TC45ParaWindow).Text;
+                    m_TC45ParaWindow.Text = "设备参数";
+                    string str_TC45ProgParaPath = myProjectFullName + "\\" + m_TC45ParaWindow.Text;
                     m_TC45ParaWindow.ParaSave(str_TC45ProgParaPath);
                 }
                 if (!allok)
@@ -568,10 +568,10 @@ namespace iScadaEdit
             bool existFormFile = false;
             foreach (FormEdit editForm in editFormList)
             {
-                if (((Form)editForm).Text == name)
+                if (editForm.Text == name)
                 {
-                    frmedit = (FormEdit)editForm;
-                    ((Form)frmedit).Close();
+                    frmedit = editForm;
+                    frmedit.Close();
                     editFormList.Remove(editForm);		//删除Form页面
                     string windpath = myProjectFullName + "\\" + name;
                     FileInfo wind = new FileInfo(windpath);
@@ -597,10 +597,10 @@ namespace iScadaEdit
 
             foreach (TC45prog progForm in m_TC45progFormList)
             {
-                if (((Form)progForm).Text == name)
+                if (progForm.Text == name)
                 {
-                    m_currTC45progForm = (TC45prog)progForm;
-                    ((Form)m_currTC45progForm).Close();
+                    m_currTC45progForm = progForm;
+                    m_currTC45progForm.Close();
                     m_TC45progFormList.Remove(progForm);		//删除.cx程序
                     string windpath = myProjectFullName + "\\" + name + ".cx";
                     FileInfo wind = new FileInfo(windpath);
@@ -654,9 +654,9 @@ namespace iScadaEdit
 
                 foreach (FormEdit tmpEdit in editFormList)
                 {
-                    if (((Form)tmpEdit).Text.Contains("Form") == true)
+                    if (tmpEdit.Text.Contains("Form") == true)
                     {
-                        frmedit = (FormEdit)tmpEdit;
+                        frmedit = tmpEdit;
                         frmedit.Show(dockPanel1);
                         break;
                     }
@@ -678,15 +678,15 @@ namespace iScadaEdit
             DeviceFormList.Add(DevForm);		//建立一个新的控制器
             DeviceManage ctl = new DeviceManage();					  //建立一个虚拟控制器
             DevForm.DeviceList.Add(ctl);									//将虚拟控制器加入控制器列表中
-            ((DeviceManage)ctl).DeviceName = name;								//默认虚拟控制器名为当前编辑窗口的名字
-            ((Form)DevForm).Text = name;							//设备窗口的名字设置为当前编辑窗口的名字
+            ctl.DeviceName = name;								//默认虚拟控制器名为当前编辑窗口的名字
+            DevForm.Text = name;							//设备窗口的名字设置为当前编辑窗口的名字
             DevForm.TabText = name;						//设备窗口Tab上的文件名设置为当前编辑窗口的名字
             DevForm.loadvirtualme();							//建立初始内存变量
             DevForm.Show(dockPanel1);
             DevForm.addvirrow(this);										//初始行
             DevForm.virGrid.MouseDown += new MouseEventHandler(virGrid_MouseDown);
             DevForm.virGrid.MouseDoubleClick += new MouseEventHandler(virGrid_MouseDoubleClick);
-            ((Form)DevForm).Activated += new EventHandler(DevForm_Activated);//设备列表窗口变化
+            DevForm.Activated += new EventHandler(DevForm_Activated);//设备列表窗口变化
         }
         private void ToolStripMenuItemOPC_Click(object sender, EventArgs e)
         {
@@ -702,15 +702,15 @@ namespace iScadaEdit
             DeviceFormList.Add(DevForm);		//建立一个新的控制器
             DeviceManage ctl = new DeviceManage();					  //建立一个虚拟控制器
             DevForm.DeviceList.Add(ctl);									//将虚拟控制器加入控制器列表中
-            ((DeviceManage)ctl).DeviceName = name;								//默认虚拟控制器名为当前编辑窗口的名字
-            ((Form)DevForm).Text = name;							//设备窗口的名字设置为当前编辑窗口的名字
+            ctl.DeviceName = name;								//默认虚拟控制器名为当前编辑窗口的名字
+            DevForm.Text = name;							//设备窗口的名字设置为当前编辑窗口的名字
             DevForm.TabText = name;						//设备窗口Tab上的文件名设置为当前编辑窗口的名字
             DevForm.loadOPCme();							//建立初始设备变量
             DevForm.Show(dockPanel1);
             DevForm.addNewDevVar(this);
             DevForm.virGrid.MouseDown += new MouseEventHandler(virGrid_MouseDown);
             DevForm.virGrid.MouseDoubleClick += new MouseEventHandler(virGrid_MouseDoubleClick);
-            ((Form)DevForm).Activated += new EventHandler(DevForm_Activated);//设备列表窗口变化
+            DevForm.Activated += new EventHandler(DevForm_Activated);//设备列表窗口变化
         }
 
         private void ToolStripMenuItemNew_Click(object sender, EventArgs e)
@@ -726,7 +726,7 @@ namespace iScadaEdit
                 m_solutionExplorer.solutionwindow.ExpandAll();
                 foreach (virtualForm da in DeviceFormList)
                 {
-                    if (((Form)da).Text == "报警设置")
+                    if (da.Text == "报警设置")
                     {
                         da.Show(dockPanel1);
                         flagForm = true;
@@ -739,15 +739,15 @@ namespace iScadaEdit
                     DeviceFormList.Add(DevForm);		//建立一个新的控制器
                     DeviceManage ctl = new DeviceManage();					  //建立一个虚拟控制器
                     DevForm.DeviceList.Add(ctl);									//将虚拟控制器加入控制器列表中
-                    ((DeviceManage)ctl).DeviceName = "报警设置";								//默认虚拟控制器名为当前编辑窗口的名字
+                    ctl.DeviceName = "报警设置";								//默认虚拟控制器名为当前编辑窗口的名字
                     DevForm.TabText = "报警设置";						//设备窗口Tab上的文件名设置为当前编辑窗口的名字
-                    ((Form)DevForm).Text = "报警设置";							//设备窗口的名字设置为当前编辑窗口的名字
+                    DevForm.Text = "报警设置";							//设备窗口的名字设置为当前编辑窗口的名字
                     DevForm.loadAlarmme();
                     DevForm.Show(dockPanel1);
                     DevForm.addAlarmrow(this);										//初始行
                     DevForm.virGrid.MouseDown += new MouseEventHandler(virGrid_MouseDown);
                     DevForm.virGrid.MouseDoubleClick += new MouseEventHandler(virGrid_MouseDoubleClick);
-                    ((Form)DevForm).Activated += new EventHandler(DevForm_Activated);//设备列表窗口变化
+                    DevForm.Activated += new EventHandler(DevForm_Activated);//设备列表窗口变化
                 }
             }
             //工程配置
@@ -783,7 +783,7 @@ namespace iScadaEdit
             DeviceManage ctl = new DeviceManage();					  //建立一个虚拟控制器
             DevForm.DeviceList.Add(ctl);
             ctl.DeviceName = CtlChType;
-            ((Form)DevForm).Text = CtlChType;
+            DevForm.Text = CtlChType;
             DevForm.TabText = CtlChType;
             if (CtlChType.Equals("内存变量"))
             {
@@ -805,7 +805,7 @@ namespace iScadaEdit
             }
             DevForm.virGrid.MouseDown += new MouseEventHandler(virGrid_MouseDown);
             DevForm.virGrid.MouseDoubleClick += new MouseEventHandler(virGrid_MouseDoubleClick);
-            ((Form)DevForm).Activated += new EventHandler(DevForm_Activated);//设备列表窗口变化
+            DevForm.Activated += new EventHandler(DevForm_Activated);//设备列表窗口变化
         }
         private void contextMenuStripnew_Click(object sender, EventArgs e)
         {
@@ -823,14 +823,14 @@ namespace iScadaEdit
                 DeviceFormList.Add(DevForm);		//建立一个新的控制器
                 DeviceManage ctl = new DeviceManage();					  //建立一个虚拟控制器
                 DevForm.DeviceList.Add(ctl);									//将虚拟控制器加入控制器列表中
-                ((DeviceManage)ctl).DeviceName = name;								//默认虚拟控制器名为当前编辑窗口的名字
-                ((Form)DevForm).Text = name;							//设备窗口的名字设置为当前编辑窗口的名字
+                ctl.DeviceName = name;								//默认虚拟控制器名为当前编辑窗口的名字
+                DevForm.Text = name;							//设备窗口的名字设置为当前编辑窗口的名字
                 DevForm.TabText = name;						//设备窗口Tab上的文件名设置为当前编辑窗口的名字
                 DevForm.loadvirtualme();							//建立初始内存变量
                 DevForm.Show(dockPanel1);
                 DevForm.virGrid.MouseDown += new MouseEventHandler(virGrid_MouseDown);
                 DevForm.virGrid.MouseDoubleClick += new MouseEventHandler(virGrid_MouseDoubleClick);
-                ((Form)DevForm).Activated += new EventHandler(DevForm_Activated);//设备列表窗口变化
+                DevForm.Activated += new EventHandler(DevForm_Activated);//设备列表窗口变化
             }
             else if (chooseNodeText.Contains("设备变量"))
             {

@@ -621,7 +621,7 @@ namespace iScadaEdit
                 }
                 else
                 {
-                    m_propertyWindow.propertyGrid.SelectedObject = (object)frmedit.drawArea.Document;
+                    m_propertyWindow.propertyGrid.SelectedObject = frmedit.drawArea.Document;
                     m_propertyWindow.propertyGrid.Refresh();
                     frmedit.drawArea.Refresh();
                     //动作页面
