@@ -811,7 +811,7 @@ namespace iScadaEdit
         {
             // Up to 50 program forms are allowed. A rename is refused at 50, even though it adds
             // no form.
-            if (m_TC45progFormList.Count > 49)
+            if (m_TC45progFormList.Count > TC45ProgOrder.N_WENJIAN_MAX)
             {
                 MessageBox.Show("程序文件数超限！", "提示");
                 return false;

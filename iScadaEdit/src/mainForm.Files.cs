@@ -99,7 +99,7 @@ namespace iScadaEdit
         }
         private bool NewTC45ProgForm_and_solutionExplorer(string name)
         {
-            if (m_TC45progFormList.Count >= 49)
+            if (m_TC45progFormList.Count >= TC45ProgOrder.N_WENJIAN_MAX)
             {
                 MessageBox.Show("程序文件数超限！", "提示");
                 return false;

@@ -466,14 +466,14 @@ namespace iScadaEdit
                     // GraphType picks which action rows appear. Every row with an editor routes
                     // clicks to the shared action editor, except the state-text row and the
                     // line-edit rows, which use their own editors.
-                    if ((objSel).GraphType == 1)
+                    if (objSel.GraphType == GraphTypeCode.Line)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
                         CustomProperty itemShowHidden1 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemShowHidden1.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 2)
+                    else if (objSel.GraphType == GraphTypeCode.Polygon)
                     {
                         this.m_actionWindow.propertyGrid.Item.Add("填充色", strFillColor, false, "填充色", "填充色", true);
                         CustomProperty itemFillColor = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
@@ -485,14 +485,14 @@ namespace iScadaEdit
                         CustomProperty itemShowHidden = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemShowHidden.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 3 || objSel.GraphType == 4)
+                    else if (objSel.GraphType == GraphTypeCode.Rectangle || objSel.GraphType == GraphTypeCode.Ellipse)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
                         CustomProperty itemShowHidden2 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemShowHidden2.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 5)
+                    else if (objSel.GraphType == GraphTypeCode.Text)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
@@ -511,7 +511,7 @@ namespace iScadaEdit
                         }
                         
                     }
-                    else if (objSel.GraphType == 16)
+                    else if (objSel.GraphType == GraphTypeCode.StateText)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
@@ -521,14 +521,14 @@ namespace iScadaEdit
                         CustomProperty itemText = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemText.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_StateText_OnClick);
                     }
-                    else if (objSel.GraphType == 17)
+                    else if (objSel.GraphType == GraphTypeCode.RTC)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
                         CustomProperty itemShowHidden4 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemShowHidden4.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 13)
+                    else if (objSel.GraphType == GraphTypeCode.MixProginfo)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
@@ -540,14 +540,14 @@ namespace iScadaEdit
                         }
 
                     }
-                    else if (objSel.GraphType == 14)
+                    else if (objSel.GraphType == GraphTypeCode.MixInput)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
                         CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 15)
+                    else if (objSel.GraphType == GraphTypeCode.VarButton)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
@@ -557,21 +557,21 @@ namespace iScadaEdit
                         CustomProperty itemColorVar = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemColorVar.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 6)
+                    else if (objSel.GraphType == GraphTypeCode.Button)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
                         CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 7)
+                    else if (objSel.GraphType == GraphTypeCode.Pic)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
                         CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 8)
+                    else if (objSel.GraphType == GraphTypeCode.Meter)
                     {
                         // MeterFlog records the selected type for the line-edit editor: the graph
                         // type for meters, but EventType for edit boxes.
@@ -582,7 +582,7 @@ namespace iScadaEdit
                         this.m_actionWindow.propertyGrid.Item.Add("表盘最大时的变量值", objSel.MaxDuiYing, false, "仪表变量", "表盘最大时的变量值", true);
                         this.m_actionWindow.propertyGrid.Item.Add("表盘最小时的变量值", objSel.MinDuiYing, false, "仪表变量", "表盘最小时的变量值", true);
                     }
-                    else if (objSel.GraphType == 9)
+                    else if (objSel.GraphType == GraphTypeCode.Curve)
                     {
                         this.m_actionWindow.propertyGrid.Item.Add("曲线变量", objSel.MonitorValues, false, "曲线变量", "关联的变量名", true);
                         CustomProperty itemRelateVariableName1 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
@@ -590,7 +590,7 @@ namespace iScadaEdit
 
                     }
                     //编辑框
-                    else if (objSel.GraphType == 12)
+                    else if (objSel.GraphType == GraphTypeCode.LineEdit)
                     {
                         this.m_actionWindow.propertyGrid.Item.Add("设置数据变量", objSel.eventContent2, false, "操作", "设置数据变量", true);
                         CustomProperty itemRelateVariableName = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
@@ -609,7 +609,7 @@ namespace iScadaEdit
 
                     // EventType 1 is treated as a button. The permission rows cast to DrawButton
                     // and describe the valid time in minutes, in the range 1 to 99999.
-                    if (objSel.EventType == 1)
+                    if (objSel.EventType == EventTypeCode.Click)
                     {
                         this.m_eventWindow.GetEventProperty.Item.Add("鼠标单击", objSel.eventContent1, false, "操作", "鼠标单击", true);
                         CustomProperty itemmouseclick = this.m_eventWindow.GetEventProperty.Item[this.m_eventWindow.GetEventProperty.Item.Count - 1];
