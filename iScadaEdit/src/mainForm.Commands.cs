@@ -611,7 +611,7 @@ namespace iScadaEdit
             }
         }
     
-        //工程目录树中打开add
+        //工程目录树中打开
         public void openTC45ProgForm(string name)
         {
             NewTC45ProgForm(name, false);
@@ -621,7 +621,7 @@ namespace iScadaEdit
         }
 
         //工程树查看PLC名称PLC程序
-        public void importTC45ProgForm(string importName,string NewName,string spath)//add
+        public void importTC45ProgForm(string importName,string NewName,string spath)
         {
             NewTC45ProgForm(NewName, false);
                 m_currTC45progForm.CommandOpen(spath);
