@@ -69,19 +69,19 @@ namespace iScadaEdit
                 {
                     return;
                 }
-                foreach (TreeNode temp in m_solutionExplorer.solutionwindow.SelectedNode.Nodes)
+                foreach (TreeNode childNode in m_solutionExplorer.solutionwindow.SelectedNode.Nodes)
                 {
-                    if (temp != null)
+                    if (childNode != null)
                     {
                         foreach (virtualForm devform in DeviceFormList)
                         {
-                            if (temp.Text == devform.Text)
+                            if (childNode.Text == devform.Text)
                             {
                                 // The form is closed before its .dev file is deleted, and the file
                                 // is deleted before the form leaves DeviceFormList. A missing file
                                 // is skipped, so the form and list entry are still removed.
                                 devform.Close();
-                                fullname = myProjectFullName + "\\" + temp.Text + ".dev";
+                                fullname = myProjectFullName + "\\" + childNode.Text + ".dev";
                                 devfile = new FileInfo(fullname);
                                 if (devfile.Exists) devfile.Delete();
                                 // The break is required: removing from DeviceFormList while the

@@ -446,10 +446,10 @@ namespace iScadaEdit
                             {
                                 if (dm.DeviceName.Equals(frm.Text))
                                 {
-                                    int tt = Convert.ToInt32(e.ChangedItem.Value);
+                                    int refreshTime = Convert.ToInt32(e.ChangedItem.Value);
                                     // Zero or negative refresh times are replaced by 1 after a
                                     // warning, so a device never keeps a value below 1.
-                                    if (tt <= 0)
+                                    if (refreshTime <= 0)
                                     {
                                         MessageBox.Show(" 刷新时间不能小于1s");
                                         dm.RefreshTime = 1;

@@ -652,11 +652,11 @@ namespace iScadaEdit
                 m_solutionExplorer.solutionwindow.SelectedNode.Remove();
                 m_solutionExplorer.saveTreeSolution(DelFullPath);
 
-                foreach (FormEdit tmpEdit in editFormList)
+                foreach (FormEdit editForm in editFormList)
                 {
-                    if (tmpEdit.Text.Contains("Form") == true)
+                    if (editForm.Text.Contains("Form") == true)
                     {
-                        frmedit = tmpEdit;
+                        frmedit = editForm;
                         frmedit.Show(dockPanel1);
                         break;
                     }
@@ -724,11 +724,11 @@ namespace iScadaEdit
                 TreeNode currnode = FindNode_from_solutionExplorer("系统配置");
                 if (FindNode_from_solutionExplorer("报警设置") == null) currnode.Nodes.Add(treenode1);
                 m_solutionExplorer.solutionwindow.ExpandAll();
-                foreach (virtualForm da in DeviceFormList)
+                foreach (virtualForm deviceForm in DeviceFormList)
                 {
-                    if (da.Text == "报警设置")
+                    if (deviceForm.Text == "报警设置")
                     {
-                        da.Show(dockPanel1);
+                        deviceForm.Show(dockPanel1);
                         flagForm = true;
                     }
                 }
