@@ -57,16 +57,12 @@ namespace iScadaEdit
                     // renamed screens still open.
                     if (tn.Text.Contains("Form"))
                     {
-                        string FormName;
-                        FormName = tn.Text;
-                        LookOrCreateForm(FormName);
+                        LookOrCreateForm(tn.Text);
                     }
                     #region 画开机画面
                     if (tn.Text.Contains("开机画面"))
                     {
-                        string FormName;
-                        FormName = tn.Text;
-                        LookOrCreateForm(FormName);
+                        LookOrCreateForm(tn.Text);
                     }
                     #endregion
                     // Only children of the device program folder open a program window. Root nodes
@@ -75,8 +71,6 @@ namespace iScadaEdit
                     {
                         if (tn.Parent.Text == "设备程序")
                         {
-                            string FormName;
-                            FormName = tn.Text;
                             LookOrCreateTC45ProgForm(tn.Text); //查找或建造特定TC45Prog窗体               
                         }
                     }
@@ -92,7 +86,6 @@ namespace iScadaEdit
                             {
                                 string FormName;
                                 FormName = this.m_solutionExplorer.solutionwindow.SelectedNode.Text;
-                                bool bFind = false;
                                 // The device window whose title is the node text becomes DevForm
                                 // and is shown. If none matches, nothing opens.
                                 foreach (virtualForm formNode in DeviceFormList)
@@ -101,7 +94,6 @@ namespace iScadaEdit
                                     {
                                         DevForm = formNode;
                                         DevForm.Show();
-                                        bFind = true;
                                         break;
                                     }
                                 }
