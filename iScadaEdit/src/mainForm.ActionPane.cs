@@ -31,7 +31,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.Line)
             {
                 DrawLine draw_line = (DrawLine)draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "水平表达式":
                         draw_line.HExpression = e.ChangedItem.Value.ToString().Trim();
@@ -86,7 +86,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.FlowChart)
             {
                 BaseDrawObject draw_flow = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "显隐":
                         // Character U+007F is turned into a space before trimming, so it never
@@ -114,7 +114,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.Polygon)
             {
                 DrawPolygon draw_poly = (DrawPolygon)draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "边缘色":
                         //字符串格式为#name#>65535#
@@ -209,69 +209,69 @@ namespace iScadaEdit
             //矩形和椭圆
             if ((draw.GraphType == GraphTypeCode.Rectangle) || (draw.GraphType == GraphTypeCode.Ellipse))
             {
-                BaseDrawObject draw_cirle = draw;
-                switch (e.ChangedItem.Label.ToString())
+                BaseDrawObject draw_shape = draw;
+                switch (e.ChangedItem.Label)
                 {
                     case "水平表达式":
-                        draw_cirle.HExpression = e.ChangedItem.Value.ToString().Trim();
+                        draw_shape.HExpression = e.ChangedItem.Value.ToString().Trim();
                         break;
                     case "向左":
-                        draw_cirle.ToLeftName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.ToLeftName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "向右":
-                        draw_cirle.ToRightName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.ToRightName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最左":
-                        draw_cirle.MostLeftName = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MostLeftName = int.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最右":
-                        draw_cirle.MostRightName = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MostRightName = int.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "垂直表达式":
-                        draw_cirle.VExpression = e.ChangedItem.Value.ToString().Trim();
+                        draw_shape.VExpression = e.ChangedItem.Value.ToString().Trim();
                         break;
                     case "向上":
-                        draw_cirle.ToUpName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.ToUpName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "向下":
-                        draw_cirle.ToDownName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.ToDownName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最上":
-                        draw_cirle.MostUpName = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MostUpName = int.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最下":
-                        draw_cirle.MostDownName = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MostDownName = int.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "缩放表达式":
-                        draw_cirle.ZExpression = e.ChangedItem.Value.ToString().Trim();
+                        draw_shape.ZExpression = e.ChangedItem.Value.ToString().Trim();
                         break;
                     case "最小时对应值":
-                        draw_cirle.MinValueName = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MinValueName = int.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最大时对应值":
-                        draw_cirle.MaxValueName = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MaxValueName = int.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最小时占据百分比":
-                        draw_cirle.MinPercentName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MinPercentName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "最大时占据百分比":
-                        draw_cirle.MaxPercentName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
+                        draw_shape.MaxPercentName = uint.Parse(e.ChangedItem.Value.ToString().Trim());
                         break;
                     case "变化方向":
                         // The grid hands back the enum itself, so it is cast directly, not parsed
                         // from text.
-                        draw_cirle.ChangeDirectionName = (VisualGraph.ChangeDirection)e.ChangedItem.Value;
+                        draw_shape.ChangeDirectionName = (VisualGraph.ChangeDirection)e.ChangedItem.Value;
                         break;
                     case "显隐":
-                        draw_cirle.ShowHidden = e.ChangedItem.Value.ToString().Trim();
+                        draw_shape.ShowHidden = e.ChangedItem.Value.ToString().Trim();
                         break;
                 }
 
                 // Any one movement, scaling or show/hide field that is set keeps bHaveAction true.
-                if ((draw_cirle.HExpression == "") && (draw_cirle.ToLeftName == 0) && (draw_cirle.ToRightName == 0) && (draw_cirle.MostLeftName == 0) && (draw_cirle.MostRightName == 0) &&
-                    (draw_cirle.VExpression == "") && (draw_cirle.ToUpName == 0) && (draw_cirle.ToDownName == 0) && (draw_cirle.MostUpName == 0) && (draw_cirle.MostDownName == 0) && (draw_cirle.ZExpression == "") &&
-                    (draw_cirle.MinValueName == 0) && (draw_cirle.MaxValueName == 0) && (draw_cirle.MinPercentName == 0) && (draw_cirle.MaxPercentName == 0) && (draw_cirle.ChangeDirectionName == 0) &&
-                    (draw_cirle.ShowHidden == ""))
+                if ((draw_shape.HExpression == "") && (draw_shape.ToLeftName == 0) && (draw_shape.ToRightName == 0) && (draw_shape.MostLeftName == 0) && (draw_shape.MostRightName == 0) &&
+                    (draw_shape.VExpression == "") && (draw_shape.ToUpName == 0) && (draw_shape.ToDownName == 0) && (draw_shape.MostUpName == 0) && (draw_shape.MostDownName == 0) && (draw_shape.ZExpression == "") &&
+                    (draw_shape.MinValueName == 0) && (draw_shape.MaxValueName == 0) && (draw_shape.MinPercentName == 0) && (draw_shape.MaxPercentName == 0) && (draw_shape.ChangeDirectionName == 0) &&
+                    (draw_shape.ShowHidden == ""))
                 {
                     draw.bHaveAction = false;
                 }
@@ -285,7 +285,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.Text)
             {
                 BaseDrawObject draw_text = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "文本":
                         // Text content and show/hide both have U+007F mapped to a space and are
@@ -321,7 +321,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.StateText)
             {
                 BaseDrawObject draw_stext = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "文本":
                         // State text content is not trimmed, unlike the show/hide value, so
@@ -350,7 +350,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.RTC)
             {
                 BaseDrawObject draw_RTC = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "文本":
                         // RTC text, like state text, keeps surrounding spaces, so whitespace alone
@@ -379,7 +379,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.MixProginfo)
             {
                 BaseDrawObject draw_MixProginfo = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "显隐":
                         draw_MixProginfo.ShowHidden = e.ChangedItem.Value.ToString().Replace('\u007F', ' ');
@@ -408,7 +408,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.MixInput)
             {
                 BaseDrawObject draw_MixInput = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "显隐":
                         draw_MixInput.ShowHidden = e.ChangedItem.Value.ToString().Replace('\u007F', ' ');
@@ -432,7 +432,7 @@ namespace iScadaEdit
             if (draw.GraphType == GraphTypeCode.VarButton)
             {
                 BaseDrawObject draw_varButton = draw;
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "显隐":
                         draw_varButton.ShowHidden = e.ChangedItem.Value.ToString().Replace('\u007F', ' ');
@@ -460,7 +460,7 @@ namespace iScadaEdit
             {
                 DrawPic draw_pic = (DrawPic)draw;
 
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "水平表达式":
                         draw_pic.HExpression = e.ChangedItem.Value.ToString().Trim();
@@ -545,7 +545,7 @@ namespace iScadaEdit
             {
                 DrawMeter draw_meter = (DrawMeter)draw;
 
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "关联的变量名":
                         draw_meter.MonitorValues = e.ChangedItem.Value.ToString().Trim();
@@ -575,7 +575,7 @@ namespace iScadaEdit
             {
                 DrawCurve draw_curve = (DrawCurve)draw;
 
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "曲线变量":
                         draw_curve.MonitorValues = e.ChangedItem.Value.ToString().Trim();
@@ -596,7 +596,7 @@ namespace iScadaEdit
             {
                 DrawLineEdit draw_tableEdit = (DrawLineEdit)draw;
 
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "设置数据变量":
                         draw_tableEdit.eventContent2 = e.ChangedItem.Value.ToString().Trim();
@@ -605,7 +605,7 @@ namespace iScadaEdit
                 // The data type row is handled only for product types starting with "M".
                 if (ProductType_Select.ProductType.StartsWith("M"))
                 {
-                    switch (e.ChangedItem.Label.ToString())
+                    switch (e.ChangedItem.Label)
                     {
                         case "类型":
                             draw_tableEdit.EditDateTypeName = (VisualGraph.EditDateType)e.ChangedItem.Value;
@@ -632,7 +632,7 @@ namespace iScadaEdit
         {
             // This opens the variable expression dialog for a custom action property. The returned
             // value becomes the property's new value, so Cancel returns the old value unchanged.
-            CustomProperty cp = (CustomProperty)((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
+            CustomProperty cp = ((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
             VarForm form = new VarForm();
             //如果是多边形边缘颜色和填充色属性直接按原方式处理
             if (cp.Name == "填充色" || cp.Name == "边缘色")
@@ -663,7 +663,7 @@ namespace iScadaEdit
             
             // This edits the mapping of values to state texts. The old value is kept unless the
             // dialog returns OK.
-            CustomProperty cp = (CustomProperty)((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
+            CustomProperty cp = ((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
 
 
             StateTextForm form = new StateTextForm();
@@ -684,7 +684,7 @@ namespace iScadaEdit
         {
             // This edits a data-edit variable and offers the device list to choose from. Cancel
             // keeps the old value.
-            CustomProperty cp = (CustomProperty)((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
+            CustomProperty cp = ((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
 
             LineEditForm form = new LineEditForm();
             form.LineEditVar = cp.Value.ToString();
@@ -706,7 +706,7 @@ namespace iScadaEdit
         /// </summary>
         private object CustomEventItem_OnClick(object sender, EventArgs e)
         {
-            CustomProperty cp = (CustomProperty)((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
+            CustomProperty cp = ((CustomProperty.CustomPropertyDescriptor)sender).CustomProperty;
 
             EventSetupForm form = new EventSetupForm();
 
@@ -842,7 +842,7 @@ namespace iScadaEdit
                 if (frmedit != null)
                 {
                     System.Drawing.Point p = new Point(e.X, e.Y);
-                    TreeNode tn = (TreeNode)m_toolWindow.ToolTreeWindow.GetNodeAt(p);
+                    TreeNode tn = m_toolWindow.ToolTreeWindow.GetNodeAt(p);
 
                     if (tn != null)
                     {
@@ -925,7 +925,7 @@ namespace iScadaEdit
             if (e.Button == MouseButtons.Right)
             {
                 System.Drawing.Point p = new Point(e.X, e.Y);
-                TreeNode tn = (TreeNode)m_solutionExplorer.solutionwindow.GetNodeAt(p);
+                TreeNode tn = m_solutionExplorer.solutionwindow.GetNodeAt(p);
                 if (tn != null)
                 {
                     switch (tn.Text)

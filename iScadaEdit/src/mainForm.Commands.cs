@@ -34,9 +34,9 @@ namespace iScadaEdit
         //窗体激活时设置 行显示，保存，另存 是否Enable的控制 及创建关联 属性栏和行显示栏
         private void DevForm_Activated(Object sender, EventArgs e)
         {
-            bool innB = false;
+            bool bFind = false;
 
-            virtualForm maxActiveChidren = (virtualForm)sender;
+            virtualForm deviceForm = (virtualForm)sender;
 
             // Value 2 marks a device form as active. The drawing tool receives the same value so
             // it knows which kind of window has focus.
@@ -49,9 +49,9 @@ namespace iScadaEdit
 
             // The lookup is by window title, so device forms must keep titles unique for the right
             // one to be shown.
-            innB = ShowDevForm(maxActiveChidren.Text);
+            bFind = ShowDevForm(deviceForm.Text);
 
-            if (innB == false) MessageBox.Show("没发现该设备窗体！"); 
+            if (bFind == false) MessageBox.Show("没发现该设备窗体！"); 
         }
         //设备及驱动节点右键删除操作
         private void ToolStripMenuItemDelete_Click(System.Object sender, System.EventArgs e)
@@ -69,19 +69,19 @@ namespace iScadaEdit
                 {
                     return;
                 }
-                foreach (TreeNode temp in m_solutionExplorer.solutionwindow.SelectedNode.Nodes)
+                foreach (TreeNode childNode in m_solutionExplorer.solutionwindow.SelectedNode.Nodes)
                 {
-                    if (temp != null)
+                    if (childNode != null)
                     {
                         foreach (virtualForm devform in DeviceFormList)
                         {
-                            if (temp.Text == devform.Text)
+                            if (childNode.Text == devform.Text)
                             {
                                 // The form is closed before its .dev file is deleted, and the file
                                 // is deleted before the form leaves DeviceFormList. A missing file
                                 // is skipped, so the form and list entry are still removed.
                                 devform.Close();
-                                fullname = myProjectFullName + "\\" + temp.Text + ".dev";
+                                fullname = myProjectFullName + "\\" + childNode.Text + ".dev";
                                 devfile = new FileInfo(fullname);
                                 if (devfile.Exists) devfile.Delete();
                                 // The break is required: removing from DeviceFormList while the
@@ -488,10 +488,10 @@ namespace iScadaEdit
         }
 
         //仪表及显隐的动作栏
-        private void m_actionWindow_propertyGrid_Update(string catetory1, string catetory2, string catetory3, string catetory4, string catetory5)
+        private void m_actionWindow_propertyGrid_Update(string category1, string category2, string category3, string category4, string category5)
         {
             BaseDrawObject drawObj = SelectedObjectToPropertyGrid();
-            if (catetory1 == "仪表变量")
+            if (category1 == "仪表变量")
             {
                 // MeterFlog is a static, so the last meter selected sets it for the whole editor.
                 MeterFlog = drawObj.GraphType;
@@ -499,7 +499,7 @@ namespace iScadaEdit
                 AddActionItem("表盘最大时的变量值", drawObj.MaxDuiYing, "仪表变量", "表盘最大时的变量值", null);
                 AddActionItem("表盘最小时的变量值", drawObj.MinDuiYing, "仪表变量", "表盘最小时的变量值", null);
             }
-            if (catetory5 == "显隐")
+            if (category5 == "显隐")
             {
                 AddShowHiddenItem(drawObj);
             }
@@ -594,13 +594,13 @@ namespace iScadaEdit
 
                         if (node_n != null)
                         {
-                            string str_strO = node_n.Text;
+                            string nodeText = node_n.Text;
                             // Every row of strPROGName whose first column equals the node text
                             // gets an insert or change. Duplicate names therefore apply more than
                             // once.
                             for (int i = 0; i < TC45ProgOrder.Nkind_PROG_MAX; i++)
                             {
-                                if (str_strO == TC45ProgOrder.strPROGName[i, 0])
+                                if (nodeText == TC45ProgOrder.strPROGName[i, 0])
                                 {
                                     if (m_TC45ProgOrderWindow.TC45ProgOrder_isInsertOrder()) m_currTC45progForm.InsertOrder(i); else m_currTC45progForm.ChangeOrder(i);
                                 }
@@ -611,7 +611,7 @@ namespace iScadaEdit
             }
         }
     
-        //工程目录树中打开add
+        //工程目录树中打开
         public void openTC45ProgForm(string name)
         {
             NewTC45ProgForm(name, false);
@@ -621,7 +621,7 @@ namespace iScadaEdit
         }
 
         //工程树查看PLC名称PLC程序
-        public void importTC45ProgForm(string importame,string NewName,string spath)//add
+        public void importTC45ProgForm(string importName,string NewName,string spath)
         {
             NewTC45ProgForm(NewName, false);
                 m_currTC45progForm.CommandOpen(spath);
@@ -661,7 +661,7 @@ namespace iScadaEdit
                  }
                     
 
-                    m_currTC45progForm = (TC45prog)tc45prog;
+                    m_currTC45progForm = tc45prog;
                     m_currTC45progForm.Show(dockPanel1);
                     bFindout = true;
                     break;
@@ -811,7 +811,7 @@ namespace iScadaEdit
         {
             // Up to 50 program forms are allowed. A rename is refused at 50, even though it adds
             // no form.
-            if (m_TC45progFormList.Count > 49)
+            if (m_TC45progFormList.Count > TC45ProgOrder.N_WENJIAN_MAX)
             {
                 MessageBox.Show("程序文件数超限！", "提示");
                 return false;

@@ -27,7 +27,7 @@ namespace iScadaEdit
             // match becomes the current edit form.
             foreach (FormEdit frm in editFormList)
             {
-                if (sFormname.ToString() == frm.Text.ToString())
+                if (sFormname == frm.Text)
                 {
                     frmedit = frm;
                     exist = true;
@@ -65,7 +65,7 @@ namespace iScadaEdit
             // left unchanged.
             foreach (TC45prog frm in m_TC45progFormList)
             {
-                if (sFormname.ToString() == frm.Text.ToString())
+                if (sFormname == frm.Text)
                 {
                     m_currTC45progForm = frm;
                     exist = true;
@@ -142,7 +142,7 @@ namespace iScadaEdit
                 return str;
             }
 
-            if (name.ToString() == "内存变量")
+            if (name == "内存变量")
             {
                 int i = 1;
                 string str = "内存变量";
@@ -364,7 +364,7 @@ namespace iScadaEdit
         {
             // Each case edits the device in the device window named after the selected solution
             // tree node, and only a device whose name equals that window title.
-            switch (e.ChangedItem.Label.ToString())
+            switch (e.ChangedItem.Label)
             { 
                 case "ConnectionString":
                     foreach (virtualForm frm in DeviceFormList)
@@ -446,10 +446,10 @@ namespace iScadaEdit
                             {
                                 if (dm.DeviceName.Equals(frm.Text))
                                 {
-                                    int tt = Convert.ToInt32(e.ChangedItem.Value);
+                                    int refreshTime = Convert.ToInt32(e.ChangedItem.Value);
                                     // Zero or negative refresh times are replaced by 1 after a
                                     // warning, so a device never keeps a value below 1.
-                                    if (tt <= 0)
+                                    if (refreshTime <= 0)
                                     {
                                         MessageBox.Show(" 刷新时间不能小于1s");
                                         dm.RefreshTime = 1;
@@ -472,11 +472,11 @@ namespace iScadaEdit
             if (this.frmedit == null) return;
             if (this.frmedit.drawArea.Document.SelectedDrawObjectList.Count <= 0)
             {
-                if (e.ChangedItem.Label.ToString() == "高度")
+                if (e.ChangedItem.Label == "高度")
                 {
                     MessageBox.Show("修改无效", "提示");
                 }
-                if (e.ChangedItem.Label.ToString() == "宽度")
+                if (e.ChangedItem.Label == "宽度")
                 {
                     MessageBox.Show("修改无效", "提示");
                 }
@@ -493,7 +493,7 @@ namespace iScadaEdit
                 // selected.
                 BaseDrawObject obj = this.frmedit.drawArea.Document.SelectedDrawObjectList[0];
 
-                switch (e.ChangedItem.Label.ToString())
+                switch (e.ChangedItem.Label)
                 {
                     case "鼠标单击":
                         obj.eventContent1 = e.ChangedItem.Value.ToString();
@@ -509,16 +509,16 @@ namespace iScadaEdit
                 // only for these two graph types.
                 if (obj.GraphType == GraphTypeCode.Button || obj.GraphType == GraphTypeCode.VarButton)
                 {
-                    DrawButton dbgg = (DrawButton)obj;
-                    switch (e.ChangedItem.Label.ToString())
+                    DrawButton drawButton = (DrawButton)obj;
+                    switch (e.ChangedItem.Label)
                     {
                         case "有效时长(min)":
                             // The duration text is trimmed before parsing, so surrounding spaces
                             // are accepted; non-numeric text makes int.Parse throw.
-                            dbgg.PermissionTimes = int.Parse(e.ChangedItem.Value.ToString().Trim());
+                            drawButton.PermissionTimes = int.Parse(e.ChangedItem.Value.ToString().Trim());
                             break;
                         case "权限":
-                            dbgg.ButtonPermissionTypeName = (ButtonPermissionType)e.ChangedItem.Value;
+                            drawButton.ButtonPermissionTypeName = (ButtonPermissionType)e.ChangedItem.Value;
                             break;
                         default:
 

@@ -57,16 +57,12 @@ namespace iScadaEdit
                     // renamed screens still open.
                     if (tn.Text.Contains("Form"))
                     {
-                        string FormName;
-                        FormName = tn.Text;
-                        LookOrCreateForm(FormName);
+                        LookOrCreateForm(tn.Text);
                     }
                     #region 画开机画面
                     if (tn.Text.Contains("开机画面"))
                     {
-                        string FormName;
-                        FormName = tn.Text;
-                        LookOrCreateForm(FormName);
+                        LookOrCreateForm(tn.Text);
                     }
                     #endregion
                     // Only children of the device program folder open a program window. Root nodes
@@ -75,8 +71,6 @@ namespace iScadaEdit
                     {
                         if (tn.Parent.Text == "设备程序")
                         {
-                            string FormName;
-                            FormName = tn.Text;
                             LookOrCreateTC45ProgForm(tn.Text); //查找或建造特定TC45Prog窗体               
                         }
                     }
@@ -92,7 +86,6 @@ namespace iScadaEdit
                             {
                                 string FormName;
                                 FormName = this.m_solutionExplorer.solutionwindow.SelectedNode.Text;
-                                bool bFind = false;
                                 // The device window whose title is the node text becomes DevForm
                                 // and is shown. If none matches, nothing opens.
                                 foreach (virtualForm formNode in DeviceFormList)
@@ -101,7 +94,6 @@ namespace iScadaEdit
                                     {
                                         DevForm = formNode;
                                         DevForm.Show();
-                                        bFind = true;
                                         break;
                                     }
                                 }
@@ -309,8 +301,8 @@ namespace iScadaEdit
                 // Adds the first screen to the tree and opens it, so the project holds at least
                 // one screen before the first save.
                 this.NewFormEdit_and_solutionExplorer();                
-                NewFlog = false;
-                // NewFlog is cleared before the save click, so the save handler treats this as an
+                NewFlag = false;
+                // NewFlag is cleared before the save click, so the save handler treats this as an
                 // existing project rather than starting another new one.
                 toolStripButtonSave.PerformClick();
                 ProjectConfig.Para_Init();
@@ -418,15 +410,15 @@ namespace iScadaEdit
         void frmedit_Activated(object sender, EventArgs e)
         {
             bool bFind = false;
-            FormEdit m_frmedit;
-            m_frmedit = ((FormEdit)(sender));
+            FormEdit activatedForm;
+            activatedForm = ((FormEdit)(sender));
             bForm类型_Activated = 1;
             VisualGraph.QuardShapeTool.Form标识有效 = this.bForm类型_Activated;
             update属性栏();
             update属性栏();
             // The activated window is looked up by its title. A false result means its title is
             // not known to ShowForm.
-            bFind = ShowForm(m_frmedit.Text);
+            bFind = ShowForm(activatedForm.Text);
             if (bFind == false)
             {
                 MessageBox.Show("没发现该窗体！");
@@ -466,14 +458,14 @@ namespace iScadaEdit
                     // GraphType picks which action rows appear. Every row with an editor routes
                     // clicks to the shared action editor, except the state-text row and the
                     // line-edit rows, which use their own editors.
-                    if ((objSel).GraphType == 1)
+                    if (objSel.GraphType == GraphTypeCode.Line)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen1 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen1.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden1 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden1.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 2)
+                    else if (objSel.GraphType == GraphTypeCode.Polygon)
                     {
                         this.m_actionWindow.propertyGrid.Item.Add("填充色", strFillColor, false, "填充色", "填充色", true);
                         CustomProperty itemFillColor = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
@@ -482,22 +474,22 @@ namespace iScadaEdit
                         CustomProperty itemEdgeColor = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemEdgeColor.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                         this.m_actionWindow.propertyGrid.Item.Add("可见", objSel.visibleName, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 3 || objSel.GraphType == 4)
+                    else if (objSel.GraphType == GraphTypeCode.Rectangle || objSel.GraphType == GraphTypeCode.Ellipse)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen2 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen2.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden2 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden2.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 5)
+                    else if (objSel.GraphType == GraphTypeCode.Text)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                         this.m_actionWindow.propertyGrid.Item.Add("文本", objSel.MonitorValues, false, "文本", "文本", true);
                         CustomProperty itemText = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemText.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
@@ -511,67 +503,67 @@ namespace iScadaEdit
                         }
                         
                     }
-                    else if (objSel.GraphType == 16)
+                    else if (objSel.GraphType == GraphTypeCode.StateText)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                         this.m_actionWindow.propertyGrid.Item.Add("文本", objSel.MonitorValues, false, "状态文本", "文本", true);
                         CustomProperty itemText = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemText.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_StateText_OnClick);
                     }
-                    else if (objSel.GraphType == 17)
+                    else if (objSel.GraphType == GraphTypeCode.RTC)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen4 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen4.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden4 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden4.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 13)
+                    else if (objSel.GraphType == GraphTypeCode.MixProginfo)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                         if (VisualGraph.ProductType_Select.ProductType.StartsWith("M"))
                         {
                             this.m_actionWindow.propertyGrid.Item.Add("监视的任务号", ((DrawMixProginfo)objSel).nTaskDis, false, "文本", "监视的任务号", true);
                         }
 
                     }
-                    else if (objSel.GraphType == 14)
+                    else if (objSel.GraphType == GraphTypeCode.MixInput)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 15)
+                    else if (objSel.GraphType == GraphTypeCode.VarButton)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                         this.m_actionWindow.propertyGrid.Item.Add("变色关联变量", objSel.MonitorValues, false, "变量", "变量值是0时或非0时会导致按钮改变外观", true);
-                        CustomProperty itemCovararetext = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemCovararetext.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemColorVar = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemColorVar.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 6)
+                    else if (objSel.GraphType == GraphTypeCode.Button)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 7)
+                    else if (objSel.GraphType == GraphTypeCode.Pic)
                     {
                         //设置显隐性
                         this.m_actionWindow.propertyGrid.Item.Add("显隐", objSel.ShowHidden, false, "视觉", "是否可见，变量为0时隐藏，变量为非0时显示", true);
-                        CustomProperty itemShowHiddlen3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
-                        itemShowHiddlen3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
+                        CustomProperty itemShowHidden3 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
+                        itemShowHidden3.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomActionItem_OnClick);
                     }
-                    else if (objSel.GraphType == 8)
+                    else if (objSel.GraphType == GraphTypeCode.Meter)
                     {
                         // MeterFlog records the selected type for the line-edit editor: the graph
                         // type for meters, but EventType for edit boxes.
@@ -582,7 +574,7 @@ namespace iScadaEdit
                         this.m_actionWindow.propertyGrid.Item.Add("表盘最大时的变量值", objSel.MaxDuiYing, false, "仪表变量", "表盘最大时的变量值", true);
                         this.m_actionWindow.propertyGrid.Item.Add("表盘最小时的变量值", objSel.MinDuiYing, false, "仪表变量", "表盘最小时的变量值", true);
                     }
-                    else if (objSel.GraphType == 9)
+                    else if (objSel.GraphType == GraphTypeCode.Curve)
                     {
                         this.m_actionWindow.propertyGrid.Item.Add("曲线变量", objSel.MonitorValues, false, "曲线变量", "关联的变量名", true);
                         CustomProperty itemRelateVariableName1 = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
@@ -590,7 +582,7 @@ namespace iScadaEdit
 
                     }
                     //编辑框
-                    else if (objSel.GraphType == 12)
+                    else if (objSel.GraphType == GraphTypeCode.LineEdit)
                     {
                         this.m_actionWindow.propertyGrid.Item.Add("设置数据变量", objSel.eventContent2, false, "操作", "设置数据变量", true);
                         CustomProperty itemRelateVariableName = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
@@ -609,7 +601,7 @@ namespace iScadaEdit
 
                     // EventType 1 is treated as a button. The permission rows cast to DrawButton
                     // and describe the valid time in minutes, in the range 1 to 99999.
-                    if (objSel.EventType == 1)
+                    if (objSel.EventType == EventTypeCode.Click)
                     {
                         this.m_eventWindow.GetEventProperty.Item.Add("鼠标单击", objSel.eventContent1, false, "操作", "鼠标单击", true);
                         CustomProperty itemmouseclick = this.m_eventWindow.GetEventProperty.Item[this.m_eventWindow.GetEventProperty.Item.Count - 1];
@@ -621,7 +613,7 @@ namespace iScadaEdit
                 }
                 else
                 {
-                    m_propertyWindow.propertyGrid.SelectedObject = (object)frmedit.drawArea.Document;
+                    m_propertyWindow.propertyGrid.SelectedObject = frmedit.drawArea.Document;
                     m_propertyWindow.propertyGrid.Refresh();
                     frmedit.drawArea.Refresh();
                     //动作页面
@@ -688,13 +680,13 @@ namespace iScadaEdit
         private void NewFormEdit_and_solutionExplorer()
         {
             string name = CreateFormName("画面编辑");
-            TreeNode formedit = new TreeNode(name);
-            formedit.ImageIndex = 2;
-            formedit.SelectedImageIndex = 3;
+            TreeNode formNode = new TreeNode(name);
+            formNode.ImageIndex = 2;
+            formNode.SelectedImageIndex = 3;
             // Assumes the project tree has a "画面编辑" node within two levels. Without it, Add fails
             // on null.
-            TreeNode TC45ProEdit = FindNode_from_solutionExplorer("画面编辑");
-            TC45ProEdit.Nodes.Add(formedit);
+            TreeNode parentNode = FindNode_from_solutionExplorer("画面编辑");
+            parentNode.Nodes.Add(formNode);
             m_solutionExplorer.solutionwindow.ExpandAll();
             NewFormEdit(name);
         }
@@ -705,11 +697,11 @@ namespace iScadaEdit
         private void NewFormKaiJi_and_solutionExplorer()
         {
             string name = "开机画面";
-            TreeNode formedit = new TreeNode(name);
-            formedit.ImageIndex = 2;
-            formedit.SelectedImageIndex = 3;
-            TreeNode TC45ProEdit = FindNode_from_solutionExplorer("画面编辑");
-            TC45ProEdit.Nodes.Insert(0, formedit);
+            TreeNode formNode = new TreeNode(name);
+            formNode.ImageIndex = 2;
+            formNode.SelectedImageIndex = 3;
+            TreeNode parentNode = FindNode_from_solutionExplorer("画面编辑");
+            parentNode.Nodes.Insert(0, formNode);
             m_solutionExplorer.solutionwindow.ExpandAll();
             NewFormEdit(name);
         }
