@@ -21,7 +21,7 @@ namespace iScadaEdit
     public class virtualForm : ToolWindow
     {
         private SourceGrid.Grid grid1;
-        private int column;
+        private int newRow;
 
         private List<DeviceManage> devicelist;
 
@@ -257,8 +257,8 @@ namespace iScadaEdit
                             Variable myvar = myVar;
                             // New rows always go at RowsCount, that is, after the last row. Row 0
                             // is the header, so data rows start at 1.
-                            column = grid1.RowsCount;
-                            int r = column;
+                            newRow = grid1.RowsCount;
+                            int r = newRow;
                             grid1.Rows.Insert(r);
                             // Each loaded variable overwrites the counter, so it ends up holding
                             // the last variable's LoadVarCount. addvirrow continues numbering new
@@ -303,8 +303,8 @@ namespace iScadaEdit
                             // DevVarCount ends up holding the last loaded variable's LoadVarCount.
                             // addOPCrow numbers new names from it.
                             DevVarCount = myvar.LoadVarCount;
-                            column = grid1.RowsCount;
-                            int r = column;
+                            newRow = grid1.RowsCount;
+                            int r = newRow;
                             grid1.Rows.Insert(r);
                             grid1[r, 0] = new SourceGrid.Cells.Cell(myvar.Name, typeof(string));
                             grid1[r, 1] = new SourceGrid.Cells.Cell(myvar.Addr, typeof(string));
@@ -334,8 +334,8 @@ namespace iScadaEdit
                             // BaoJingVarCount ends up holding the last loaded variable's
                             // LoadVarCount. addAlarmrow numbers new names from it.
                             BaoJingVarCount = myvar.LoadVarCount;
-                            column = grid1.RowsCount;
-                            int r = column;
+                            newRow = grid1.RowsCount;
+                            int r = newRow;
                             grid1.Rows.Insert(r);
                             grid1[r, 0] = new SourceGrid.Cells.Cell(myvar.Name, typeof(string));
                             grid1[r, 1] = new SourceGrid.Cells.Cell(myvar.Addr, typeof(string));
@@ -361,8 +361,8 @@ namespace iScadaEdit
                         {
                             Variable myvar = myVar;
                             String[] KeyFunctionArray = VisualGraph.SysPara.KeyStringArray;
-                            column = grid1.RowsCount;
-                            int r = column;
+                            newRow = grid1.RowsCount;
+                            int r = newRow;
                             grid1.Rows.Insert(r);
                             SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), KeyFunctionArray, false);
                             editor.Control.MaxLength = 10;
@@ -405,11 +405,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.LoadVarCount = MemVarCount;
@@ -443,11 +443,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.LoadVarCount = this.DevVarCount;
@@ -474,11 +474,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.Device = this.Text;
@@ -505,11 +505,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.LoadVarCount = BaoJingVarCount;
@@ -565,9 +565,9 @@ namespace iScadaEdit
             // The counter is increased before the name is built. For example, with a count of 3
             // and caption "报警设置", the new row is named "报警设置4". The alarm ID column gets the row
             // index, so the third data row gets "3".
-            column = grid1.RowsCount;//新添加的行总数
+            newRow = grid1.RowsCount;//新添加的行总数
             this.BaoJingVarCount += 1;
-            int r = column;
+            int r = newRow;
             grid1.Rows.Insert(r);
             string tep = this.Text;
             grid1[r, 0] = new SourceGrid.Cells.Cell(tep + this.BaoJingVarCount.ToString(), typeof(string));
@@ -587,8 +587,8 @@ namespace iScadaEdit
         public void addKeyrow(mainForm frm)
         {
             String[] KeyFunctionArray = VisualGraph.SysPara.KeyStringArray;
-            column = grid1.RowsCount;//新添加的行总数
-            int r = column;
+            newRow = grid1.RowsCount;//新添加的行总数
+            int r = newRow;
             grid1.Rows.Insert(r);
             string tep = this.Text;
             SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), KeyFunctionArray, false);
@@ -609,8 +609,8 @@ namespace iScadaEdit
         {
             String[] addStringArray = new string[3] { "整型", "浮点型", "布尔型" };
             String[] StopStringArray = new string[3] { "只读", "只写", "读写" };
-            column = grid1.RowsCount;
-            int r = column;
+            newRow = grid1.RowsCount;
+            int r = newRow;
             grid1.Rows.Insert(r);
             string tep = this.Text+"_Var";
             // The row is filled with fixed default values. No counter is changed and focus does
@@ -636,8 +636,8 @@ namespace iScadaEdit
             String[] addStringArray = new string[3] { "整型", "浮点型", "布尔型" };
             String[] StopStringArray = new string[3] { "只读", "只写", "读写" };
             DevVarCount += 1;
-            column = grid1.RowsCount;
-            int r = column;
+            newRow = grid1.RowsCount;
+            int r = newRow;
             grid1.Rows.Insert(r);
             string tep = this.Text + "_Var";
             // Default names are the caption plus "_Var" plus the counter. For example, a count of
@@ -663,9 +663,9 @@ namespace iScadaEdit
             String[] walkStringArray = new string[3] { "循环变化", "布尔变化", "无变化" };
 
             MemVarCount += 1;
-            column = grid1.RowsCount;//新添加的行总数
+            newRow = grid1.RowsCount;//新添加的行总数
 
-            int r = column;
+            int r = newRow;
             grid1.Rows.Insert(r);
             string tep = this.Text + "_Var";
             grid1[r, 0] = new SourceGrid.Cells.Cell(tep + this.MemVarCount.ToString(), typeof(string));
@@ -738,11 +738,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.LoadVarCount = MemVarCount;
@@ -846,11 +846,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.LoadVarCount = DevVarCount;
@@ -960,11 +960,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.LoadVarCount = BaoJingVarCount;
@@ -1019,11 +1019,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.Device = this.Text;
