@@ -298,8 +298,8 @@ namespace iScadaEdit
                         foreach (Variable myVar in myDevice.AllVarList)
                         {
                             Variable myvar = myVar;
-                            String[] addStringArray = new string[3] { "整型", "浮点型", "布尔型" };
-                            String[] StopStringArray = new string[3] { "只读", "只写", "读写" };
+                            String[] dataTypeArray = new string[3] { "整型", "浮点型", "布尔型" };
+                            String[] readWriteArray = new string[3] { "只读", "只写", "读写" };
                             // DevVarCount ends up holding the last loaded variable's LoadVarCount.
                             // addOPCrow numbers new names from it.
                             DevVarCount = myvar.LoadVarCount;
@@ -309,10 +309,10 @@ namespace iScadaEdit
                             grid1[r, 0] = new SourceGrid.Cells.Cell(myvar.Name, typeof(string));
                             grid1[r, 1] = new SourceGrid.Cells.Cell(myvar.Addr, typeof(string));
 
-                            SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), addStringArray, false);
+                            SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), dataTypeArray, false);
                             editor.Control.MaxLength = 10;
                             grid1[r, 2] = new SourceGrid.Cells.Cell(myvar.DataType, editor);
-                            SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), StopStringArray, false);
+                            SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), readWriteArray, false);
                             editor.Control.MaxLength = 10;
                             grid1[r, 3] = new SourceGrid.Cells.Cell(myvar.mbUse, editor1);
                             grid1[r, 4] = new SourceGrid.Cells.Cell(myvar.Description, typeof(string));
@@ -607,8 +607,8 @@ namespace iScadaEdit
         }
         public void addNewDevVar(mainForm frm)
         {
-            String[] addStringArray = new string[3] { "整型", "浮点型", "布尔型" };
-            String[] StopStringArray = new string[3] { "只读", "只写", "读写" };
+            String[] dataTypeArray = new string[3] { "整型", "浮点型", "布尔型" };
+            String[] readWriteArray = new string[3] { "只读", "只写", "读写" };
             newRow = grid1.RowsCount;
             int r = newRow;
             grid1.Rows.Insert(r);
@@ -620,12 +620,12 @@ namespace iScadaEdit
             // The address cell in this row is read-only.
             grid1[r, 1].Editor = null;
 
-            SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), addStringArray, false);
+            SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), dataTypeArray, false);
             editor.Control.MaxLength = 10;
-            grid1[r, 2] = new SourceGrid.Cells.Cell(addStringArray[0], editor);
-            SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), StopStringArray, false);
+            grid1[r, 2] = new SourceGrid.Cells.Cell(dataTypeArray[0], editor);
+            SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), readWriteArray, false);
             editor.Control.MaxLength = 10;
-            grid1[r, 3] = new SourceGrid.Cells.Cell(StopStringArray[0], editor1);
+            grid1[r, 3] = new SourceGrid.Cells.Cell(readWriteArray[0], editor1);
 
             grid1[r, 4] = new SourceGrid.Cells.Cell("启动速度的大小设置", typeof(string));
 
@@ -633,8 +633,8 @@ namespace iScadaEdit
         }
         public void addOPCrow(mainForm frm)
         {
-            String[] addStringArray = new string[3] { "整型", "浮点型", "布尔型" };
-            String[] StopStringArray = new string[3] { "只读", "只写", "读写" };
+            String[] dataTypeArray = new string[3] { "整型", "浮点型", "布尔型" };
+            String[] readWriteArray = new string[3] { "只读", "只写", "读写" };
             DevVarCount += 1;
             newRow = grid1.RowsCount;
             int r = newRow;
@@ -646,12 +646,12 @@ namespace iScadaEdit
             // "-1" is the placeholder Modbus address until the user enters a real one.
             grid1[r, 1] = new SourceGrid.Cells.Cell("-1", typeof(string));
 
-            SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), addStringArray, false);
+            SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), dataTypeArray, false);
             editor.Control.MaxLength = 10;
-            grid1[r, 2] = new SourceGrid.Cells.Cell(addStringArray[0], editor);
-            SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), StopStringArray, false);
+            grid1[r, 2] = new SourceGrid.Cells.Cell(dataTypeArray[0], editor);
+            SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), readWriteArray, false);
             editor.Control.MaxLength = 10;
-            grid1[r, 3] = new SourceGrid.Cells.Cell(StopStringArray[0], editor1);
+            grid1[r, 3] = new SourceGrid.Cells.Cell(readWriteArray[0], editor1);
 
             grid1[r, 4] = new SourceGrid.Cells.Cell("", typeof(string));
 
@@ -692,7 +692,7 @@ namespace iScadaEdit
         {
             int focusRowIndex = 0;
             // Rows are captured as RowInfo objects before any removal. Removing a row shifts the
-            // indices of the rows below it, so ff.Index is read at removal time to get the row's
+            // indices of the rows below it, so row.Index is read at removal time to get the row's
             // current position.
             int[] selRange = this.grid1.Selection.GetSelectionRegion().GetRowsIndex();
 
@@ -700,10 +700,10 @@ namespace iScadaEdit
             for (int j = 0; j < rows.Length; j++)
                 rows[j] = this.grid1.Rows[selRange[j]];
 
-            foreach (RowInfo ff in rows)
+            foreach (RowInfo row in rows)
             {
-                focusRowIndex = ff.Index;
-                this.grid1.Rows.Remove(ff.Index);
+                focusRowIndex = row.Index;
+                this.grid1.Rows.Remove(row.Index);
             }
 
             // Focus moves to the row above the last one removed. It is skipped when only the
@@ -771,16 +771,16 @@ namespace iScadaEdit
                             // already rejected by an earlier check in the same row.
                             if (reg3.IsMatch(cells[0].DisplayText.Trim()))
                             {
-                                int temi = 0;
+                                int digitCount = 0;
                                 for (int i = 0; i < cells[0].DisplayText.Trim().Length; i++)
                                 {
                                     if (reg3.IsMatch(cells[0].DisplayText.Trim().Substring(i, 1)))
                                     {
-                                        temi++;
+                                        digitCount++;
                                     }
 
                                 }
-                                if (temi == cells[0].DisplayText.Trim().Length)
+                                if (digitCount == cells[0].DisplayText.Trim().Length)
                                 {
                                     MessageBox.Show("内存变量名称不能是纯数字");
                                     grid1[rRow, 0] = new SourceGrid.Cells.Cell("无效", typeof(string));
@@ -872,16 +872,16 @@ namespace iScadaEdit
                             }
                             if (reg3.IsMatch(cells[0].DisplayText.Trim()))
                             {
-                                int temi = 0;
+                                int digitCount = 0;
                                 for (int i = 0; i < cells[0].DisplayText.Trim().Length; i++)
                                 {
                                     if (reg3.IsMatch(cells[0].DisplayText.Trim().Substring(i, 1)))
                                     {
-                                        temi++;
+                                        digitCount++;
                                     }
 
                                 }
-                                if (temi == cells[0].DisplayText.Trim().Length)
+                                if (digitCount == cells[0].DisplayText.Trim().Length)
                                 {
                                     MessageBox.Show("设备变量名称不能是纯数字");
                                     grid1[rRow, 0] = new SourceGrid.Cells.Cell("无效", typeof(string));
@@ -917,11 +917,11 @@ namespace iScadaEdit
                             }
                             else
                             {
-                                String[] walkStringArray1 = new string[3] { "整型", "浮点型", "布尔型" };
+                                String[] dataTypeArray = new string[3] { "整型", "浮点型", "布尔型" };
                                 MessageBox.Show("变化方式只有三种：整型、浮点型、布尔型");
-                                SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), walkStringArray1, false);
+                                SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), dataTypeArray, false);
                                 editor1.Control.MaxLength = 10;
-                                grid1[rRow, 2] = new SourceGrid.Cells.Cell(walkStringArray1[0], editor1);
+                                grid1[rRow, 2] = new SourceGrid.Cells.Cell(dataTypeArray[0], editor1);
                             }
                             #endregion
                             #region 读写属性
@@ -933,11 +933,11 @@ namespace iScadaEdit
                             }
                             else
                             {
-                                String[] walkStringArray1 = new string[3] { "只读", "只写", "读写" };
+                                String[] readWriteArray = new string[3] { "只读", "只写", "读写" };
                                 MessageBox.Show("变化方式只有三种：只读、只写、读写");
-                                SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), walkStringArray1, false);
+                                SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), readWriteArray, false);
                                 editor1.Control.MaxLength = 10;
-                                grid1[rRow, 3] = new SourceGrid.Cells.Cell(walkStringArray1[0], editor1);
+                                grid1[rRow, 3] = new SourceGrid.Cells.Cell(readWriteArray[0], editor1);
                             }
                             #endregion
 
