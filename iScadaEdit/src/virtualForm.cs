@@ -569,8 +569,7 @@ namespace iScadaEdit
             this.BaoJingVarCount += 1;
             int r = newRow;
             grid1.Rows.Insert(r);
-            string tep = this.Text;
-            grid1[r, 0] = new SourceGrid.Cells.Cell(tep + this.BaoJingVarCount.ToString(), typeof(string));
+            grid1[r, 0] = new SourceGrid.Cells.Cell(this.Text + this.BaoJingVarCount.ToString(), typeof(string));
 
             grid1[r, 1] = new SourceGrid.Cells.Cell(r.ToString(), typeof(string));
 
@@ -590,7 +589,6 @@ namespace iScadaEdit
             newRow = grid1.RowsCount;//新添加的行总数
             int r = newRow;
             grid1.Rows.Insert(r);
-            string tep = this.Text;
             SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), KeyFunctionArray, false);
 
             editor.Control.MaxLength = 10;
@@ -612,7 +610,6 @@ namespace iScadaEdit
             newRow = grid1.RowsCount;
             int r = newRow;
             grid1.Rows.Insert(r);
-            string tep = this.Text+"_Var";
             // The row is filled with fixed default values. No counter is changed and focus does
             // not move to the new row.
             grid1[r, 0] = new SourceGrid.Cells.Cell("启动速度", typeof(string));
@@ -639,10 +636,9 @@ namespace iScadaEdit
             newRow = grid1.RowsCount;
             int r = newRow;
             grid1.Rows.Insert(r);
-            string tep = this.Text + "_Var";
             // Default names are the caption plus "_Var" plus the counter. For example, a count of
             // 5 gives "设备变量_Var5".
-            grid1[r, 0] = new SourceGrid.Cells.Cell(tep + this.DevVarCount.ToString(), typeof(string));
+            grid1[r, 0] = new SourceGrid.Cells.Cell(this.Text + "_Var" + this.DevVarCount.ToString(), typeof(string));
             // "-1" is the placeholder Modbus address until the user enters a real one.
             grid1[r, 1] = new SourceGrid.Cells.Cell("-1", typeof(string));
 
@@ -667,8 +663,7 @@ namespace iScadaEdit
 
             int r = newRow;
             grid1.Rows.Insert(r);
-            string tep = this.Text + "_Var";
-            grid1[r, 0] = new SourceGrid.Cells.Cell(tep + this.MemVarCount.ToString(), typeof(string));
+            grid1[r, 0] = new SourceGrid.Cells.Cell(this.Text + "_Var" + this.MemVarCount.ToString(), typeof(string));
             // The defaults are initial value 1, final value 500, step 1, interval 1, and change
             // mode "循环变化".
             grid1[r, 1] = new SourceGrid.Cells.Cell(1d, typeof(float));
