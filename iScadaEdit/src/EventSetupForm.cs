@@ -22,7 +22,7 @@ namespace iScadaEdit
         /// Holds the device forms whose variables are listed for 设置变量值.
         /// </summary>
         public static List<virtualForm> EventDriverList = new List<virtualForm>();
-        private static List<Variable> AddeventLiset = new List<Variable>();
+        private static List<Variable> AddEventList = new List<Variable>();
         string _mEventType = "";
         public EventSetupForm()
         {
@@ -45,12 +45,12 @@ namespace iScadaEdit
             // state as it was.
             set { textBox2.Text = value; _sValue = value; if (textBox2.Text != "") textBox2.Enabled = true; }
         }
-        public ComboBox mCombox
+        public ComboBox mComboBox
         {
             get { return comboBox1; }
             set { comboBox1 = value; }
         }
-        public ComboBox mCombox2
+        public ComboBox mComboBox2
         {
             get { return comboBox2; }
             set { comboBox2 = value; }
@@ -62,7 +62,7 @@ namespace iScadaEdit
             // TextChanged, which copies comboBox1.Text into _mEventType.
             set { _mEventType = value; comboBox1.SelectedIndex = -1; }
         }
-        string _mEventType2 = "";
+        string _mEventContent = "";
         string _sComboxContentForm;
 
         public string sComboxContentForm
@@ -89,22 +89,22 @@ namespace iScadaEdit
                         _mEventType = "设置变量值";
                         textBox2.Enabled = true;
                         textBox2.Text = ""; comboBox2.Items.Clear();
-                        foreach (virtualForm i in EventDriverList)
+                        foreach (virtualForm deviceForm in EventDriverList)
                         {
-                            foreach (DeviceManage j in i.DeviceList)
+                            foreach (DeviceManage device in deviceForm.DeviceList)
                             {
                                 // Only the 设备变量 and 内存变量 devices supply variables. Variables of
                                 // other devices are never offered.
-                                if (j.DeviceName == "设备变量" || j.DeviceName == "内存变量")
+                                if (device.DeviceName == "设备变量" || device.DeviceName == "内存变量")
                                 {
-                                    foreach (Variable k in j.AllVarList)
+                                    foreach (Variable variable in device.AllVarList)
                                     {
                                         // Variables marked 只读 are left out, since this event
                                         // writes a value.
-                                        if (k.mbUse != "只读")
+                                        if (variable.mbUse != "只读")
                                         {
                                             this.comboBox2.Items.AddRange(new object[] {
-                                            k.Name});
+                                            variable.Name});
                                         }
                                     }
                                 }
@@ -272,13 +272,13 @@ namespace iScadaEdit
                         "常规界面",
                         "文件管理",
                         "用户管理", "U盘管理"});
-                        foreach (FormEdit i in mainForm.eventFormList)
+                        foreach (FormEdit form in mainForm.eventFormList)
                         {
                             // The start screen is not offered as a jump target.
-                            if (!i.Text.Contains("开机画面"))
+                            if (!form.Text.Contains("开机画面"))
                             {
                                 this.comboBox2.Items.AddRange(new object[] {
-                            i.Text});
+                            form.Text});
                             }
                         }
                     }
@@ -300,27 +300,27 @@ namespace iScadaEdit
         /// </summary>
         public string sComboxContent2
         {
-            get { return _mEventType2; }
-            set { _mEventType2 = value; }
+            get { return _mEventContent; }
+            set { _mEventContent = value; }
         }
         private void comboBox2_DropDownClosed2(object sender, EventArgs e)
         {
-            // Only a non-null selection replaces _mEventType2, so closing the list without
+            // Only a non-null selection replaces _mEventContent, so closing the list without
             // choosing keeps the earlier target.
             if (_mEventType == "控制事件" && ProductType_Select.ProductType.Equals("ConfigereCNC"))
             {
                 if (this.comboBox2.SelectedItem != null)
-                    _mEventType2 = comboBox2.SelectedItem.ToString();
+                    _mEventContent = comboBox2.SelectedItem.ToString();
             }
             else if (_mEventType == "控制事件" && ProductType_Select.ProductType.StartsWith("M"))
             {
                 if (this.comboBox2.SelectedItem != null)
-                    _mEventType2 = comboBox2.SelectedItem.ToString();
+                    _mEventContent = comboBox2.SelectedItem.ToString();
             }
             else if (_mEventType == "取反")
             {
                 if (this.comboBox2.SelectedItem != null)
-                    _mEventType2 = comboBox2.SelectedItem.ToString();
+                    _mEventContent = comboBox2.SelectedItem.ToString();
             }
             else if (_mEventType == "跳转界面")
             {
@@ -333,16 +333,16 @@ namespace iScadaEdit
                         switch (comboBox2.SelectedIndex)
                         {
                             case 0:
-                                _mEventType2 = "常规界面"; break;
+                                _mEventContent = "常规界面"; break;
                             case 1:
-                                _mEventType2 = "文件管理"; break;
+                                _mEventContent = "文件管理"; break;
                         }
                     }
                     else
                     {
                         // SelectedItem is null when nothing is chosen. The exception is swallowed
-                        // and _mEventType2 keeps its previous value.
-                        _mEventType2 = comboBox2.SelectedItem.ToString();
+                        // and _mEventContent keeps its previous value.
+                        _mEventContent = comboBox2.SelectedItem.ToString();
                     }
                 }
                 catch
@@ -355,8 +355,8 @@ namespace iScadaEdit
                     for (int i = 0; i < comboBox2.Items.Count; i++)
                     {
                         // A null SelectedItem throws here as well, and the catch leaves
-                        // _mEventType2 unchanged.
-                        _mEventType2 = comboBox2.SelectedItem.ToString();
+                        // _mEventContent unchanged.
+                        _mEventContent = comboBox2.SelectedItem.ToString();
                     }
                 }
                 catch { }
@@ -403,9 +403,9 @@ namespace iScadaEdit
                     "参数界面"
                     });
             }
-            foreach (FormEdit i in mainForm.eventFormList)
+            foreach (FormEdit form in mainForm.eventFormList)
             {
-                this.comboBox2.Items.AddRange(new object[] {i.Text});
+                this.comboBox2.Items.AddRange(new object[] {form.Text});
             }
             // When InitVar is set the dialog opens with defaults (jump to a screen, first entry).
             // Otherwise it restores the stored event type and target.
@@ -428,7 +428,7 @@ namespace iScadaEdit
                     comboBox2.Items.Insert(2, "用户管理");
                     comboBox2.Items.Insert(3, "U盘管理");
                     comboBox2.SelectedIndex = 0;
-                    _mEventType2 = comboBox2.SelectedItem.ToString();
+                    _mEventContent = comboBox2.SelectedItem.ToString();
                 }
             }
             else
@@ -445,7 +445,7 @@ namespace iScadaEdit
                     comboBox1_DropDownClosed(null, null);
                     // IndexOf returns -1 when the stored item is not in the rebuilt list, and
                     // SelectedIndex = -1 leaves nothing selected rather than throwing.
-                    comboBox2.SelectedIndex = comboBox2.Items.IndexOf(_mEventType2);
+                    comboBox2.SelectedIndex = comboBox2.Items.IndexOf(_mEventContent);
                     // The rebuild above cleared textBox2, so the stored value is written back
                     // here. The setter only enables the box when the value is non-empty.
                     sValue = _sValue;
@@ -455,13 +455,13 @@ namespace iScadaEdit
                 {
                     comboBox1.SelectedIndex = 0;
                     comboBox1_DropDownClosed(null, null);
-                    comboBox2.SelectedIndex = comboBox2.Items.IndexOf(_mEventType2);
+                    comboBox2.SelectedIndex = comboBox2.Items.IndexOf(_mEventContent);
                 }
                 else if (_mEventType == "控制事件")
                 {
                     comboBox1.SelectedIndex = 1;
                     comboBox1_DropDownClosed(null, null);
-                    comboBox2.SelectedIndex = comboBox2.Items.IndexOf(_mEventType2);
+                    comboBox2.SelectedIndex = comboBox2.Items.IndexOf(_mEventContent);
                 }
             }
         }
