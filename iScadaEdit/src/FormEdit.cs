@@ -18,14 +18,14 @@ namespace iScadaEdit
         /// Caches the document's alarm list count; it is refreshed only when the alarm list command
         /// runs.
         /// </summary>
-        private int AlarmNodeJudg ;
+        private int AlarmListCount ;
 
         #region "构造函数"
 
         //构造函数
         public FormEdit()
 		{
-            AlarmNodeJudg = 0;		
+            AlarmListCount = 0;		
             InitializeComponent();
           
         }
@@ -177,8 +177,8 @@ namespace iScadaEdit
             // The one-alarm-list rule reads the document's own count each time, so it follows
             // whatever DrawDoc currently holds, including a freshly opened file; a value of 1 or
             // more blocks the tool and leaves the current drawing tool unchanged.
-            AlarmNodeJudg = visualGraph1.Document.AlamListjudg;
-			if (AlarmNodeJudg < 1)
+            AlarmListCount = visualGraph1.Document.AlamListjudg;
+			if (AlarmListCount < 1)
 			{
 				t.QuardShapType = VisualGraph.QuardShapeType.AlarmList;
 				BaseDrawTool.CurrentDrawTool = VisualGraph.DrawToolEnum.QuardShape;
