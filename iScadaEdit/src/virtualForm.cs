@@ -73,7 +73,7 @@ namespace iScadaEdit
         public int DevVarCount = 0;//当前界面变量数量
         public int MemVarCount = 0;
         public int BaoJingVarCount = 0;
-        public int BeforeCont = 0;
+        public int BeforeCount = 0;
 
         public virtualForm()
         {
@@ -744,9 +744,9 @@ namespace iScadaEdit
                             myvar.Device = this.Text;
 
                             // A name containing any of these punctuation characters is rejected.
-                            // reg3 matches any run of decimal digits.
-                            Regex reg1 = new Regex("[~!@#\\$%\\^&\\*\\(\\)\\-+=\\|\\\\\\}\\]\\{\\[:;<,>\\?\\/\"]+");
-                            Regex reg3 = new Regex(@"[0-9]+");
+                            // digitRegex matches any run of decimal digits.
+                            Regex symbolRegex = new Regex("[~!@#\\$%\\^&\\*\\(\\)\\-+=\\|\\\\\\}\\]\\{\\[:;<,>\\?\\/\"]+");
+                            Regex digitRegex = new Regex(@"[0-9]+");
                             #region 变量名称合法性检查
                             if (cells[0].DisplayText.Trim() == "")
                             {
@@ -755,7 +755,7 @@ namespace iScadaEdit
                                 // non-empty name instead of showing the same message again.
                                 grid1[rRow, 0] = new SourceGrid.Cells.Cell("无效", typeof(string));
                             }
-                            else if (reg1.IsMatch(cells[0].DisplayText.Trim()))
+                            else if (symbolRegex.IsMatch(cells[0].DisplayText.Trim()))
                             {
                                 MessageBox.Show("内存变量名称不能够包含+、-、*、/、&、|、!、%");
                                 grid1[rRow, 0] = new SourceGrid.Cells.Cell("无效", typeof(string));
@@ -764,12 +764,12 @@ namespace iScadaEdit
                             // example, "123" has 3 of 3 digits and is replaced with "无效", while
                             // "a12" has 2 of 3 and is kept. This check runs even if the name was
                             // already rejected by an earlier check in the same row.
-                            if (reg3.IsMatch(cells[0].DisplayText.Trim()))
+                            if (digitRegex.IsMatch(cells[0].DisplayText.Trim()))
                             {
                                 int digitCount = 0;
                                 for (int i = 0; i < cells[0].DisplayText.Trim().Length; i++)
                                 {
-                                    if (reg3.IsMatch(cells[0].DisplayText.Trim().Substring(i, 1)))
+                                    if (digitRegex.IsMatch(cells[0].DisplayText.Trim().Substring(i, 1)))
                                     {
                                         digitCount++;
                                     }
@@ -852,25 +852,25 @@ namespace iScadaEdit
                             myvar.Device = this.Text;
                             // This set has the same characters as the memory-variable check except
                             // '~', so a device variable name may contain '~'.
-                            Regex reg1 = new Regex("[!@#\\$%\\^&\\*\\(\\)\\-+=\\|\\\\\\}\\]\\{\\[:;<,>\\?\\/\"]+");
-                            Regex reg3 = new Regex(@"[0-9]+");
+                            Regex symbolRegex = new Regex("[!@#\\$%\\^&\\*\\(\\)\\-+=\\|\\\\\\}\\]\\{\\[:;<,>\\?\\/\"]+");
+                            Regex digitRegex = new Regex(@"[0-9]+");
                             #region 变量名称合法性检查
                             if (cells[0].DisplayText.Trim() == "")
                             {
                                 MessageBox.Show("设备变量名称不能为空");
                                 grid1[rRow, 0] = new SourceGrid.Cells.Cell("无效", typeof(string));
                             }
-                            else if (reg1.IsMatch(cells[0].DisplayText.Trim()))
+                            else if (symbolRegex.IsMatch(cells[0].DisplayText.Trim()))
                             {
                                 MessageBox.Show("设备变量名称不能够包含+、-、*、/、&、|、!、%");
                                 grid1[rRow, 0] = new SourceGrid.Cells.Cell("无效", typeof(string));
                             }
-                            if (reg3.IsMatch(cells[0].DisplayText.Trim()))
+                            if (digitRegex.IsMatch(cells[0].DisplayText.Trim()))
                             {
                                 int digitCount = 0;
                                 for (int i = 0; i < cells[0].DisplayText.Trim().Length; i++)
                                 {
-                                    if (reg3.IsMatch(cells[0].DisplayText.Trim().Substring(i, 1)))
+                                    if (digitRegex.IsMatch(cells[0].DisplayText.Trim().Substring(i, 1)))
                                     {
                                         digitCount++;
                                     }
