@@ -571,8 +571,7 @@ namespace iScadaEdit
         {
             if (listViewEditVar.SelectedItems.Count == 1)
             {
-                string name = listViewEditVar.SelectedItems[0].SubItems[0].Text;
-                LineEditVar = name;
+                LineEditVar = listViewEditVar.SelectedItems[0].SubItems[0].Text;
             }
         }
 
@@ -623,8 +622,7 @@ namespace iScadaEdit
         {
             if (listViewControl.SelectedItems.Count == 1)
             {
-                string name = listViewControl.SelectedItems[0].SubItems[0].Text;
-                LineEditVar = name;
+                LineEditVar = listViewControl.SelectedItems[0].SubItems[0].Text;
                 
             }
         }
@@ -633,8 +631,7 @@ namespace iScadaEdit
         {
             if (listViewOutput.SelectedItems.Count == 1)
             {
-                string name = listViewOutput.SelectedItems[0].SubItems[0].Text;
-                LineEditVar = name;
+                LineEditVar = listViewOutput.SelectedItems[0].SubItems[0].Text;
             }
         }
 
@@ -642,8 +639,7 @@ namespace iScadaEdit
         {
             if (listView_程参.SelectedItems.Count == 1)
             {
-                string name = listView_程参.SelectedItems[0].SubItems[0].Text;
-                LineEditVar = name;
+                LineEditVar = listView_程参.SelectedItems[0].SubItems[0].Text;
             }
         }
     }
