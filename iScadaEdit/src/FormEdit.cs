@@ -313,7 +313,7 @@ namespace iScadaEdit
 			drawDoc1.FillColorXmlWrapper3 = "255";
 			drawDoc1.FillStyle = null;
 			drawDoc1.Format = "{0:F2}单位";
-			drawDoc1.GraphType = 3;
+			drawDoc1.GraphType = GraphTypeCode.Rectangle;
 			drawDoc1.heightName = "";
 			drawDoc1.HExpression = "";
 			drawDoc1.IsMainform = false;
