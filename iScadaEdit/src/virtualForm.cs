@@ -21,7 +21,7 @@ namespace iScadaEdit
     public class virtualForm : ToolWindow
     {
         private SourceGrid.Grid grid1;
-        private int column;
+        private int newRow;
 
         private List<DeviceManage> devicelist;
 
@@ -73,7 +73,7 @@ namespace iScadaEdit
         public int DevVarCount = 0;//当前界面变量数量
         public int MemVarCount = 0;
         public int BaoJingVarCount = 0;
-        public int BeforeCont = 0;
+        public int BeforeCount = 0;
 
         public virtualForm()
         {
@@ -257,8 +257,8 @@ namespace iScadaEdit
                             Variable myvar = myVar;
                             // New rows always go at RowsCount, that is, after the last row. Row 0
                             // is the header, so data rows start at 1.
-                            column = grid1.RowsCount;
-                            int r = column;
+                            newRow = grid1.RowsCount;
+                            int r = newRow;
                             grid1.Rows.Insert(r);
                             // Each loaded variable overwrites the counter, so it ends up holding
                             // the last variable's LoadVarCount. addvirrow continues numbering new
@@ -298,21 +298,21 @@ namespace iScadaEdit
                         foreach (Variable myVar in myDevice.AllVarList)
                         {
                             Variable myvar = myVar;
-                            String[] addStringArray = new string[3] { "整型", "浮点型", "布尔型" };
-                            String[] StopStringArray = new string[3] { "只读", "只写", "读写" };
+                            String[] dataTypeArray = new string[3] { "整型", "浮点型", "布尔型" };
+                            String[] readWriteArray = new string[3] { "只读", "只写", "读写" };
                             // DevVarCount ends up holding the last loaded variable's LoadVarCount.
                             // addOPCrow numbers new names from it.
                             DevVarCount = myvar.LoadVarCount;
-                            column = grid1.RowsCount;
-                            int r = column;
+                            newRow = grid1.RowsCount;
+                            int r = newRow;
                             grid1.Rows.Insert(r);
                             grid1[r, 0] = new SourceGrid.Cells.Cell(myvar.Name, typeof(string));
                             grid1[r, 1] = new SourceGrid.Cells.Cell(myvar.Addr, typeof(string));
 
-                            SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), addStringArray, false);
+                            SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), dataTypeArray, false);
                             editor.Control.MaxLength = 10;
                             grid1[r, 2] = new SourceGrid.Cells.Cell(myvar.DataType, editor);
-                            SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), StopStringArray, false);
+                            SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), readWriteArray, false);
                             editor.Control.MaxLength = 10;
                             grid1[r, 3] = new SourceGrid.Cells.Cell(myvar.mbUse, editor1);
                             grid1[r, 4] = new SourceGrid.Cells.Cell(myvar.Description, typeof(string));
@@ -334,8 +334,8 @@ namespace iScadaEdit
                             // BaoJingVarCount ends up holding the last loaded variable's
                             // LoadVarCount. addAlarmrow numbers new names from it.
                             BaoJingVarCount = myvar.LoadVarCount;
-                            column = grid1.RowsCount;
-                            int r = column;
+                            newRow = grid1.RowsCount;
+                            int r = newRow;
                             grid1.Rows.Insert(r);
                             grid1[r, 0] = new SourceGrid.Cells.Cell(myvar.Name, typeof(string));
                             grid1[r, 1] = new SourceGrid.Cells.Cell(myvar.Addr, typeof(string));
@@ -361,8 +361,8 @@ namespace iScadaEdit
                         {
                             Variable myvar = myVar;
                             String[] KeyFunctionArray = VisualGraph.SysPara.KeyStringArray;
-                            column = grid1.RowsCount;
-                            int r = column;
+                            newRow = grid1.RowsCount;
+                            int r = newRow;
                             grid1.Rows.Insert(r);
                             SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), KeyFunctionArray, false);
                             editor.Control.MaxLength = 10;
@@ -405,11 +405,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.LoadVarCount = MemVarCount;
@@ -443,11 +443,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.LoadVarCount = this.DevVarCount;
@@ -474,11 +474,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.Device = this.Text;
@@ -505,11 +505,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.LoadVarCount = BaoJingVarCount;
@@ -565,12 +565,11 @@ namespace iScadaEdit
             // The counter is increased before the name is built. For example, with a count of 3
             // and caption "报警设置", the new row is named "报警设置4". The alarm ID column gets the row
             // index, so the third data row gets "3".
-            column = grid1.RowsCount;//新添加的行总数
+            newRow = grid1.RowsCount;//新添加的行总数
             this.BaoJingVarCount += 1;
-            int r = column;
+            int r = newRow;
             grid1.Rows.Insert(r);
-            string tep = this.Text;
-            grid1[r, 0] = new SourceGrid.Cells.Cell(tep + this.BaoJingVarCount.ToString(), typeof(string));
+            grid1[r, 0] = new SourceGrid.Cells.Cell(this.Text + this.BaoJingVarCount.ToString(), typeof(string));
 
             grid1[r, 1] = new SourceGrid.Cells.Cell(r.ToString(), typeof(string));
 
@@ -587,10 +586,9 @@ namespace iScadaEdit
         public void addKeyrow(mainForm frm)
         {
             String[] KeyFunctionArray = VisualGraph.SysPara.KeyStringArray;
-            column = grid1.RowsCount;//新添加的行总数
-            int r = column;
+            newRow = grid1.RowsCount;//新添加的行总数
+            int r = newRow;
             grid1.Rows.Insert(r);
-            string tep = this.Text;
             SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), KeyFunctionArray, false);
 
             editor.Control.MaxLength = 10;
@@ -607,12 +605,11 @@ namespace iScadaEdit
         }
         public void addNewDevVar(mainForm frm)
         {
-            String[] addStringArray = new string[3] { "整型", "浮点型", "布尔型" };
-            String[] StopStringArray = new string[3] { "只读", "只写", "读写" };
-            column = grid1.RowsCount;
-            int r = column;
+            String[] dataTypeArray = new string[3] { "整型", "浮点型", "布尔型" };
+            String[] readWriteArray = new string[3] { "只读", "只写", "读写" };
+            newRow = grid1.RowsCount;
+            int r = newRow;
             grid1.Rows.Insert(r);
-            string tep = this.Text+"_Var";
             // The row is filled with fixed default values. No counter is changed and focus does
             // not move to the new row.
             grid1[r, 0] = new SourceGrid.Cells.Cell("启动速度", typeof(string));
@@ -620,12 +617,12 @@ namespace iScadaEdit
             // The address cell in this row is read-only.
             grid1[r, 1].Editor = null;
 
-            SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), addStringArray, false);
+            SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), dataTypeArray, false);
             editor.Control.MaxLength = 10;
-            grid1[r, 2] = new SourceGrid.Cells.Cell(addStringArray[0], editor);
-            SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), StopStringArray, false);
+            grid1[r, 2] = new SourceGrid.Cells.Cell(dataTypeArray[0], editor);
+            SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), readWriteArray, false);
             editor.Control.MaxLength = 10;
-            grid1[r, 3] = new SourceGrid.Cells.Cell(StopStringArray[0], editor1);
+            grid1[r, 3] = new SourceGrid.Cells.Cell(readWriteArray[0], editor1);
 
             grid1[r, 4] = new SourceGrid.Cells.Cell("启动速度的大小设置", typeof(string));
 
@@ -633,25 +630,24 @@ namespace iScadaEdit
         }
         public void addOPCrow(mainForm frm)
         {
-            String[] addStringArray = new string[3] { "整型", "浮点型", "布尔型" };
-            String[] StopStringArray = new string[3] { "只读", "只写", "读写" };
+            String[] dataTypeArray = new string[3] { "整型", "浮点型", "布尔型" };
+            String[] readWriteArray = new string[3] { "只读", "只写", "读写" };
             DevVarCount += 1;
-            column = grid1.RowsCount;
-            int r = column;
+            newRow = grid1.RowsCount;
+            int r = newRow;
             grid1.Rows.Insert(r);
-            string tep = this.Text + "_Var";
             // Default names are the caption plus "_Var" plus the counter. For example, a count of
             // 5 gives "设备变量_Var5".
-            grid1[r, 0] = new SourceGrid.Cells.Cell(tep + this.DevVarCount.ToString(), typeof(string));
+            grid1[r, 0] = new SourceGrid.Cells.Cell(this.Text + "_Var" + this.DevVarCount.ToString(), typeof(string));
             // "-1" is the placeholder Modbus address until the user enters a real one.
             grid1[r, 1] = new SourceGrid.Cells.Cell("-1", typeof(string));
 
-            SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), addStringArray, false);
+            SourceGrid.Cells.Editors.ComboBox editor = new SourceGrid.Cells.Editors.ComboBox(typeof(String), dataTypeArray, false);
             editor.Control.MaxLength = 10;
-            grid1[r, 2] = new SourceGrid.Cells.Cell(addStringArray[0], editor);
-            SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), StopStringArray, false);
+            grid1[r, 2] = new SourceGrid.Cells.Cell(dataTypeArray[0], editor);
+            SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), readWriteArray, false);
             editor.Control.MaxLength = 10;
-            grid1[r, 3] = new SourceGrid.Cells.Cell(StopStringArray[0], editor1);
+            grid1[r, 3] = new SourceGrid.Cells.Cell(readWriteArray[0], editor1);
 
             grid1[r, 4] = new SourceGrid.Cells.Cell("", typeof(string));
 
@@ -663,12 +659,11 @@ namespace iScadaEdit
             String[] walkStringArray = new string[3] { "循环变化", "布尔变化", "无变化" };
 
             MemVarCount += 1;
-            column = grid1.RowsCount;//新添加的行总数
+            newRow = grid1.RowsCount;//新添加的行总数
 
-            int r = column;
+            int r = newRow;
             grid1.Rows.Insert(r);
-            string tep = this.Text + "_Var";
-            grid1[r, 0] = new SourceGrid.Cells.Cell(tep + this.MemVarCount.ToString(), typeof(string));
+            grid1[r, 0] = new SourceGrid.Cells.Cell(this.Text + "_Var" + this.MemVarCount.ToString(), typeof(string));
             // The defaults are initial value 1, final value 500, step 1, interval 1, and change
             // mode "循环变化".
             grid1[r, 1] = new SourceGrid.Cells.Cell(1d, typeof(float));
@@ -692,7 +687,7 @@ namespace iScadaEdit
         {
             int focusRowIndex = 0;
             // Rows are captured as RowInfo objects before any removal. Removing a row shifts the
-            // indices of the rows below it, so ff.Index is read at removal time to get the row's
+            // indices of the rows below it, so row.Index is read at removal time to get the row's
             // current position.
             int[] selRange = this.grid1.Selection.GetSelectionRegion().GetRowsIndex();
 
@@ -700,10 +695,10 @@ namespace iScadaEdit
             for (int j = 0; j < rows.Length; j++)
                 rows[j] = this.grid1.Rows[selRange[j]];
 
-            foreach (RowInfo ff in rows)
+            foreach (RowInfo row in rows)
             {
-                focusRowIndex = ff.Index;
-                this.grid1.Rows.Remove(ff.Index);
+                focusRowIndex = row.Index;
+                this.grid1.Rows.Remove(row.Index);
             }
 
             // Focus moves to the row above the last one removed. It is skipped when only the
@@ -738,20 +733,20 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.LoadVarCount = MemVarCount;
                             myvar.Device = this.Text;
 
                             // A name containing any of these punctuation characters is rejected.
-                            // reg3 matches any run of decimal digits.
-                            Regex reg1 = new Regex("[~!@#\\$%\\^&\\*\\(\\)\\-+=\\|\\\\\\}\\]\\{\\[:;<,>\\?\\/\"]+");
-                            Regex reg3 = new Regex(@"[0-9]+");
+                            // digitRegex matches any run of decimal digits.
+                            Regex symbolRegex = new Regex("[~!@#\\$%\\^&\\*\\(\\)\\-+=\\|\\\\\\}\\]\\{\\[:;<,>\\?\\/\"]+");
+                            Regex digitRegex = new Regex(@"[0-9]+");
                             #region 变量名称合法性检查
                             if (cells[0].DisplayText.Trim() == "")
                             {
@@ -760,7 +755,7 @@ namespace iScadaEdit
                                 // non-empty name instead of showing the same message again.
                                 grid1[rRow, 0] = new SourceGrid.Cells.Cell("无效", typeof(string));
                             }
-                            else if (reg1.IsMatch(cells[0].DisplayText.Trim()))
+                            else if (symbolRegex.IsMatch(cells[0].DisplayText.Trim()))
                             {
                                 MessageBox.Show("内存变量名称不能够包含+、-、*、/、&、|、!、%");
                                 grid1[rRow, 0] = new SourceGrid.Cells.Cell("无效", typeof(string));
@@ -769,18 +764,18 @@ namespace iScadaEdit
                             // example, "123" has 3 of 3 digits and is replaced with "无效", while
                             // "a12" has 2 of 3 and is kept. This check runs even if the name was
                             // already rejected by an earlier check in the same row.
-                            if (reg3.IsMatch(cells[0].DisplayText.Trim()))
+                            if (digitRegex.IsMatch(cells[0].DisplayText.Trim()))
                             {
-                                int temi = 0;
+                                int digitCount = 0;
                                 for (int i = 0; i < cells[0].DisplayText.Trim().Length; i++)
                                 {
-                                    if (reg3.IsMatch(cells[0].DisplayText.Trim().Substring(i, 1)))
+                                    if (digitRegex.IsMatch(cells[0].DisplayText.Trim().Substring(i, 1)))
                                     {
-                                        temi++;
+                                        digitCount++;
                                     }
 
                                 }
-                                if (temi == cells[0].DisplayText.Trim().Length)
+                                if (digitCount == cells[0].DisplayText.Trim().Length)
                                 {
                                     MessageBox.Show("内存变量名称不能是纯数字");
                                     grid1[rRow, 0] = new SourceGrid.Cells.Cell("无效", typeof(string));
@@ -846,42 +841,42 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.LoadVarCount = DevVarCount;
                             myvar.Device = this.Text;
                             // This set has the same characters as the memory-variable check except
                             // '~', so a device variable name may contain '~'.
-                            Regex reg1 = new Regex("[!@#\\$%\\^&\\*\\(\\)\\-+=\\|\\\\\\}\\]\\{\\[:;<,>\\?\\/\"]+");
-                            Regex reg3 = new Regex(@"[0-9]+");
+                            Regex symbolRegex = new Regex("[!@#\\$%\\^&\\*\\(\\)\\-+=\\|\\\\\\}\\]\\{\\[:;<,>\\?\\/\"]+");
+                            Regex digitRegex = new Regex(@"[0-9]+");
                             #region 变量名称合法性检查
                             if (cells[0].DisplayText.Trim() == "")
                             {
                                 MessageBox.Show("设备变量名称不能为空");
                                 grid1[rRow, 0] = new SourceGrid.Cells.Cell("无效", typeof(string));
                             }
-                            else if (reg1.IsMatch(cells[0].DisplayText.Trim()))
+                            else if (symbolRegex.IsMatch(cells[0].DisplayText.Trim()))
                             {
                                 MessageBox.Show("设备变量名称不能够包含+、-、*、/、&、|、!、%");
                                 grid1[rRow, 0] = new SourceGrid.Cells.Cell("无效", typeof(string));
                             }
-                            if (reg3.IsMatch(cells[0].DisplayText.Trim()))
+                            if (digitRegex.IsMatch(cells[0].DisplayText.Trim()))
                             {
-                                int temi = 0;
+                                int digitCount = 0;
                                 for (int i = 0; i < cells[0].DisplayText.Trim().Length; i++)
                                 {
-                                    if (reg3.IsMatch(cells[0].DisplayText.Trim().Substring(i, 1)))
+                                    if (digitRegex.IsMatch(cells[0].DisplayText.Trim().Substring(i, 1)))
                                     {
-                                        temi++;
+                                        digitCount++;
                                     }
 
                                 }
-                                if (temi == cells[0].DisplayText.Trim().Length)
+                                if (digitCount == cells[0].DisplayText.Trim().Length)
                                 {
                                     MessageBox.Show("设备变量名称不能是纯数字");
                                     grid1[rRow, 0] = new SourceGrid.Cells.Cell("无效", typeof(string));
@@ -917,11 +912,11 @@ namespace iScadaEdit
                             }
                             else
                             {
-                                String[] walkStringArray1 = new string[3] { "整型", "浮点型", "布尔型" };
+                                String[] dataTypeArray = new string[3] { "整型", "浮点型", "布尔型" };
                                 MessageBox.Show("变化方式只有三种：整型、浮点型、布尔型");
-                                SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), walkStringArray1, false);
+                                SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), dataTypeArray, false);
                                 editor1.Control.MaxLength = 10;
-                                grid1[rRow, 2] = new SourceGrid.Cells.Cell(walkStringArray1[0], editor1);
+                                grid1[rRow, 2] = new SourceGrid.Cells.Cell(dataTypeArray[0], editor1);
                             }
                             #endregion
                             #region 读写属性
@@ -933,11 +928,11 @@ namespace iScadaEdit
                             }
                             else
                             {
-                                String[] walkStringArray1 = new string[3] { "只读", "只写", "读写" };
+                                String[] readWriteArray = new string[3] { "只读", "只写", "读写" };
                                 MessageBox.Show("变化方式只有三种：只读、只写、读写");
-                                SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), walkStringArray1, false);
+                                SourceGrid.Cells.Editors.ComboBox editor1 = new SourceGrid.Cells.Editors.ComboBox(typeof(String), readWriteArray, false);
                                 editor1.Control.MaxLength = 10;
-                                grid1[rRow, 3] = new SourceGrid.Cells.Cell(walkStringArray1[0], editor1);
+                                grid1[rRow, 3] = new SourceGrid.Cells.Cell(readWriteArray[0], editor1);
                             }
                             #endregion
 
@@ -960,11 +955,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.LoadVarCount = BaoJingVarCount;
@@ -1019,11 +1014,11 @@ namespace iScadaEdit
                         for (int rRow = 1; rRow < grid1.Rows.Count; rRow++)
                         {
                             SourceGrid.CellContext[] cells = new SourceGrid.CellContext[grid1.Columns.Count];
-                            for (int rColomn = 0; rColomn < grid1.Columns.Count; rColomn++)
+                            for (int rColumn = 0; rColumn < grid1.Columns.Count; rColumn++)
                             {
-                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColomn);
-                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColomn);
-                                cells[rColomn] = new SourceGrid.CellContext(grid1, position, cell);
+                                SourceGrid.Cells.ICellVirtual cell = grid1.GetCell(rRow, rColumn);
+                                SourceGrid.Position position = new SourceGrid.Position(rRow, rColumn);
+                                cells[rColumn] = new SourceGrid.CellContext(grid1, position, cell);
                             }
                             Variable myvar = new Variable();
                             myvar.Device = this.Text;
