@@ -50,7 +50,7 @@ public class Canvas : VisualGraph.VisualGraph
     /// <summary>Picks a tool as FormEdit's Command* methods do, then drags it on the canvas.</summary>
     public BaseDrawObject Draw(QuardShapeType type, int x1, int y1, int x2, int y2)
     {
-        ((QuardShapeTool)BaseDrawTool.FindTool(DrawToolEnum.QuardShape)).QuardShapType = type;
+        ((QuardShapeTool)BaseDrawTool.FindTool(DrawToolEnum.QuardShape)).QuardShapeType = type;
         BaseDrawTool.CurrentDrawTool = DrawToolEnum.QuardShape;
         Drag(x1, y1, x2, y2);
         return Doc.DrawObjectList.Last();
@@ -328,19 +328,19 @@ public class VisualGraphTests
     [Fact]
     public void OnlyOneAlarmListIsCountedPerScreen()
     {
-        // FormEdit.CommandAlarmlist refuses a second list while AlamListjudg >= 1
+        // FormEdit.CommandAlarmlist refuses a second list while AlarmListjudg >= 1
         var c = new Canvas();
         Q(c, QuardShapeType.Rectangle, 10, 10, 60, 40);
         c.PaintNow();
-        Assert.Equal(0, c.Doc.AlamListjudg);
+        Assert.Equal(0, c.Doc.AlarmListjudg);
         Q(c, QuardShapeType.AlarmList, 100, 100, 200, 200);
         c.PaintNow();
-        Assert.True(c.Doc.AlamListjudg >= 1);
-        Assert.Equal(0, new Canvas().Doc.AlamListjudg);
+        Assert.True(c.Doc.AlarmListjudg >= 1);
+        Assert.Equal(0, new Canvas().Doc.AlarmListjudg);
         c.Doc.Delete();   // the list is selected
-        Assert.Equal(0, c.Doc.AlamListjudg);
+        Assert.Equal(0, c.Doc.AlarmListjudg);
         c.PaintNow();
-        Assert.Equal(0, c.Doc.AlamListjudg);
+        Assert.Equal(0, c.Doc.AlarmListjudg);
     }
 
     [Fact]

@@ -20,7 +20,7 @@ namespace VisualGraph
         public static string _buttonPath = "";//按钮所在工作路径
         string _mImage;
         string _mPicture;
-        private Rectangle rectangele;
+        private Rectangle rectangle;
         private System.Drawing.Bitmap _originalImage;//原始图像
         private System.Drawing.Bitmap _image = null;//按比例调整过的图像
         private string _path = "";
@@ -89,7 +89,7 @@ namespace VisualGraph
             {
                 // Every read rescales the original image to the current Rect, so each get
                 // allocates a new bitmap.
-                ResizeImage(this.rectangele.Width, this.rectangele.Height);
+                ResizeImage(this.rectangle.Width, this.rectangle.Height);
                 return _image;
             }
             set
@@ -98,7 +98,7 @@ namespace VisualGraph
                 // always takes the button's present size.
                 this.Rect = new Rectangle(new Point(this.StartPoint.X, this.StartPoint.Y), new Size(this.Width, this.Height));
                 this._originalImage = value;
-                ResizeImage(this.rectangele.Width, this.rectangele.Height);
+                ResizeImage(this.rectangle.Width, this.rectangle.Height);
             }
         }
 
@@ -106,8 +106,8 @@ namespace VisualGraph
         [Browsable(false)]
         public Rectangle Rect
         {
-            get { return this.rectangele; }
-            set { this.rectangele = value; }
+            get { return this.rectangle; }
+            set { this.rectangle = value; }
         }
         [Browsable(false)]
         [System.Xml.Serialization.XmlIgnore()]

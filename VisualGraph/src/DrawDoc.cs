@@ -19,7 +19,7 @@ namespace VisualGraph
         /// 区分趋势
         /// </summary>
         [XmlIgnore]
-        public int AlamListjudg = 0;
+        public int AlarmListjudg = 0;
 
 
         /*-------------------------字段--------------------------------------*/
@@ -190,8 +190,8 @@ namespace VisualGraph
         }
         public int GetAlarmListjudg()
         {
-            AlamListjudg++;
-            return AlamListjudg;
+            AlarmListjudg++;
+            return AlarmListjudg;
         }
         /*----------------------------------------------------------------------*/
 
@@ -586,7 +586,7 @@ namespace VisualGraph
             int count = _selectedDrawObjectList.Count;
 	         // Resets the DrawList counter. The next paint counts the remaining lists again from
 	         // zero.
-	         AlamListjudg = 0;
+	         AlarmListjudg = 0;
 			 
             foreach (BaseDrawObject item in _selectedDrawObjectList)
             {

@@ -378,7 +378,7 @@ namespace VisualGraph
                 _stringFormat.Alignment = StringAlignment.Near;  //横向
                 _stringFormat.LineAlignment = StringAlignment.Far;//纵向
             }
-            SolidBrush mForeColor = new SolidBrush(_foreColor);
+            SolidBrush foreBrush = new SolidBrush(_foreColor);
             // The converted result is stored back into Text, so the content changes on the first
             // Draw.
             Text = BasicFun.QuanJiaoZhuanHuan(Text);
@@ -415,12 +415,12 @@ namespace VisualGraph
             // itself is not drawn.
             if (_sumRowDis == 3)
             {
-                _canvas.DrawString("N001 联动相对(等待)", _font, mForeColor, 0, mSize.Height, _stringFormat);
-                _canvas.DrawString("N002 联动绝对(等待)", _font, mForeColor, 0, mSize.Height * 2f, _stringFormat);
-                _canvas.DrawString("N003 输出", _font, mForeColor, 0, mSize.Height * 3f, _stringFormat);
+                _canvas.DrawString("N001 联动相对(等待)", _font, foreBrush, 0, mSize.Height, _stringFormat);
+                _canvas.DrawString("N002 联动绝对(等待)", _font, foreBrush, 0, mSize.Height * 2f, _stringFormat);
+                _canvas.DrawString("N003 输出", _font, foreBrush, 0, mSize.Height * 3f, _stringFormat);
 
             }
-            mForeColor.Dispose();
+            foreBrush.Dispose();
 
             _canvas.RotateTransform(-_angle);
             _canvas.TranslateTransform(-_startPoint.X, -_startPoint.Y);

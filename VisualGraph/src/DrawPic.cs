@@ -18,7 +18,7 @@ namespace VisualGraph
     {
         string _mImage;
         string _mPicture;
-        Rectangle rectangele;
+        Rectangle rectangle;
         private int lineWidth;
         private Color lineColor;
         private int lineAlpha;
@@ -122,8 +122,8 @@ namespace VisualGraph
                         // gives X 600.
                         if (ProductType_Select.ProductType.StartsWith("M"))
                         {
-                            rectangele.Width = bitmap.Width;
-                            rectangele.Height = bitmap.Height;
+                            rectangle.Width = bitmap.Width;
+                            rectangle.Height = bitmap.Height;
                             _width = bitmap.Width;
                             _height = bitmap.Height;
 
@@ -184,7 +184,7 @@ namespace VisualGraph
             {
                 // Every read rescales from _originalImage to the current Rect size, so the
                 // returned bitmap is rebuilt on each get.
-                ResizeImage(rectangele.Width, rectangele.Height);
+                ResizeImage(rectangle.Width, rectangle.Height);
                 return _image;
             }
             set
@@ -192,7 +192,7 @@ namespace VisualGraph
                 // Rect must be set before the images, because the image is scaled to Rect.
                 Rect = new Rectangle(new Point(StartPoint.X, StartPoint.Y), new Size(Width, Height));
                 _originalImage = value;
-                ResizeImage(rectangele.Width, rectangele.Height);
+                ResizeImage(rectangle.Width, rectangle.Height);
                 // Throws if _mImage is empty, which ends the load in the catch of mImage.
                 Path = System.IO.Path.GetFullPath(_mImage);
             }
@@ -200,8 +200,8 @@ namespace VisualGraph
         [Browsable(false), XmlIgnore]
         public Rectangle Rect
         {
-            get { return rectangele; }
-            set { rectangele = value; }
+            get { return rectangle; }
+            set { rectangle = value; }
         }
         [XmlIgnore]
         [Browsable(false)]
@@ -244,8 +244,8 @@ namespace VisualGraph
             // resize done in the designer.
             if (ProductType_Select.ProductType.StartsWith("M"))
             {
-                rectangele.Width = _originalImage.Width;
-                rectangele.Height = _originalImage.Height;
+                rectangle.Width = _originalImage.Width;
+                rectangle.Height = _originalImage.Height;
 
                 _width = _originalImage.Width;
                 _height = _originalImage.Height;

@@ -19,7 +19,7 @@ namespace VisualGraph
         {
         }
 
-        public QuardShapeType QuardShapType
+        public QuardShapeType QuardShapeType
         {
             get { return _quardShapeType; }
             set

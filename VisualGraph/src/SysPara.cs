@@ -45,7 +45,7 @@ namespace VisualGraph
     /// <summary>
     /// 系统标志
     /// </summary>
-    public static class SysFlog
+    public static class SysFlag
     {
         // 事件设置对话框按默认值初始化
         public static bool InitVar = false;

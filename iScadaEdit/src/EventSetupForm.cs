@@ -409,7 +409,7 @@ namespace iScadaEdit
             }
             // When InitVar is set the dialog opens with defaults (jump to a screen, first entry).
             // Otherwise it restores the stored event type and target.
-            if (SysFlog.InitVar)
+            if (SysFlag.InitVar)
             {
                 if (comboBox1.Items.Count > 0)
                 {

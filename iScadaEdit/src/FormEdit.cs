@@ -98,76 +98,76 @@ namespace iScadaEdit
 			// All shape commands below reuse the single QuardShape tool and differ only in the
 			// shape type they set.
 			QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-			t.QuardShapType = VisualGraph.QuardShapeType.Ellipse;
+			t.QuardShapeType = VisualGraph.QuardShapeType.Ellipse;
 			BaseDrawTool.CurrentDrawTool =VisualGraph.DrawToolEnum.QuardShape; 
 		}
 		
-		public void CommandRetangle()
+		public void CommandRectangle()
 		{
 			QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-			t.QuardShapType = VisualGraph.QuardShapeType.Rectangle;
+			t.QuardShapeType = VisualGraph.QuardShapeType.Rectangle;
 			BaseDrawTool.CurrentDrawTool =VisualGraph.DrawToolEnum.QuardShape; 
 		}
 		
 		public void CommandPic()
 		{
 			QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-			t.QuardShapType = VisualGraph.QuardShapeType.Picture;
+			t.QuardShapeType = VisualGraph.QuardShapeType.Picture;
 			BaseDrawTool.CurrentDrawTool =VisualGraph.DrawToolEnum.QuardShape; 
 		}
 		
 		public void CommandText()
 		{
 			QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-			t.QuardShapType = VisualGraph.QuardShapeType.Text;
+			t.QuardShapeType = VisualGraph.QuardShapeType.Text;
 			BaseDrawTool.CurrentDrawTool =VisualGraph.DrawToolEnum.QuardShape;
 		}
 
         public void CommandMixProginfo()
         {
             QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-            t.QuardShapType = VisualGraph.QuardShapeType.MixProginfo;
+            t.QuardShapeType = VisualGraph.QuardShapeType.MixProginfo;
             BaseDrawTool.CurrentDrawTool = VisualGraph.DrawToolEnum.QuardShape;
         }
 
         public void CommandMixInput()
         {
             QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-            t.QuardShapType = VisualGraph.QuardShapeType.MixInput;
+            t.QuardShapeType = VisualGraph.QuardShapeType.MixInput;
             BaseDrawTool.CurrentDrawTool = VisualGraph.DrawToolEnum.QuardShape;
         }
         //状态
         public void CommandStateText()
         {
             QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-            t.QuardShapType = VisualGraph.QuardShapeType.StateText;
+            t.QuardShapeType = VisualGraph.QuardShapeType.StateText;
             BaseDrawTool.CurrentDrawTool = VisualGraph.DrawToolEnum.QuardShape;
         }
         //时间
         public void CommandRTC()
         {
             QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-            t.QuardShapType = VisualGraph.QuardShapeType.RTC;
+            t.QuardShapeType = VisualGraph.QuardShapeType.RTC;
             BaseDrawTool.CurrentDrawTool = VisualGraph.DrawToolEnum.QuardShape;
         }
 		public void CommandCurve()
 		{
 			QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-			t.QuardShapType = VisualGraph.QuardShapeType.Curve;
+			t.QuardShapeType = VisualGraph.QuardShapeType.Curve;
 			BaseDrawTool.CurrentDrawTool =VisualGraph.DrawToolEnum.QuardShape;
 		}
 		//表盘
 		public void CommandMeter()
 		{
 			QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-			t.QuardShapType = VisualGraph.QuardShapeType.Meter;
+			t.QuardShapeType = VisualGraph.QuardShapeType.Meter;
 			BaseDrawTool.CurrentDrawTool =VisualGraph.DrawToolEnum.QuardShape; 
 		}
 		//冲床刻度尺
 		public void CommandArticleScale()
 		{
 			QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-			t.QuardShapType = VisualGraph.QuardShapeType.ArticleScale;
+			t.QuardShapeType = VisualGraph.QuardShapeType.ArticleScale;
 			BaseDrawTool.CurrentDrawTool =VisualGraph.DrawToolEnum.QuardShape; 
 		}
 		//报警信息栏
@@ -177,10 +177,10 @@ namespace iScadaEdit
             // The one-alarm-list rule reads the document's own count each time, so it follows
             // whatever DrawDoc currently holds, including a freshly opened file; a value of 1 or
             // more blocks the tool and leaves the current drawing tool unchanged.
-            AlarmListCount = visualGraph1.Document.AlamListjudg;
+            AlarmListCount = visualGraph1.Document.AlarmListjudg;
 			if (AlarmListCount < 1)
 			{
-				t.QuardShapType = VisualGraph.QuardShapeType.AlarmList;
+				t.QuardShapeType = VisualGraph.QuardShapeType.AlarmList;
 				BaseDrawTool.CurrentDrawTool = VisualGraph.DrawToolEnum.QuardShape;
 			}
 			else
@@ -192,21 +192,21 @@ namespace iScadaEdit
 		public void CommandButton()
 		{
 			QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-			t.QuardShapType = VisualGraph.QuardShapeType.Button;
+			t.QuardShapeType = VisualGraph.QuardShapeType.Button;
 			BaseDrawTool.CurrentDrawTool =VisualGraph.DrawToolEnum.QuardShape; 
 		}
         //变量按钮
         public void CommandVarButton()
         {
             QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-            t.QuardShapType = VisualGraph.QuardShapeType.VarButton;
+            t.QuardShapeType = VisualGraph.QuardShapeType.VarButton;
             BaseDrawTool.CurrentDrawTool = VisualGraph.DrawToolEnum.QuardShape;
         }
         //用户输入
         public void CommandLineEdit()
         {
             QuardShapeTool t = (QuardShapeTool)BaseDrawTool.FindTool(VisualGraph.DrawToolEnum.QuardShape);
-            t.QuardShapType = VisualGraph.QuardShapeType.LineEdit;
+            t.QuardShapeType = VisualGraph.QuardShapeType.LineEdit;
             BaseDrawTool.CurrentDrawTool = VisualGraph.DrawToolEnum.QuardShape;
         }
 

@@ -719,7 +719,7 @@ namespace iScadaEdit
                 form.sValue = "";
                 // The InitVar flag tells the dialog whether it starts empty (true) or from parsed
                 // fields (false). It is set before ShowDialog.
-                VisualGraph.SysFlog.InitVar = true;
+                VisualGraph.SysFlag.InitVar = true;
             }
             else
             {
@@ -784,7 +784,7 @@ namespace iScadaEdit
                         form.sValue = "";
                     }
                 }
-                VisualGraph.SysFlog.InitVar = false;
+                VisualGraph.SysFlag.InitVar = false;
             }
 
             form.ShowDialog();
@@ -864,7 +864,7 @@ namespace iScadaEdit
                                 frmedit.CommandCircle();
                                 break;
                             case "矩形":
-                                frmedit.CommandRetangle();
+                                frmedit.CommandRectangle();
                                 break;
                             case "图片":
                                 frmedit.CommandPic();

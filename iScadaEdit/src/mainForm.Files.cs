@@ -349,11 +349,11 @@ namespace iScadaEdit
                     SourceGrid.CellContext context = new SourceGrid.CellContext(grid, CurPos, CurCell);
                     if (grid[row, col].ToString().Trim() != "")
                     {
-                        VisualGraph.SysFlog.InitVar = false;
+                        VisualGraph.SysFlag.InitVar = false;
                     }
                     else
                     {
-                        VisualGraph.SysFlog.InitVar = true;
+                        VisualGraph.SysFlag.InitVar = true;
                     }
                     dlg.ShowDialog();
                     if (dlg.sComboxContent == "")
