@@ -364,8 +364,8 @@ public class ScreenTests
             Edit(EventPane(m), "鼠标单击", null, f =>
             {
                 if (!(f is EventSetupForm e)) return;
-                e.sComboxContent = "跳转界面";
-                e.sComboxContent2 = "Form1";
+                e.sComboBoxContent = "跳转界面";
+                e.sComboBoxContent2 = "Form1";
                 e.DialogResult = DialogResult.OK;
             });
             Assert.Equal("#跳转界面#Form1##", b.eventContent1);

@@ -55,7 +55,7 @@ namespace iScadaEdit
             get { return comboBox2; }
             set { comboBox2 = value; }
         }
-        public string sComboxContent
+        public string sComboBoxContent
         {
             get { return _mEventType; }
             // The value is stored before the index is reset. Resetting the index can raise
@@ -63,12 +63,12 @@ namespace iScadaEdit
             set { _mEventType = value; comboBox1.SelectedIndex = -1; }
         }
         string _mEventContent = "";
-        string _sComboxContentForm;
+        string _sComboBoxContentForm;
 
-        public string sComboxContentForm
+        public string sComboBoxContentForm
         {
-            get { return this._sComboxContentForm; }
-            set { this._sComboxContentForm = value; }
+            get { return this._sComboBoxContentForm; }
+            set { this._sComboBoxContentForm = value; }
         }
         private void comboBox1_DropDownClosed(object sender, EventArgs e)
         {
@@ -298,7 +298,7 @@ namespace iScadaEdit
         /// Holds the chosen target: a screen name, a control command or a variable name, depending
         /// on the event type.
         /// </summary>
-        public string sComboxContent2
+        public string sComboBoxContent2
         {
             get { return _mEventContent; }
             set { _mEventContent = value; }

@@ -423,10 +423,10 @@ namespace iScadaEdit
                             // These two devices never contribute variables to the selection list.
                             if (dm.DeviceName == "报警设置" || dm.DeviceName == "按键设置")
                                 continue;
-                            // With MeterFlog 2, every variable except read-only ones is listed.
+                            // With MeterFlag 2, every variable except read-only ones is listed.
                             // With 8, write-only and read-write ones are skipped. Any other
-                            // MeterFlog value lists nothing from the devices.
-                            if (mainForm.MeterFlog == 2)
+                            // MeterFlag value lists nothing from the devices.
+                            if (mainForm.MeterFlag == 2)
                             {
                                 foreach (iScadaBasic.Variable v1 in dm.AllVarList)
                                 {
@@ -440,7 +440,7 @@ namespace iScadaEdit
                                 }
                             }
 
-                            else if (mainForm.MeterFlog == 8)
+                            else if (mainForm.MeterFlag == 8)
                             {
                                 foreach (iScadaBasic.Variable v1 in dm.AllVarList)
                                 {

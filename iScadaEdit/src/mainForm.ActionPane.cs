@@ -714,8 +714,8 @@ namespace iScadaEdit
             //创建新方法时，事件默认为空#
             if (str == "")
             {
-                form.sComboxContent = "";
-                form.sComboxContent2 = "";
+                form.sComboBoxContent = "";
+                form.sComboBoxContent2 = "";
                 form.sValue = "";
                 // The InitVar flag tells the dialog whether it starts empty (true) or from parsed
                 // fields (false). It is set before ShowDialog.
@@ -732,7 +732,7 @@ namespace iScadaEdit
                         i_sharp = str.IndexOf('#');
                         if (i_sharp > 0)
                         {
-                            form.sComboxContent = str.Substring(0, i_sharp);
+                            form.sComboBoxContent = str.Substring(0, i_sharp);
                             str = str.Remove(0, i_sharp + 1);
                         }
                         else
@@ -754,7 +754,7 @@ namespace iScadaEdit
                     i_sharp = str.IndexOf('#');
                     if (i_sharp > 0)
                     {
-                        form.sComboxContent2 = str.Substring(0, i_sharp);
+                        form.sComboBoxContent2 = str.Substring(0, i_sharp);
                         str = str.Remove(0, i_sharp + 1);
                     }
                     else
@@ -792,13 +792,13 @@ namespace iScadaEdit
             if (form.DialogResult == DialogResult.OK)
             {
                 // Choosing no event type clears the event entirely.
-                if (form.sComboxContent == "")
+                if (form.sComboBoxContent == "")
                 {
                     cp.Value = "";
                 }
                 else
                 {
-                    if (form.sComboxContent2 == "")
+                    if (form.sComboBoxContent2 == "")
                     {
                         MessageBox.Show("没有选择事件内容!");
                         form.Dispose();
@@ -807,7 +807,7 @@ namespace iScadaEdit
 
                     // Only "设置变量值" needs a value. Other event types are saved with an empty value
                     // part. A missing content or value keeps the old property value.
-                    if (form.sComboxContent == "设置变量值")
+                    if (form.sComboBoxContent == "设置变量值")
                     {
                         if (form.sValue == "")
                         {
@@ -815,11 +815,11 @@ namespace iScadaEdit
                             form.Dispose();
                             return cp.Value;
                         }
-                        cp.Value = "#" + form.sComboxContent + "#" + form.sComboxContent2 + "#" + form.sValue + "#";
+                        cp.Value = "#" + form.sComboBoxContent + "#" + form.sComboBoxContent2 + "#" + form.sValue + "#";
                     }
                     else
                     {
-                        cp.Value = "#" + form.sComboxContent + "#" + form.sComboxContent2 + "##";
+                        cp.Value = "#" + form.sComboBoxContent + "#" + form.sComboBoxContent2 + "##";
                     }
                 }
             }

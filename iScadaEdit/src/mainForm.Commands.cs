@@ -19,7 +19,7 @@ namespace iScadaEdit
         //保存当前的工程晴空信息
         public static string xmlProductType = "TC5510C";
         //仪表标识
-        public static int MeterFlog = 0;
+        public static int MeterFlag = 0;
 
         // 保存所创建的所有的虚拟设备驱动 窗体
         public static List<virtualForm> DeviceFormList = new List<virtualForm>();
@@ -493,8 +493,8 @@ namespace iScadaEdit
             BaseDrawObject drawObj = SelectedObjectToPropertyGrid();
             if (category1 == "仪表变量")
             {
-                // MeterFlog is a static, so the last meter selected sets it for the whole editor.
-                MeterFlog = drawObj.GraphType;
+                // MeterFlag is a static, so the last meter selected sets it for the whole editor.
+                MeterFlag = drawObj.GraphType;
                 AddActionItem("关联的变量名", drawObj.MonitorValues, "仪表变量", "关联的变量名", CustomLineEditItem_OnClick);
                 AddActionItem("表盘最大时的变量值", drawObj.MaxDuiYing, "仪表变量", "表盘最大时的变量值", null);
                 AddActionItem("表盘最小时的变量值", drawObj.MinDuiYing, "仪表变量", "表盘最小时的变量值", null);

@@ -356,19 +356,19 @@ namespace iScadaEdit
                         VisualGraph.SysFlag.InitVar = true;
                     }
                     dlg.ShowDialog();
-                    if (dlg.sComboxContent == "")
+                    if (dlg.sComboBoxContent == "")
                     {
                     }
 
                     else if (dlg.DialogResult == DialogResult.OK)
                     {
-                        if (dlg.sComboxContent2 == "")
+                        if (dlg.sComboBoxContent2 == "")
                         {
                             MessageBox.Show("没有选择事件内容!");
                             dlg.Dispose();
                             return;
                         }
-                        if (dlg.sComboxContent == "设置变量值")
+                        if (dlg.sComboBoxContent == "设置变量值")
                         {
                             if (dlg.sValue == "")
                             {
@@ -376,14 +376,14 @@ namespace iScadaEdit
                                 dlg.Dispose();
                                 return;
                             }
-                            string clientStr = "#" + dlg.sComboxContent + "#" + dlg.sComboxContent2 + "#" + dlg.sValue + "#";
+                            string clientStr = "#" + dlg.sComboBoxContent + "#" + dlg.sComboBoxContent2 + "#" + dlg.sValue + "#";
                             grid[row, col] = new SourceGrid.Cells.Cell(clientStr, typeof(System.String));
                             grid[row, col].Editor = null;
                             grid.Refresh();
                         }
                         else
                         {
-                            string clientStr = "#" + dlg.sComboxContent + "#" + dlg.sComboxContent2 + "#" + dlg.sValue + "#";
+                            string clientStr = "#" + dlg.sComboBoxContent + "#" + dlg.sComboBoxContent2 + "#" + dlg.sValue + "#";
                             grid[row, col] = new SourceGrid.Cells.Cell(clientStr, typeof(System.String));
                             grid[row, col].Editor = null;
                             grid.Refresh();

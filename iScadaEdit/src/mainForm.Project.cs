@@ -565,9 +565,9 @@ namespace iScadaEdit
                     }
                     else if (objSel.GraphType == GraphTypeCode.Meter)
                     {
-                        // MeterFlog records the selected type for the line-edit editor: the graph
+                        // MeterFlag records the selected type for the line-edit editor: the graph
                         // type for meters, but EventType for edit boxes.
-                        MeterFlog = objSel.GraphType;
+                        MeterFlag = objSel.GraphType;
                         this.m_actionWindow.propertyGrid.Item.Add("关联的变量名", objSel.MonitorValues, false, "仪表变量", "关联的变量名", true);
                         CustomProperty itemRelateVariableName = this.m_actionWindow.propertyGrid.Item[this.m_actionWindow.propertyGrid.Item.Count - 1];
                         itemRelateVariableName.OnClick += new PropertyGridEx.UICustomEventEditor.OnClick(this.CustomLineEditItem_OnClick);
@@ -591,7 +591,7 @@ namespace iScadaEdit
                         {
                             this.m_actionWindow.propertyGrid.Item.Add("类型", ((DrawLineEdit)objSel).EditDateTypeName, false, "操作", "显示的方式", true);
                         }
-                        MeterFlog = objSel.EventType;
+                        MeterFlag = objSel.EventType;
                     }
                     m_actionWindow.propertyGrid.Refresh();
 
