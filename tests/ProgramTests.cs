@@ -98,7 +98,7 @@ public class ProgramTests
                 var rc = Task(p).rowList[row].editRect[lie];
                 Editor.Call(p, "canvas_MouseDown", canvas, new MouseEventArgs(MouseButtons.Left, 1, rc.X + 2, rc.Y + 2, 0));
                 Editor.Call(p, "canvas_MouseUp", canvas, new MouseEventArgs(MouseButtons.Left, 1, rc.X + 2, rc.Y + 2, 0));
-                Editor.Call(p, "BeginEdit", Task(p).nLieFcous);
+                Editor.Call(p, "BeginEdit", Task(p).nLieFocus);
                 Editor.Get<TextBox>(p, "textEdit").Text = text;
                 Editor.Call(p, "textEdit_KeyDown", null, new KeyEventArgs(Keys.Enter));
             }
@@ -154,7 +154,7 @@ public class ProgramTests
             Application.DoEvents();
             void Key(string m, Keys k) => Editor.Call(main, m, new KeyEventArgs(k));
             Key("OnKeyDown", Keys.Up);
-            Assert.Equal(0, Task(p2).nRowFcous);
+            Assert.Equal(0, Task(p2).nRowFocus);
             Key("OnKeyDown", Keys.C | Keys.Control);
             Key("OnKeyDown", Keys.V | Keys.Control);
             Assert.Equal(new[] { 43, 43, 32 }, Orders(p2));

@@ -31,11 +31,11 @@ namespace iScadaEdit
         public Point scrollPos = new Point();
         public int adrInFile = -1;		  // 写盘时任务在文件中的序号
 
-        private ProgRowClass itemRowFcous = null;
+        private ProgRowClass itemRowFocus = null;
         public ProgRowClass itemRowDrag = null;
         private int nRowDragTarget = -1;
-        public int nRowFcous = -1; //当前哪行鼠标按下
-        public int nLieFcous = -1; // 哪列
+        public int nRowFocus = -1; //当前哪行鼠标按下
+        public int nLieFocus = -1; // 哪列
 
         /// <summary>
         /// sum1 is not used.
@@ -75,31 +75,31 @@ namespace iScadaEdit
             nRowDragTarget = iRow;
         }
 
-        public void Set_itemRowFcous(int nRow)
+        public void Set_itemRowFocus(int nRow)
         {
             if (nRow >= 0 && nRow < rowList.Count)
             {
-                itemRowFcous = rowList[nRow];
+                itemRowFocus = rowList[nRow];
             }
         }
-        public ProgRowClass Get_itemRowFcous()
+        public ProgRowClass Get_itemRowFocus()
         {
-            return itemRowFcous;
+            return itemRowFocus;
         }
         // 拖动当前行到新位置,放开后拖动目标生效
-        public void DragFcousRow()
+        public void DragFocusRow()
         {
-            if (itemRowFcous != null)
+            if (itemRowFocus != null)
             {
                 // The dragged row leaves the list while the mouse holds it, so the indexes of the
                 // rows after it shift up by one until the drop.
-                rowList.Remove(itemRowFcous); // 从链表中移开此行,由鼠标拖着
-                itemRowFcous.bSelect = true;
-                itemRowDrag = itemRowFcous;
-                itemRowFcous = null;
+                rowList.Remove(itemRowFocus); // 从链表中移开此行,由鼠标拖着
+                itemRowFocus.bSelect = true;
+                itemRowDrag = itemRowFocus;
+                itemRowFocus = null;
             }
         }
-        public void DragFcousRow_恢复() // 鼠标放开时把拖动行放回链表
+        public void DragFocusRow_恢复() // 鼠标放开时把拖动行放回链表
         {
             if (itemRowDrag != null)
             {
@@ -109,7 +109,7 @@ namespace iScadaEdit
                     // The row's No still holds its index from before removal, so it goes back to
                     // where it was.
                     rowList.Insert(itemRowDrag.No, itemRowDrag);   // 插回原位置
-                    itemRowFcous = itemRowDrag;       // 本行是选择焦点行
+                    itemRowFocus = itemRowDrag;       // 本行是选择焦点行
                     itemRowDrag = null;
                 }
                 else  // 鼠标进入某行的框框区域内
@@ -118,43 +118,43 @@ namespace iScadaEdit
                     // nRowDragTarget indexes the list without the dragged row, so dropping onto a
                     // later row lands one place before the old numbering would suggest.
                     rowList.Insert(nRowDragTarget, itemRowDrag);   // 插入到目标行
-                    itemRowFcous = itemRowDrag;
+                    itemRowFocus = itemRowDrag;
                     itemRowDrag = null;
                 }
             }
             // Runs even without a drag, so a stray release also clears any target frame.
             Disable_bDragTarget_AllRow();  // 拖动结束则框框不显示
         }
-        public void RemoveFcousRow()
+        public void RemoveFocusRow()
         {
-            if (itemRowFcous != null)
+            if (itemRowFocus != null)
             {
-                rowList.Remove(itemRowFcous);
-                itemRowFcous = null;
+                rowList.Remove(itemRowFocus);
+                itemRowFocus = null;
             }
         }
 
-        public bool ChangeOrder_FcousRow(int order)
+        public bool ChangeOrder_FocusRow(int order)
         {
-            if (itemRowFcous != null)
+            if (itemRowFocus != null)
             {
-                itemRowFcous.order = order;
+                itemRowFocus.order = order;
                 // A new instruction has a different parameter meaning, so the label and all six
                 // values are cleared.
-                itemRowFcous.biaohao = 0;
-                itemRowFcous.data[0] = 0;
-                itemRowFcous.data[1] = 0;
-                itemRowFcous.data[2] = 0;
-                itemRowFcous.data[3] = 0;
-                itemRowFcous.data[4] = 0;
-                itemRowFcous.data[5] = 0;
+                itemRowFocus.biaohao = 0;
+                itemRowFocus.data[0] = 0;
+                itemRowFocus.data[1] = 0;
+                itemRowFocus.data[2] = 0;
+                itemRowFocus.data[3] = 0;
+                itemRowFocus.data[4] = 0;
+                itemRowFocus.data[5] = 0;
                 return true;
             }
             return false;
         }
-        public bool InsertOrder_FcousRow(int order)
+        public bool InsertOrder_FocusRow(int order)
         {
-            if (itemRowFcous != null)
+            if (itemRowFocus != null)
             {
                 ProgRowClass item = new ProgRowClass(
                     1, new int[] { order, 0, 0, 0, 0, 0, 0, 0 },
@@ -164,7 +164,7 @@ namespace iScadaEdit
                 {
                     // Inserts before the focus row using its No, which must be current; the new
                     // row's own No is refreshed at the next draw.
-                    rowList.Insert(itemRowFcous.No, item);
+                    rowList.Insert(itemRowFocus.No, item);
                     return true;
                 }
                 else
@@ -176,9 +176,9 @@ namespace iScadaEdit
             }
             return false;
         }
-        public bool InsertOrder_FcousRow(ProgRowClass rowCopy)
+        public bool InsertOrder_FocusRow(ProgRowClass rowCopy)
         {
-            if (itemRowFcous != null)
+            if (itemRowFocus != null)
             {
                 if (rowCopy != null)
                 {
@@ -190,7 +190,7 @@ namespace iScadaEdit
                         );
                     if (rowList.Count < 512)
                     {
-                        rowList.Insert(itemRowFcous.No, item);
+                        rowList.Insert(itemRowFocus.No, item);
                         return true;
                     }
                     else
@@ -208,16 +208,16 @@ namespace iScadaEdit
                                 MessageBoxIcon.Warning);
             return false;
         }
-        public bool Insert1Row_FcousRow()
+        public bool Insert1Row_FocusRow()
         {
-            if (itemRowFcous != null)
+            if (itemRowFocus != null)
             {
                 // New blank rows use instruction code 32.
                 ProgRowClass item = new ProgRowClass(
                     1, new int[] { 32, 0, 0, 0, 0, 0, 0, 0 }, "");
                 if (rowList.Count < 512)
                 {
-                    rowList.Insert(itemRowFcous.No, item);
+                    rowList.Insert(itemRowFocus.No, item);
                     return true;
                 }
                 else
@@ -271,8 +271,8 @@ namespace iScadaEdit
                 item.No_Coor_Update(i);   // 要在画前刷新xy位置
                 if (rect.Contains(item.rect))  // 当前行在可视区内，就画出来
                 {
-                    int lie = this.nLieFcous;
-                    if (i != this.nRowFcous)
+                    int lie = this.nLieFocus;
+                    if (i != this.nRowFocus)
                         lie = -1;  // 非焦点行不显示编辑列
                     item.Draw(g, ScrollPos, lie);
                 }

@@ -65,7 +65,7 @@ namespace iScadaEdit
             canvas.MouseDown += canvas_MouseDown;
             canvas.MouseMove += canvas_MouseMove;
             canvas.MouseUp += canvas_MouseUp;
-            canvas.MouseDoubleClick += (s, e) => { if (e.Y >= ProgRowClass.Y0_RECT) BeginEdit(Task.nLieFcous); };
+            canvas.MouseDoubleClick += (s, e) => { if (e.Y >= ProgRowClass.Y0_RECT) BeginEdit(Task.nLieFocus); };
             canvas.Scroll += (s, e) => canvas.Invalidate();
             canvas.MouseWheel += (s, e) => canvas.Invalidate();
             this.Controls.Add(canvas);
@@ -147,8 +147,8 @@ namespace iScadaEdit
             t.Update_No_ProgRowClass();
             if (r >= t.GetSumRow()) r = t.GetSumRow() - 1;
             if (r < 0) r = 0;
-            t.nRowFcous = r;
-            t.Set_itemRowFcous(r);
+            t.nRowFocus = r;
+            t.Set_itemRowFocus(r);
             t.Enable_bSelect_OnlyOneRow(r);
             UpdateSize();
             Point sp = canvas.AutoScrollPosition;
@@ -165,7 +165,7 @@ namespace iScadaEdit
             nTask = i;
             UpdateSize();
             canvas.AutoScrollPosition = Task.scrollPos;
-            SetFocusRow(Task.nRowFcous);
+            SetFocusRow(Task.nRowFocus);
         }
 
         void canvas_Paint(object sender, PaintEventArgs e)
@@ -214,7 +214,7 @@ namespace iScadaEdit
             for (int w = 0; w < 8; w++)
                 if (row.editRect[w].Contains(p)) lie = w;
             SetFocusRow(r);
-            t.nLieFcous = lie;
+            t.nLieFocus = lie;
             pDown = p;
             bDown = true;
         }
@@ -228,7 +228,7 @@ namespace iScadaEdit
             if (t.itemRowDrag == null)
             {
                 if (Math.Abs(y - pDown.Y) < 6) return;
-                t.DragFcousRow();
+                t.DragFocusRow();
             }
             ProgRowClass d = t.itemRowDrag;
             d.y0Whole = ProgRowClass.Y0_RECT + d.No * ProgRowClass.SPACE_RECT + y - pDown.Y;
@@ -245,14 +245,14 @@ namespace iScadaEdit
             bDown = false;
             if (t.itemRowDrag != null)
             {
-                t.DragFcousRow_恢复();
-                SetFocusRow(t.rowList.IndexOf(t.Get_itemRowFcous()));
+                t.DragFocusRow_恢复();
+                SetFocusRow(t.rowList.IndexOf(t.Get_itemRowFocus()));
             }
         }
 
         void BeginEdit(int lie)
         {
-            ProgRowClass r = Task.Get_itemRowFcous();
+            ProgRowClass r = Task.Get_itemRowFocus();
             if (r == null || lie < 1) return;
             canvas.Refresh();   // 重画以刷新编辑列的位置 editRect
             Rectangle rc = lie == 8 ? CommentRect(r) : r.editRect[lie];
@@ -325,13 +325,13 @@ namespace iScadaEdit
         void MoveLie(int d)
         {
             ProgTaskClass t = Task;
-            int order = t.Get_itemRowFcous().order;
+            int order = t.Get_itemRowFocus().order;
             List<int> cols = new List<int> { 0, 1 };
             for (int k = 0; k < 6; k++)
                 if (ParaShown(order, k)) cols.Add(2 + k);
             cols.Add(8);
-            int i = cols.IndexOf(t.nLieFcous) + d;
-            t.nLieFcous = cols[Math.Max(0, Math.Min(cols.Count - 1, i))];
+            int i = cols.IndexOf(t.nLieFocus) + d;
+            t.nLieFocus = cols[Math.Max(0, Math.Min(cols.Count - 1, i))];
             canvas.Invalidate();
         }
 
@@ -339,15 +339,15 @@ namespace iScadaEdit
         public void InsertOrder(int order)
         {
             EndEdit(true);
-            if (Task.InsertOrder_FcousRow(order))
-                SetFocusRow(Task.nRowFcous + 1);
+            if (Task.InsertOrder_FocusRow(order))
+                SetFocusRow(Task.nRowFocus + 1);
         }
 
         //指令选择：焦点行换成新指令
         public void ChangeOrder(int order)
         {
             EndEdit(true);
-            Task.ChangeOrder_FcousRow(order);
+            Task.ChangeOrder_FocusRow(order);
             canvas.Invalidate();
         }
 
@@ -380,23 +380,23 @@ namespace iScadaEdit
         {
             TC45prog f = curProg;
             if (f == null || f.editLie >= 0 || !f.ContainsFocus) return;
-            int r = f.Task.nRowFcous;
+            int r = f.Task.nRowFocus;
             switch (e.KeyCode)
             {
                 case Keys.Up: f.SetFocusRow(r - 1); break;
                 case Keys.Down: f.SetFocusRow(r + 1); break;
                 case Keys.Left: f.MoveLie(-1); break;
                 case Keys.Right: f.MoveLie(1); break;
-                case Keys.Enter: f.BeginEdit(f.Task.nLieFcous); break;
+                case Keys.Enter: f.BeginEdit(f.Task.nLieFocus); break;
                 case Keys.C:
                     if (!e.Control) return;
-                    ProgRowClass c = f.Task.Get_itemRowFcous();
+                    ProgRowClass c = f.Task.Get_itemRowFocus();
                     rowCopy = new ProgRowClass(0, new int[] { c.order + (c.progParaBits << 8) + (c.mRegBits << 16), c.biaohao,
                         c.data[0], c.data[1], c.data[2], c.data[3], c.data[4], c.data[5] }, c.comments);
                     break;
                 case Keys.V:
                     if (!e.Control) return;
-                    if (f.Task.InsertOrder_FcousRow(rowCopy)) f.SetFocusRow(r + 1);
+                    if (f.Task.InsertOrder_FocusRow(rowCopy)) f.SetFocusRow(r + 1);
                     break;
                 default: return;
             }
@@ -409,16 +409,16 @@ namespace iScadaEdit
             TC45prog f = curProg;
             if (f == null || f.editLie >= 0 || !f.ContainsFocus) return;
             ProgTaskClass t = f.Task;
-            int r = t.nRowFcous;
+            int r = t.nRowFocus;
             if (e.KeyCode == Keys.Delete)
             {
-                t.RemoveFcousRow();
+                t.RemoveFocusRow();
                 if (t.GetSumRow() == 0) t.New1Row();
                 f.SetFocusRow(r);
             }
             else if (e.KeyCode == Keys.Insert)
             {
-                if (t.Insert1Row_FcousRow()) f.SetFocusRow(r);
+                if (t.Insert1Row_FocusRow()) f.SetFocusRow(r);
             }
             else return;
             e.Handled = true;
