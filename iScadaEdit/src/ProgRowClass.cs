@@ -116,10 +116,9 @@ namespace iScadaEdit
 
             comments = comm;
         }
-        public byte[] Get32bytes() // 获取写入文件的48字节
+        public byte[] Get48bytes() // 获取写入文件的48字节
         {
-            // Record size is 4 * (6 + 2) + 16 = 48 bytes: eight ints, then up to 16 comment bytes;
-            // the method name says 32 but the buffer is 48.
+            // Record size is 4 * (6 + 2) + 16 = 48 bytes: eight ints, then up to 16 comment bytes.
             byte[] bytes = new byte[4 * (RealDATA_1ROW + 2) + 16]; // 8个int数据 + 16字节注释
             int i;
             for (i = 0; i < bytes.Length; i++) bytes[i] = 0x00;  // 清零
@@ -216,22 +215,22 @@ namespace iScadaEdit
             for (int t = 0; t < 7; t++)
             {
                 bool bValidCoor = true;
-                string strot = TC45ProgOrder.strPROGName[order, 2 + t];
+                string paraName = TC45ProgOrder.strPROGName[order, 2 + t];
                 // Parameters naming an axis letter beyond the configured axis count are hidden,
                 // along with their value.
-                if (strot.Contains("Y") && VisualGraph.SysPara.n_AXIS < 2)
+                if (paraName.Contains("Y") && VisualGraph.SysPara.n_AXIS < 2)
                     bValidCoor = false;
-                if (strot.Contains("Z") && VisualGraph.SysPara.n_AXIS < 3)
+                if (paraName.Contains("Z") && VisualGraph.SysPara.n_AXIS < 3)
                     bValidCoor = false;
-                if (strot.Contains("A") && VisualGraph.SysPara.n_AXIS < 4)
+                if (paraName.Contains("A") && VisualGraph.SysPara.n_AXIS < 4)
                     bValidCoor = false;
-                if (strot.Contains("B") && VisualGraph.SysPara.n_AXIS < 5)
+                if (paraName.Contains("B") && VisualGraph.SysPara.n_AXIS < 5)
                     bValidCoor = false;
-                if (strot.Contains("C") && VisualGraph.SysPara.n_AXIS < 6)
+                if (paraName.Contains("C") && VisualGraph.SysPara.n_AXIS < 6)
                     bValidCoor = false;
                 if (bParaOver == false && bValidCoor == true)
                 {
-                    strRow = strot;
+                    strRow = paraName;
                     if (strRow.EndsWith("。"))
                     {
                         strRow = strRow.Substring(0, strRow.Length - 1); // 去掉结束符。          
@@ -239,7 +238,7 @@ namespace iScadaEdit
                     allParaWidth = strRow.Length;
                     Draw1Str(g, strRow, colorText, ref x, bDis_or_CalcWidth, -1);   // 参数名称
                 }
-                if (strot.EndsWith("。"))
+                if (paraName.EndsWith("。"))
                 {
                     bParaOver = true;
                 }

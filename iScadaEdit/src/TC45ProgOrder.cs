@@ -547,12 +547,12 @@ namespace iScadaEdit
         {
             int value = 0;
             bool ans = true;
-            bool nq;
+            bool oldFlag;
             bool ismReg=false;
             string oldstr;
-            bool nt;
+            bool mRegChanged;
             bool ismPara = false;
-            bool nu;
+            bool paraChanged;
 
             // These values are cached before the prefixes are stripped. A prefix overrides the
             // column's display type with the 5-digit integer form.
@@ -562,35 +562,35 @@ namespace iScadaEdit
             int progPara = row.progParaBits;
             
             value = bits & (1<<k);
-            if (value == 0) nq = false; else nq = true;
+            if (value == 0) oldFlag = false; else oldFlag = true;
 
-            bool nw = false;
-            if (str.Contains("M")) nw = true;
-            if (str.Contains("子")) nw = true;
-            if (str.Contains("T")) nw = true;
-            // nt is set only when the register prefix state differs from the stored bit, so the
-            // flag is rewritten only on a change. ismReg is meaningful only while nt is true.
-            if (nw != nq)
+            bool newFlag = false;
+            if (str.Contains("M")) newFlag = true;
+            if (str.Contains("子")) newFlag = true;
+            if (str.Contains("T")) newFlag = true;
+            // mRegChanged is set only when the register prefix state differs from the stored bit, so the
+            // flag is rewritten only on a change. ismReg is meaningful only while mRegChanged is true.
+            if (newFlag != oldFlag)
             {
-                nt = true;
-                ismReg = nw;
+                mRegChanged = true;
+                ismReg = newFlag;
             }
-            else nt = false;
+            else mRegChanged = false;
 
 
             ///////
             value = progPara & (1 << k);
-            if (value == 0) nq = false; else nq = true;
+            if (value == 0) oldFlag = false; else oldFlag = true;
 
-            nw = false;
-            if (str.Contains("参")) nw = true;
-            // nu works like nt above, but for the parameter bit.
-            if (nw != nq)
+            newFlag = false;
+            if (str.Contains("参")) newFlag = true;
+            // paraChanged works like mRegChanged above, but for the parameter bit.
+            if (newFlag != oldFlag)
             {
-                nu = true;
-                ismPara = nw;
+                paraChanged = true;
+                ismPara = newFlag;
             }
-            else nu = false;
+            else paraChanged = false;
 
 
             // The prefix tests use the original text. TrimStart removes only leading prefix
@@ -674,7 +674,7 @@ namespace iScadaEdit
             // failure leaves the whole row unchanged.
             row.data[k] = (int)value;
 
-            if (nt == true)
+            if (mRegChanged == true)
             {
                 if (ismReg == true)
                     row.mRegBits |= (int)(1 << k);
@@ -682,7 +682,7 @@ namespace iScadaEdit
                     row.mRegBits &= ~(int)(1 << k);
             }
 
-            if (nu == true)
+            if (paraChanged == true)
             {
                 if (ismPara == true)
                     row.progParaBits |= (int)(1 << k);

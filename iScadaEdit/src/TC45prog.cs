@@ -545,7 +545,7 @@ namespace iScadaEdit
                     intToBytes(adr, bytes, 3 + 3 * t.adrInFile);
                     intToBytes(t.GetSumRow(), bytes, 4 + 3 * t.adrInFile);
                     foreach (ProgRowClass r in t.rowList)
-                        r.Get32bytes().CopyTo(bytes, TC45ProgOrder.STARTADR_FILEDATA + TC45ProgOrder.MAXbyte_1ROW * adr++);
+                        r.Get48bytes().CopyTo(bytes, TC45ProgOrder.STARTADR_FILEDATA + TC45ProgOrder.MAXbyte_1ROW * adr++);
                 }
                 File.WriteAllBytes(spath, bytes);
             }
