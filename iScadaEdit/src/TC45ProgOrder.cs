@@ -470,17 +470,15 @@ namespace iScadaEdit
                 // register number.
                 if (data >= ADR_mRegTimer && data < ADR_mRegSUB)
                 {
-                    int temp = data - ADR_mRegTimer;
-                    str = "T" + itoa((int)temp, (int)type);
+                    str = "T" + itoa(data - ADR_mRegTimer, (int)type);
                 }
                 else if (data >= ADR_mRegSUB && data < ADR_mRegSUB+1000)
                 {
-                    int temp = data - ADR_mRegSUB + 1;
-                    str = "子" + itoa((int)temp, (int)type);
+                    str = "子" + itoa(data - ADR_mRegSUB + 1, (int)type);
                 }
                 else
                 {
-                    str = "M" + itoa((int)data, (int)type);
+                    str = "M" + itoa(data, (int)type);
                 }
             }
             else if (isProgPara)
@@ -494,15 +492,11 @@ namespace iScadaEdit
 
         static public string ProgOrder_to_String(ProgRowClass row)
         {
-            string str = _ProgData_to_String(false, row.order, TC45ProgOrder.NumberType[row.order, 0], false, false);
-
-            return str;
+            return _ProgData_to_String(false, row.order, TC45ProgOrder.NumberType[row.order, 0], false, false);
         }
         static public string ProgBiaohao_to_String(bool isEdit, ProgRowClass row)
         {
-            string str = _ProgData_to_String(isEdit, row.biaohao, TC45ProgOrder.NumberType[row.order, 1], false, false);
-
-            return str;
+            return _ProgData_to_String(isEdit, row.biaohao, TC45ProgOrder.NumberType[row.order, 1], false, false);
         }
 
         static public string ProgData_to_String(bool isEdit, ProgRowClass row, int k)
@@ -513,9 +507,7 @@ namespace iScadaEdit
             if (((row.mRegBits >> k)&0x01)!=0) ismReg = true;
             bool isProgPara = false;
             if (((row.progParaBits >> k) & 0x01) != 0) isProgPara = true;
-            string str = _ProgData_to_String(isEdit, row.data[k], TC45ProgOrder.NumberType[row.order, 2 + k], ismReg, isProgPara);
-
-            return str;
+            return _ProgData_to_String(isEdit, row.data[k], TC45ProgOrder.NumberType[row.order, 2 + k], ismReg, isProgPara);
         }
 
         /// <summary>
@@ -672,22 +664,22 @@ namespace iScadaEdit
 
             // The flags are updated only after the value has been parsed and stored, so a parse
             // failure leaves the whole row unchanged.
-            row.data[k] = (int)value;
+            row.data[k] = value;
 
             if (mRegChanged == true)
             {
                 if (ismReg == true)
-                    row.mRegBits |= (int)(1 << k);
+                    row.mRegBits |= (1 << k);
                 else
-                    row.mRegBits &= ~(int)(1 << k);
+                    row.mRegBits &= ~(1 << k);
             }
 
             if (paraChanged == true)
             {
                 if (ismPara == true)
-                    row.progParaBits |= (int)(1 << k);
+                    row.progParaBits |= (1 << k);
                 else
-                    row.progParaBits &= ~(int)(1 << k);
+                    row.progParaBits &= ~(1 << k);
             }
 
             return ans;
