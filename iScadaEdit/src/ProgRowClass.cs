@@ -79,7 +79,7 @@ namespace iScadaEdit
 
         public int order = 0;          // 指令条码
         public int biaohao = 0;        // 标号
-        public int[] data = new int[6]; // 数据
+        public int[] data = new int[RealDATA_1ROW]; // 数据
         public int mRegBits;
         public int progParaBits;
         public string comments = "";

@@ -160,7 +160,7 @@ namespace iScadaEdit
                     1, new int[] { order, 0, 0, 0, 0, 0, 0, 0 },
                     "");
                 // 512 is the row limit checked before every insert or append.
-                if (rowList.Count < 512)
+                if (rowList.Count < TC45ProgOrder.N_PROG_MAX)
                 {
                     // Inserts before the focus row using its No, which must be current; the new
                     // row's own No is refreshed at the next draw.
@@ -169,7 +169,7 @@ namespace iScadaEdit
                 }
                 else
                 {
-                    MessageBox.Show("指令插入：行数不能超过" + 512 + "行！",
+                    MessageBox.Show("指令插入：行数不能超过" + TC45ProgOrder.N_PROG_MAX + "行！",
                       "程序编辑报警", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }
@@ -188,14 +188,14 @@ namespace iScadaEdit
                                     rowCopy.data[2], rowCopy.data[3], rowCopy.data[4], rowCopy.data[5] },
                         ""
                         );
-                    if (rowList.Count < 512)
+                    if (rowList.Count < TC45ProgOrder.N_PROG_MAX)
                     {
                         rowList.Insert(itemRowFocus.No, item);
                         return true;
                     }
                     else
                     {
-                        MessageBox.Show("指令插入：行数不能超过" + 512 + "行！",
+                        MessageBox.Show("指令插入：行数不能超过" + TC45ProgOrder.N_PROG_MAX + "行！",
                           "程序编辑报警", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
                     }
@@ -214,15 +214,15 @@ namespace iScadaEdit
             {
                 // New blank rows use instruction code 32.
                 ProgRowClass item = new ProgRowClass(
-                    1, new int[] { 32, 0, 0, 0, 0, 0, 0, 0 }, "");
-                if (rowList.Count < 512)
+                    1, new int[] { TC45ProgOrder.PROG_NULL, 0, 0, 0, 0, 0, 0, 0 }, "");
+                if (rowList.Count < TC45ProgOrder.N_PROG_MAX)
                 {
                     rowList.Insert(itemRowFocus.No, item);
                     return true;
                 }
                 else
                 {
-                    MessageBox.Show("插入一行：行数不能超过" + 512 + "行！",
+                    MessageBox.Show("插入一行：行数不能超过" + TC45ProgOrder.N_PROG_MAX + "行！",
                       "程序编辑报警", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }
@@ -233,15 +233,15 @@ namespace iScadaEdit
         public bool New1Row()
         {
             ProgRowClass item = new ProgRowClass(
-                1, new int[] { 32, 0, 0, 0, 0, 0, 0, 0 }, "");
-            if (rowList.Count < 512)
+                1, new int[] { TC45ProgOrder.PROG_NULL, 0, 0, 0, 0, 0, 0, 0 }, "");
+            if (rowList.Count < TC45ProgOrder.N_PROG_MAX)
             {
                 rowList.Add(item);
                 return true;
             }
             else
             {
-                MessageBox.Show("新建一行：行数不能超过" + 512 + "行！",
+                MessageBox.Show("新建一行：行数不能超过" + TC45ProgOrder.N_PROG_MAX + "行！",
                   "程序编辑报警", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }

@@ -272,7 +272,7 @@ namespace iScadaEdit
         /// <summary>
         /// Fixed size of 70; keep the length unchanged.
         /// </summary>
-        public int[] unProgParaPara = new int[70];
+        public int[] unProgParaPara = new int[TC45ProgOrder.ProgParaPara_REG_N];
         /// <summary>
         /// These eight fields default to the distinct values 0 through 7 in order, so by default no
         /// two of them share a value.

@@ -92,9 +92,9 @@ namespace iScadaEdit
         // 指令显示几个参数：参数名以"。"结束
         static int ParaCount(int order)
         {
-            for (int t = 0; t < 6; t++)
+            for (int t = 0; t < ProgRowClass.RealDATA_1ROW; t++)
                 if (TC45ProgOrder.strPROGName[order, 2 + t].EndsWith("。")) return t;
-            return 6;
+            return ProgRowClass.RealDATA_1ROW;
         }
 
         // 参数 k 是否显示：超出轴数的轴参数不显示（同 ProgRowClass.Draw1RowString）
@@ -327,7 +327,7 @@ namespace iScadaEdit
             ProgTaskClass t = Task;
             int order = t.Get_itemRowFocus().order;
             List<int> cols = new List<int> { 0, 1 };
-            for (int k = 0; k < 6; k++)
+            for (int k = 0; k < ProgRowClass.RealDATA_1ROW; k++)
                 if (ParaShown(order, k)) cols.Add(2 + k);
             cols.Add(8);
             int i = cols.IndexOf(t.nLieFocus) + d;
@@ -480,7 +480,7 @@ namespace iScadaEdit
                         if (!inSub) err += at + "前面没有子程开始！\r\n";
                         inSub = false;
                     }
-                    for (int k = 0; k < 6; k++)
+                    for (int k = 0; k < ProgRowClass.RealDATA_1ROW; k++)
                     {
                         if (!ParaShown(r.order, k) || (((r.mRegBits | r.progParaBits) >> k) & 1) != 0) continue;
                         NumT ty = TC45ProgOrder.NumberType[r.order, 2 + k];
