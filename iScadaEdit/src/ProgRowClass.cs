@@ -123,7 +123,7 @@ namespace iScadaEdit
             int i;
             for (i = 0; i < bytes.Length; i++) bytes[i] = 0x00;  // 清零
 
-            int[] shuju = new int[8];
+            int[] shuju = new int[TC45ProgOrder.NU32_perPROG];
             // Packs order in bits 0-7, progParaBits in 8-15 and mRegBits in 16-31, the inverse of
             // the constructor's unpacking; values wider than their field spill into the next
             // field.
@@ -135,7 +135,7 @@ namespace iScadaEdit
             shuju[5] = data[3];
             shuju[6] = data[4];
             shuju[7] = data[5];
-            for (i = 0; i < 8; i++)
+            for (i = 0; i < TC45ProgOrder.NU32_perPROG; i++)
             {
                 TC45prog.intToBytes(shuju[i], bytes, i);
             }

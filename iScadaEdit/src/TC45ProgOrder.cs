@@ -110,7 +110,7 @@ namespace iScadaEdit
         /// Replaced by the TC5540 table in TC45ProgOrder_Updata. The row index is the instruction
         /// code, and column 0 is the name shown in the list.
         /// </summary>
-        static private string[,] _strPROGName = new string[48, 9];
+        static private string[,] _strPROGName = new string[Nkind_PROG_MAX_TC5540A, 9];
         static private readonly string[,] strProgItemNameTC5540V = {
 			            {"[联动相对(等待)]", ":","X","Y","Z","A","F","。",""},
 			            {"[联动绝对(等待)]", ":","X","Y","Z","A","F","。",""},

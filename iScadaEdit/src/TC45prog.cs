@@ -570,8 +570,8 @@ namespace iScadaEdit
                     for (int j = 0; j < bytesToInt(b, 4 + 3 * k); j++)
                     {
                         int slot = (TC45ProgOrder.STARTADR_FILEDATA + (start + j) * TC45ProgOrder.MAXbyte_1ROW) / 4;
-                        int[] d = new int[8];
-                        for (int w = 0; w < 8; w++) d[w] = bytesToInt(b, slot + w);
+                        int[] d = new int[TC45ProgOrder.NU32_perPROG];
+                        for (int w = 0; w < TC45ProgOrder.NU32_perPROG; w++) d[w] = bytesToInt(b, slot + w);
                         string comm = "";
                         for (int w = slot * 4 + 32; w < slot * 4 + TC45ProgOrder.MAXbyte_1ROW && b[w] != 0; w++) comm += (char)b[w];
                         t.rowList.Add(new ProgRowClass(j, d, comm));
