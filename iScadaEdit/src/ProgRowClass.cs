@@ -79,7 +79,7 @@ namespace iScadaEdit
 
         public int order = 0;          // 指令条码
         public int biaohao = 0;        // 标号
-        public int[] data = new int[6]; // 数据
+        public int[] data = new int[RealDATA_1ROW]; // 数据
         public int mRegBits;
         public int progParaBits;
         public string comments = "";
@@ -116,15 +116,14 @@ namespace iScadaEdit
 
             comments = comm;
         }
-        public byte[] Get32bytes() // 获取写入文件的48字节
+        public byte[] Get48bytes() // 获取写入文件的48字节
         {
-            // Record size is 4 * (6 + 2) + 16 = 48 bytes: eight ints, then up to 16 comment bytes;
-            // the method name says 32 but the buffer is 48.
+            // Record size is 4 * (6 + 2) + 16 = 48 bytes: eight ints, then up to 16 comment bytes.
             byte[] bytes = new byte[4 * (RealDATA_1ROW + 2) + 16]; // 8个int数据 + 16字节注释
             int i;
             for (i = 0; i < bytes.Length; i++) bytes[i] = 0x00;  // 清零
 
-            int[] shuju = new int[8];
+            int[] shuju = new int[TC45ProgOrder.NU32_perPROG];
             // Packs order in bits 0-7, progParaBits in 8-15 and mRegBits in 16-31, the inverse of
             // the constructor's unpacking; values wider than their field spill into the next
             // field.
@@ -136,7 +135,7 @@ namespace iScadaEdit
             shuju[5] = data[3];
             shuju[6] = data[4];
             shuju[7] = data[5];
-            for (i = 0; i < 8; i++)
+            for (i = 0; i < TC45ProgOrder.NU32_perPROG; i++)
             {
                 TC45prog.intToBytes(shuju[i], bytes, i);
             }
@@ -216,22 +215,22 @@ namespace iScadaEdit
             for (int t = 0; t < 7; t++)
             {
                 bool bValidCoor = true;
-                string strot = TC45ProgOrder.strPROGName[order, 2 + t];
+                string paraName = TC45ProgOrder.strPROGName[order, 2 + t];
                 // Parameters naming an axis letter beyond the configured axis count are hidden,
                 // along with their value.
-                if (strot.Contains("Y") && VisualGraph.SysPara.n_AXIS < 2)
+                if (paraName.Contains("Y") && VisualGraph.SysPara.n_AXIS < 2)
                     bValidCoor = false;
-                if (strot.Contains("Z") && VisualGraph.SysPara.n_AXIS < 3)
+                if (paraName.Contains("Z") && VisualGraph.SysPara.n_AXIS < 3)
                     bValidCoor = false;
-                if (strot.Contains("A") && VisualGraph.SysPara.n_AXIS < 4)
+                if (paraName.Contains("A") && VisualGraph.SysPara.n_AXIS < 4)
                     bValidCoor = false;
-                if (strot.Contains("B") && VisualGraph.SysPara.n_AXIS < 5)
+                if (paraName.Contains("B") && VisualGraph.SysPara.n_AXIS < 5)
                     bValidCoor = false;
-                if (strot.Contains("C") && VisualGraph.SysPara.n_AXIS < 6)
+                if (paraName.Contains("C") && VisualGraph.SysPara.n_AXIS < 6)
                     bValidCoor = false;
                 if (bParaOver == false && bValidCoor == true)
                 {
-                    strRow = strot;
+                    strRow = paraName;
                     if (strRow.EndsWith("。"))
                     {
                         strRow = strRow.Substring(0, strRow.Length - 1); // 去掉结束符。          
@@ -239,7 +238,7 @@ namespace iScadaEdit
                     allParaWidth = strRow.Length;
                     Draw1Str(g, strRow, colorText, ref x, bDis_or_CalcWidth, -1);   // 参数名称
                 }
-                if (strot.EndsWith("。"))
+                if (paraName.EndsWith("。"))
                 {
                     bParaOver = true;
                 }

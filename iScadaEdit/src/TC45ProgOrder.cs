@@ -110,7 +110,7 @@ namespace iScadaEdit
         /// Replaced by the TC5540 table in TC45ProgOrder_Updata. The row index is the instruction
         /// code, and column 0 is the name shown in the list.
         /// </summary>
-        static private string[,] _strPROGName = new string[48, 9];
+        static private string[,] _strPROGName = new string[Nkind_PROG_MAX_TC5540A, 9];
         static private readonly string[,] strProgItemNameTC5540V = {
 			            {"[联动相对(等待)]", ":","X","Y","Z","A","F","。",""},
 			            {"[联动绝对(等待)]", ":","X","Y","Z","A","F","。",""},
@@ -470,17 +470,15 @@ namespace iScadaEdit
                 // register number.
                 if (data >= ADR_mRegTimer && data < ADR_mRegSUB)
                 {
-                    int temp = data - ADR_mRegTimer;
-                    str = "T" + itoa((int)temp, (int)type);
+                    str = "T" + itoa(data - ADR_mRegTimer, (int)type);
                 }
                 else if (data >= ADR_mRegSUB && data < ADR_mRegSUB+1000)
                 {
-                    int temp = data - ADR_mRegSUB + 1;
-                    str = "子" + itoa((int)temp, (int)type);
+                    str = "子" + itoa(data - ADR_mRegSUB + 1, (int)type);
                 }
                 else
                 {
-                    str = "M" + itoa((int)data, (int)type);
+                    str = "M" + itoa(data, (int)type);
                 }
             }
             else if (isProgPara)
@@ -494,15 +492,11 @@ namespace iScadaEdit
 
         static public string ProgOrder_to_String(ProgRowClass row)
         {
-            string str = _ProgData_to_String(false, row.order, TC45ProgOrder.NumberType[row.order, 0], false, false);
-
-            return str;
+            return _ProgData_to_String(false, row.order, TC45ProgOrder.NumberType[row.order, 0], false, false);
         }
         static public string ProgBiaohao_to_String(bool isEdit, ProgRowClass row)
         {
-            string str = _ProgData_to_String(isEdit, row.biaohao, TC45ProgOrder.NumberType[row.order, 1], false, false);
-
-            return str;
+            return _ProgData_to_String(isEdit, row.biaohao, TC45ProgOrder.NumberType[row.order, 1], false, false);
         }
 
         static public string ProgData_to_String(bool isEdit, ProgRowClass row, int k)
@@ -513,9 +507,7 @@ namespace iScadaEdit
             if (((row.mRegBits >> k)&0x01)!=0) ismReg = true;
             bool isProgPara = false;
             if (((row.progParaBits >> k) & 0x01) != 0) isProgPara = true;
-            string str = _ProgData_to_String(isEdit, row.data[k], TC45ProgOrder.NumberType[row.order, 2 + k], ismReg, isProgPara);
-
-            return str;
+            return _ProgData_to_String(isEdit, row.data[k], TC45ProgOrder.NumberType[row.order, 2 + k], ismReg, isProgPara);
         }
 
         /// <summary>
@@ -547,12 +539,12 @@ namespace iScadaEdit
         {
             int value = 0;
             bool ans = true;
-            bool nq;
+            bool oldFlag;
             bool ismReg=false;
             string oldstr;
-            bool nt;
+            bool mRegChanged;
             bool ismPara = false;
-            bool nu;
+            bool paraChanged;
 
             // These values are cached before the prefixes are stripped. A prefix overrides the
             // column's display type with the 5-digit integer form.
@@ -562,35 +554,35 @@ namespace iScadaEdit
             int progPara = row.progParaBits;
             
             value = bits & (1<<k);
-            if (value == 0) nq = false; else nq = true;
+            if (value == 0) oldFlag = false; else oldFlag = true;
 
-            bool nw = false;
-            if (str.Contains("M")) nw = true;
-            if (str.Contains("子")) nw = true;
-            if (str.Contains("T")) nw = true;
-            // nt is set only when the register prefix state differs from the stored bit, so the
-            // flag is rewritten only on a change. ismReg is meaningful only while nt is true.
-            if (nw != nq)
+            bool newFlag = false;
+            if (str.Contains("M")) newFlag = true;
+            if (str.Contains("子")) newFlag = true;
+            if (str.Contains("T")) newFlag = true;
+            // mRegChanged is set only when the register prefix state differs from the stored bit, so the
+            // flag is rewritten only on a change. ismReg is meaningful only while mRegChanged is true.
+            if (newFlag != oldFlag)
             {
-                nt = true;
-                ismReg = nw;
+                mRegChanged = true;
+                ismReg = newFlag;
             }
-            else nt = false;
+            else mRegChanged = false;
 
 
             ///////
             value = progPara & (1 << k);
-            if (value == 0) nq = false; else nq = true;
+            if (value == 0) oldFlag = false; else oldFlag = true;
 
-            nw = false;
-            if (str.Contains("参")) nw = true;
-            // nu works like nt above, but for the parameter bit.
-            if (nw != nq)
+            newFlag = false;
+            if (str.Contains("参")) newFlag = true;
+            // paraChanged works like mRegChanged above, but for the parameter bit.
+            if (newFlag != oldFlag)
             {
-                nu = true;
-                ismPara = nw;
+                paraChanged = true;
+                ismPara = newFlag;
             }
-            else nu = false;
+            else paraChanged = false;
 
 
             // The prefix tests use the original text. TrimStart removes only leading prefix
@@ -672,22 +664,22 @@ namespace iScadaEdit
 
             // The flags are updated only after the value has been parsed and stored, so a parse
             // failure leaves the whole row unchanged.
-            row.data[k] = (int)value;
+            row.data[k] = value;
 
-            if (nt == true)
+            if (mRegChanged == true)
             {
                 if (ismReg == true)
-                    row.mRegBits |= (int)(1 << k);
+                    row.mRegBits |= (1 << k);
                 else
-                    row.mRegBits &= ~(int)(1 << k);
+                    row.mRegBits &= ~(1 << k);
             }
 
-            if (nu == true)
+            if (paraChanged == true)
             {
                 if (ismPara == true)
-                    row.progParaBits |= (int)(1 << k);
+                    row.progParaBits |= (1 << k);
                 else
-                    row.progParaBits &= ~(int)(1 << k);
+                    row.progParaBits &= ~(1 << k);
             }
 
             return ans;
