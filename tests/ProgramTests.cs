@@ -44,7 +44,7 @@ public class ProgramTests
 
     static TC45prog Bare()
     {
-        new TC45ProgOrder().TC45ProgOrder_Updata();
+        new TC45ProgOrder().TC45ProgOrder_Update();
         return new TC45prog(null);
     }
 
@@ -107,9 +107,9 @@ public class ProgramTests
             Assert.Equal(new[] { 3, 7 }, r0.data.Take(2));
             Assert.Equal(7, Task(p).rowList[1].biaohao);
             Assert.Equal(1005, Task(p).rowList[1].data[0]);
-            Assert.Contains("循环只能往前跳转", p.Command_ProgComplier());
+            Assert.Contains("循环只能往前跳转", p.Command_ProgCompiler());
             Edit(0, 1, "5"); Edit(0, 3, "5");
-            Assert.Equal("程序编译成功！", p.Command_ProgComplier());
+            Assert.Equal("程序编译成功！", p.Command_ProgCompiler());
 
             Editor.Dialogs(() => Editor.Click(main, "toolStripButtonSave_Click"), f => { if (f is ProjectConfig) Editor.Get<Button>(f, "buttonOK").PerformClick(); });
             Assert.Equal("所有的程序file都编译成功！", main.m_outputWindow.textBox.Text);
@@ -225,13 +225,13 @@ public class ProgramTests
         r[2].data[1] = 50;         // T50
         r[3].data[0] = 100000000;  // 延时超出 5 位整数 3 位小数
         r[4].biaohao = r[5].biaohao = 3;
-        string e = p.Command_ProgComplier();
+        string e = p.Command_ProgCompiler();
         foreach (string s in new[] { "第1行：[子程调用] 参数1：子程4不存在", "第2行：[M设定] 参数1：M寄存器号超出范围", "第3行：[定时器启动] 参数2：定时器号超出范围",
                                      "第4行：[延时] 参数1：超出范围", "第6行：标号3重复", "第6行：[子程开始]上一个子程还没有子程结束", "第8行：[子程结束]前面没有子程开始" })
             Assert.Contains("任务1 " + s, e);
         Assert.True(TC45ProgOrder.String_to_ProgDataInt32(r[1], 0, "M309"));   // M 寄存器引用不查范围
         r[0].data[0] = 0; r[2].data[1] = 49; r[3].data[0] = -99999999; r[5].biaohao = 0;
         t.rowList.RemoveRange(5, 2);
-        Assert.Equal("程序编译成功！", p.Command_ProgComplier());
+        Assert.Equal("程序编译成功！", p.Command_ProgCompiler());
     }
 }

@@ -101,13 +101,13 @@ namespace iScadaEdit
         public const int PROG_MoniOut = 47;	 	 	//Free New
 
         /// <summary>
-        /// Stays 0 until TC45ProgOrder_Updata runs. Until then every order code is at or above it,
+        /// Stays 0 until TC45ProgOrder_Update runs. Until then every order code is at or above it,
         /// so order names display as "NULL".
         /// </summary>
         static private int _Nkind_PROG_MAX = 0;
         static public int Nkind_PROG_MAX { get { return _Nkind_PROG_MAX; } }
         /// <summary>
-        /// Replaced by the TC5540 table in TC45ProgOrder_Updata. The row index is the instruction
+        /// Replaced by the TC5540 table in TC45ProgOrder_Update. The row index is the instruction
         /// code, and column 0 is the name shown in the list.
         /// </summary>
         static private string[,] _strPROGName = new string[Nkind_PROG_MAX_TC5540A, 9];
@@ -228,7 +228,7 @@ namespace iScadaEdit
         /// Rebuilds the instruction list from scratch, so it can be called again without
         /// duplicating nodes. It also forces insert mode back on.
         /// </summary>
-        public void TC45ProgOrder_Updata()
+        public void TC45ProgOrder_Update()
         {
             treeView1.Nodes[0].Nodes.Clear();
 

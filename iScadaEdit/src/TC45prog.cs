@@ -173,7 +173,7 @@ namespace iScadaEdit
             Graphics g = e.Graphics;
             ProgTaskClass t = Task;
             Point sp = canvas.AutoScrollPosition;
-            if (TC45ProgOrder.Nkind_PROG_MAX > 0)   // 指令表 TC45ProgOrder_Updata 之后才有
+            if (TC45ProgOrder.Nkind_PROG_MAX > 0)   // 指令表 TC45ProgOrder_Update 之后才有
                 t.Draw(g, sp, canvas.ClientSize);
             foreach (ProgRowClass r in t.rowList)   // 行注释画在行后
             {
@@ -367,7 +367,7 @@ namespace iScadaEdit
         }
 
         // 主窗口移动或改变大小时结束行内编辑
-        public static void Updata_mianFormLocation(Point location, Size size)
+        public static void Update_mainFormLocation(Point location, Size size)
         {
             if (location == mainLocation && size == mainSize) return;
             mainLocation = location;
@@ -376,7 +376,7 @@ namespace iScadaEdit
         }
 
         // 主窗口的按键：方向键移动焦点，回车编辑，Ctrl+C 复制焦点行，Ctrl+V 粘贴到焦点行之前
-        public static void mianForm_OnKeyDown(KeyEventArgs e)
+        public static void mainForm_OnKeyDown(KeyEventArgs e)
         {
             TC45prog f = curProg;
             if (f == null || f.editLie >= 0 || !f.ContainsFocus) return;
@@ -404,7 +404,7 @@ namespace iScadaEdit
         }
 
         // 主窗口的按键放开（按住不连发）：Delete 删焦点行，Insert 在焦点行前插空行
-        public static void mianForm_OnKeyUp(KeyEventArgs e)
+        public static void mainForm_OnKeyUp(KeyEventArgs e)
         {
             TC45prog f = curProg;
             if (f == null || f.editLie >= 0 || !f.ContainsFocus) return;
@@ -429,7 +429,7 @@ namespace iScadaEdit
         /// 子程名不重复且调用的子程存在，M 寄存器号小于310，定时器号小于 TimerProg_MAX，
         /// 数据不超出其显示样式的范围，总行数不超过 N_PROG_MAX。
         /// </summary>
-        public string Command_ProgComplier()
+        public string Command_ProgCompiler()
         {
             EndEdit(true);
             string err = "";

@@ -571,7 +571,7 @@ namespace iScadaEdit
             m_TC45ParaWindow = new TC45para();
             string paraFullname = myProjectFullName + "\\" + name;
             m_TC45ParaWindow.ParaRead(paraFullname);
-            m_TC45ProgOrderWindow.TC45ProgOrder_Updata();
+            m_TC45ProgOrderWindow.TC45ProgOrder_Update();
         }
 
         //TC45 ProgOrder

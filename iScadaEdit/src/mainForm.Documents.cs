@@ -343,7 +343,7 @@ namespace iScadaEdit
             }
 
             // Program windows are given the main window's position and size on every tick.
-            TC45prog.Updata_mianFormLocation(this.Location, this.Size);
+            TC45prog.Update_mainFormLocation(this.Location, this.Size);
 
         }
 
@@ -351,13 +351,13 @@ namespace iScadaEdit
         {
             base.OnKeyDown(e);
             // Key events are passed on to the program windows after normal form handling.
-            TC45prog.mianForm_OnKeyDown(e);
+            TC45prog.mainForm_OnKeyDown(e);
         }
 
         protected override void OnKeyUp(KeyEventArgs e)
         {
             base.OnKeyUp(e);
-            TC45prog.mianForm_OnKeyUp(e);
+            TC45prog.mainForm_OnKeyUp(e);
         }
 
         private void GetpropertyGrid_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)

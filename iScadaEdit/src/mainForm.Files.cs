@@ -331,11 +331,11 @@ namespace iScadaEdit
                     SourceGrid.Cells.ICellVirtual CurCell = grid.GetCell(row, col);
                     SourceGrid.Position CurPos = new SourceGrid.Position(row, col);
                     SourceGrid.CellContext context = new SourceGrid.CellContext(grid, CurPos, CurCell);
-                    PorgModbus dlg = new PorgModbus();
+                    ProgModbus dlg = new ProgModbus();
                     dlg.ShowDialog();		//显示查找对话框
                     if (dlg.DialogResult == DialogResult.OK)
                     {
-                        grid[row, col] = new SourceGrid.Cells.Cell(dlg.Mudbus, typeof(System.String));
+                        grid[row, col] = new SourceGrid.Cells.Cell(dlg.Modbus, typeof(System.String));
                         grid[row, 0] = new SourceGrid.Cells.Cell(dlg.DevName, typeof(System.String));
                         grid.Refresh();
                     }
@@ -456,7 +456,7 @@ namespace iScadaEdit
                 foreach (TC45prog progForm in m_TC45progFormList)			//逐个编译程序编辑窗口
                 {
                     TC45prog programEdit = progForm;
-                    String compileResult = programEdit.Command_ProgComplier();//看看程序是否编译成功
+                    String compileResult = programEdit.Command_ProgCompiler();//看看程序是否编译成功
                     if (compileResult == "程序编译成功！")
                     {
                     }

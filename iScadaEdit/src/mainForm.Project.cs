@@ -297,7 +297,7 @@ namespace iScadaEdit
                 }
                 //创建默认的TC45参数对象
                 m_TC45ParaWindow = new TC45para();
-                m_TC45ProgOrderWindow.TC45ProgOrder_Updata();
+                m_TC45ProgOrderWindow.TC45ProgOrder_Update();
                 // Adds the first screen to the tree and opens it, so the project holds at least
                 // one screen before the first save.
                 this.NewFormEdit_and_solutionExplorer();                

@@ -5,10 +5,10 @@ namespace iScadaEdit
 {
     /// <summary>
     /// Dialog for picking one controller register from a fixed table. The caller shows it modally,
-    /// checks for DialogResult.OK, and then reads Mudbus for the register address and DevName for
+    /// checks for DialogResult.OK, and then reads Modbus for the register address and DevName for
     /// that row's description text.
     /// </summary>
-    public class PorgModbus : Form
+    public class ProgModbus : Form
     {
         /// <summary>
         /// Number of table rows loaded into the list. It must match the first dimension allocated
@@ -41,7 +41,7 @@ namespace iScadaEdit
         /// new value differs from the current text. The value is kept on cancel, so read it only
         /// after an OK result.
         /// </summary>
-        public  string Mudbus
+        public  string Modbus
         {
             get
             {
@@ -63,12 +63,12 @@ namespace iScadaEdit
             set { _DevName = value; }
         }
         string _DevName = "";
-        public PorgModbus()
+        public ProgModbus()
         {
             InitializeComponent();
             // This must come after InitializeComponent, because button1 does not exist until then.
             // OK stays disabled until textBox1's text changes, through a double-click or through
-            // the caller assigning Mudbus with a different value.
+            // the caller assigning Modbus with a different value.
             this.button1.Enabled = false;
         }
 
@@ -88,7 +88,7 @@ namespace iScadaEdit
         /// <summary>
         /// The header order added to listViewEditVar (type, access, address, description) must
         /// match the table's column order [0]..[3]. textBox1 is read-only, so the address can only
-        /// be set by the double-click or through Mudbus, not typed by the user. No initial text is
+        /// be set by the double-click or through Modbus, not typed by the user. No initial text is
         /// assigned here, so TextChanged does not fire before the constructor disables OK.
         /// </summary>
         private void InitializeComponent()
@@ -190,7 +190,7 @@ namespace iScadaEdit
             this.textBox1.TabIndex = 6;
             this.textBox1.TextChanged += new EventHandler(this.textBox1_TextChanged_1);
             // 
-            // PorgModbus
+            // ProgModbus
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = AutoScaleMode.Font;
@@ -201,7 +201,7 @@ namespace iScadaEdit
             this.Controls.Add(this.listViewEditVar);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.textBox1);
-            this.Name = "PorgModbus";
+            this.Name = "ProgModbus";
             this.Text = "modbus地址";
             this.Load += new EventHandler(this.Modbus_Load);
             this.ResumeLayout(false);
@@ -226,14 +226,14 @@ namespace iScadaEdit
 
         /// <summary>
         /// Double-clicking a row is the only in-dialog way to choose a register. Selecting a row
-        /// with a single click changes neither Mudbus nor DevName.
+        /// with a single click changes neither Modbus nor DevName.
         /// </summary>
         private void listViewEditVar_MouseDoubleClick(object sender, MouseEventArgs e)
         {
 
 
             // The list keeps its default multi-select, so a double-click while several rows are
-            // selected does nothing. Mudbus and DevName then keep their previous values.
+            // selected does nothing. Modbus and DevName then keep their previous values.
             if (listViewEditVar.SelectedItems.Count == 1)
             {
                 // Index 2 is the address column and index 3 the description column. This matches
@@ -241,10 +241,10 @@ namespace iScadaEdit
                 // InitializeComponent.
                 var modbus = listViewEditVar.SelectedItems[0].SubItems[2].Text;
                 var modbusDesc = listViewEditVar.SelectedItems[0].SubItems[3].Text;
-                // Assigning Mudbus sets textBox1.Text, which raises TextChanged and enables the OK
+                // Assigning Modbus sets textBox1.Text, which raises TextChanged and enables the OK
                 // button. If the chosen address equals the text already shown, no event fires and
                 // the button keeps its current state.
-                Mudbus = modbus;
+                Modbus = modbus;
                 // DevName receives only the description, never the type or access columns. It
                 // changes only here or through its setter, so picking nothing leaves whatever the
                 // caller put there, "" by default.
@@ -317,10 +317,10 @@ namespace iScadaEdit
         }
 
         /// <summary>
-        /// Runs once, before the first PorgModbus is created or a static member is used. Every
+        /// Runs once, before the first ProgModbus is created or a static member is used. Every
         /// dialog after that shares the one table it builds.
         /// </summary>
-        static PorgModbus()
+        static ProgModbus()
         {
             // The row count is written here and again in numModbusCount, and the two must stay
             // equal. The loading loop reads rows 0 to numModbusCount - 1. A larger count throws
@@ -1011,7 +1011,7 @@ namespace iScadaEdit
 
         /// <summary>
         /// This is the handler attached to button2. Closing with the title-bar button also returns
-        /// Cancel from ShowDialog. Either way the caller must ignore Mudbus and DevName, which may
+        /// Cancel from ShowDialog. Either way the caller must ignore Modbus and DevName, which may
         /// still hold a row picked before cancelling.
         /// </summary>
         private void button2_Click_1(object sender, EventArgs e)
